@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http.Headers;
+
+namespace Welritec.WE.Apps.Helpers.REST
+{
+    using System.Net.Http;
+
+    /// <summary>
+    /// Static factory and cache for the HttpClient instances used against the main and logs
+    /// servers.
+    /// </summary>
+    public class Api
+    {
+        static HttpClient _client;
+
+        static HttpClient _analyticsClient;
+
+        /// <summary>
+        /// Builds a new client on each call; the caller owns it and should dispose it.
+        /// </summary>
+        public static HttpClient CreateHttpClient(bool addAuthorizationHeader = true)
+        {
+            var client = new HttpClient
+            {
+                MaxResponseContentBufferSize = Constants.MaxResponseBufferSize,
+                BaseAddress = Constants.ServerUri,
+                Timeout = TimeSpan.FromSeconds(160)
+            };
+
+            var mediaType = new MediaTypeWithQualityHeaderValue("application/json");
+
+            client.DefaultRequestHeaders.Accept.Add(mediaType);
+
+            // With the header requested, an empty or null token throws rather than sending an
+            // unauthenticated call.
+            if (addAuthorizationHeader)
+            {
+                if (string.IsNullOrEmpty(Settings.AuthenticationToken))
+                {
+                    throw new InvalidOperationException("Auth token is missing");
+                }
+
+                if (!client.DefaultRequestHeaders.Contains("Authorization"))
+                {
+                    client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Settings.AuthenticationToken);
+                }
+            }
+
+            return client;
+        }
+
+        /// <summary>
+        /// The header is added even when the token is empty, giving "Bearer " with no value.
+        /// </summary>
+        public static HttpClient CreateAnalysisClient()
+        {
+            var client = new HttpClient
+            {
+                MaxResponseContentBufferSize = Constants.MaxResponseBufferSize,
+                BaseAddress = Constants.LogsServerUri,
+                Timeout = TimeSpan.FromMinutes(160)
+            };
+
+            if (!client.DefaultRequestHeaders.Contains("Authorization"))
+            {
+                client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Settings.AuthenticationToken);
+            }
+
+            return client;
+        }
+
+        /// <summary>
+        /// Shared client built once and reused; the Authorization header is added later by
+        /// GetAPIsClientWithAuth.
+        /// </summary>
+        public static HttpClient Client
+        {
+            get
+            {
+                if (_client == null)
+                {
+                    _client = (new HttpClient
+                    {
+                        MaxResponseContentBufferSize = Constants.MaxResponseBufferSize,
+                        BaseAddress = Constants.ServerUri,
+                        Timeout = TimeSpan.FromMinutes(160)
+                    });
+
+                    var mediaType = new MediaTypeWithQualityHeaderValue("application/json");
+
+                    _client.DefaultRequestHeaders.Accept.Add(mediaType);
+                }
+                return _client;
+            }
+        }
+
+        /// <summary>
+        /// The header is set only on first access; a token changed later is not applied until the
+        /// header is removed.
+        /// </summary>
+        public static HttpClient AnalyticsClient {
+            get {
+              if(_analyticsClient == null){
+                _analyticsClient = (new HttpClient
+                    {
+                        MaxResponseContentBufferSize = Constants.MaxResponseBufferSize,
+                        BaseAddress = Constants.LogsServerUri,
+                        Timeout = TimeSpan.FromMinutes(160)
+                    });
+              }
+
+              if(!_analyticsClient.DefaultRequestHeaders.Contains("Authorization")){
+                _analyticsClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + Settings.AuthenticationToken);
+              }
+
+              return _analyticsClient;
+            }
+        }
+
+        Api()
+        {
+           
+        }
+
+        /// <summary>
+        /// Adds the token and raises the buffer limit only when no Authorization header exists yet.
+        /// 20971520 bytes is 20 MB, so the limit becomes 2,097,152,000 bytes.
+        /// </summary>
+        public static HttpClient GetAPIsClientWithAuth()
+        {
+            if (!Client.DefaultRequestHeaders.Contains("Authorization"))
+            {
+                Client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Settings.AuthenticationToken);
+                Client.MaxResponseContentBufferSize = (long)20971520 * 100; //20MB x 100
+            }
+            return _client;
+        }
+
+        /// <summary>
+        /// After removal, the next GetAPIsClientWithAuth call re-adds the header using the current
+        /// token.
+        /// </summary>
+        public static void CleanAuthToken()
+        {
+            if (Client.DefaultRequestHeaders.Contains("Authorization"))
+            {
+                Client.DefaultRequestHeaders.Remove("Authorization");
+            }
+
+        }
+
+        /// <summary>
+        /// Appends the device token as "token"; a null list is skipped and the result is always
+        /// true.
+        /// </summary>
+        public static bool AddDeviceToken(List<KeyValuePair<string, string>> postData)
+        {
+            postData?.Add(new KeyValuePair<string, string>("token", DeviceToken.TokenToGuid().ToString()));
+
+            return true;
+        }
+
+        public static string GetJsonResponseString(string _jsonString)
+        {
+            return _jsonString;
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using Welritec.WE.Apps.Common.ViewModels.Complaints;
+using Welritec.WE.Apps.Helpers;
+using Welritec.WE.Common.DTOs;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Net.Http;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Welritec.WE.Apps.PK.Pages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Complaints : ContentPage
+    {
+        public HttpClient httpClient;
+
+        public IList<SelectedListItemDto> Teams { get; set; }
+
+        public ObservableCollection<SelectedListItemDto> TeamsCollection { get; set; }
+
+        
+        /// <summary>
+        /// The title passed in is shown in the greivanceCode label, and Submit_Clicked later sends
+        /// that label's text as GreivanceCode.
+        /// </summary>
+        public Complaints(string complaintTitle)
+        {
+            
+            {
+                InitializeComponent();
+
+                greivanceCode.Text = complaintTitle;
+
+                ComplaintsViewModel vm = new ComplaintsViewModel();
+
+                // The XAML picker binds to ListOfOrganizations and M.SelectedOrganization, so the
+                // view model must be the BindingContext before those bindings can resolve.
+                BindingContext = vm;
+
+                vm.OnDataPosted = async () =>
+                {
+                    await vm.GetOrganizations();
+                };
+            }
+           
+
+
+            DisplayAlert("Loged in User ", Settings.Name + " and userName : " + Settings.UserName, "Ok");
+
+        }
+
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+
+
+        }
+
+        private async void Submit_Clicked(object sender, EventArgs e)
+        {
+            // Save
+            var vm = this.BindingContext as ComplaintsViewModel;
+
+            // If no organization has been picked, M.SelectedOrganization may be null, and reading
+            // IntValue would then throw. A null IntValue becomes CategoryId 0.
+            var complaintDTo = new ComplaintsDTO
+            {
+                CategoryId = vm.M.SelectedOrganization.IntValue.GetValueOrDefault(),
+                GreivanceCode = greivanceCode.Text,
+                Subject = subject.Text,
+                Description=description.Text
+            };
+
+
+            var result = await vm.PostComplaint(complaintDTo);
+
+            // Only a result above zero opens the detail page. Zero or a negative result leaves the
+            // user on this page.
+            if (result > 0)
+            {
+
+                await Navigation.PushAsync(new ComplaineeDetail());
+
+            }
+        }
+    }
+
+}
