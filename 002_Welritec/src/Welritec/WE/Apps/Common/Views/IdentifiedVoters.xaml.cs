@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Welritec.WE.Apps.ViewModel;
-using Welritec.WE.Model.Entity.PK;
 
 namespace Welritec.WE.Apps.Common.Views
 {

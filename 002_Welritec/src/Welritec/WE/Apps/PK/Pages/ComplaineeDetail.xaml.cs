@@ -1,5 +1,3 @@
-using Welritec.WE.Apps.Common.Controls;
-using Welritec.WE.Apps.Common.Enums;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Common.ViewModels.PK;
 using Xamarin.Forms;

@@ -1,7 +1,6 @@
 using Welritec.WE.Apps.Common.Helpers.REST;
 using Welritec.WE.Common.DTOs;
 using Welritec.WE.Common.Enums;
-using Welritec.WE.Common.RequestResponse;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,5 +1,3 @@
-using Welritec.WE.Apps.Common.Extensions;
-using Welritec.WE.Apps.Common.Extensions.Controls;
 using Welritec.WE.Apps.Common.Models.Login;
 using Welritec.WE.Apps.Common.Services.Features.Account;
 using Welritec.WE.Apps.Common.ViewModels;

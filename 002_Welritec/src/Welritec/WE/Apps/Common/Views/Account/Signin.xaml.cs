@@ -2,7 +2,6 @@ using System;
 using Acr.UserDialogs;
 using Welritec.WE.Apps.Common.Models.Login;
 using Welritec.WE.Apps.Common.Services.Features.Account;
-using Welritec.WE.Apps.Common.Views.Blocks;
 using Welritec.WE.Apps.Helpers;
 using Welritec.WE.Common.Features.Account.DTOs;
 using PubSub;
@@ -10,7 +9,6 @@ using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Welritec.WE.Apps.PK.Views.Signup;
-using Welritec.WE.Apps.PK.Views.Exceptions;
 using Welritec.WE.Apps.PK.Views.Teams;
 
 namespace Welritec.WE.Apps.Common.Views.Account

@@ -1,13 +1,8 @@
-using Welritec.WE.Apps.Common.Bases;
-using Welritec.WE.Apps.Common.Services.Core;
 using Welritec.WE.Apps.Common.Services.Features.Account;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Common.Models.Login;
-using Welritec.WE.Apps.Common.ViewModels.Common;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
-using Welritec.WE.Apps.Common.Features.Charts.ViewModel.Features;
-using Welritec.WE.Apps.Common.Models.Dashboard;
 using Welritec.WE.Apps.Common.Views;
 
 namespace Welritec.WE.Apps.Common.Views.Account

@@ -3,7 +3,6 @@ using Acr.UserDialogs;
 using Welritec.WE.Apps.Common.Helpers.REST;
 using Welritec.WE.Apps.Common.Models;
 using Welritec.WE.Apps.Common.Models.Login;
-using Welritec.WE.Apps.Common.ViewModels.Account;
 using Welritec.WE.Apps.Helpers;
 using Welritec.WE.Apps.Helpers.REST;
 using Welritec.WE.Common;

@@ -1,4 +1,7 @@
 using Welritec.WE.Apps.Common.EF;
+using Welritec.WE.Apps.Common.ViewModels;
+using Welritec.WE.Apps.Common.Converters;
+using Welritec.WE.Apps.Common;
 using Welritec.WE.Apps.Common.ViewModels.PK;
 using Welritec.WE.Apps.Helpers;
 using Microsoft.EntityFrameworkCore;
@@ -49,6 +52,17 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
         public System.Windows.Input.ICommand MessageCommand { get; set; }
         public System.Windows.Input.ICommand WhatsAppMessageCommand { get; set; }
         public System.Windows.Input.ICommand VotePollCommand { get; private set; }
+
+        private VoterCard SearchResultPage;
+        private CollectionView VoterListView;
+
+        public VoterCard ()
+        {
+            // Current is assigned before the layout is built, so it already points at this
+            // instance during construction.
+            Current = this;
+            InitializeComponent ();	
+        }
 
         private long _cnic { get; }
         public VoterCard(ObservableCollection<VoterListItemModel> voters, long cnic)
@@ -206,5 +220,14 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
             // Phone is inserted as stored, directly after the +92 prefix.
             Device.OpenUri(new System.Uri($"https://api.whatsapp.com/send?phone=+92{info.Phone}&Text=Hello"));
         }
+    }
+    /// <summary>
+    /// VoterCard.xaml creates this as its binding context, so it must keep a public parameterless
+    /// constructor.
+    /// </summary>
+    public class voter
+    {
+        public string Name { get; set; }
+
     }
 }

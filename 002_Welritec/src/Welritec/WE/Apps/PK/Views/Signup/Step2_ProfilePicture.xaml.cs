@@ -9,7 +9,6 @@ using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Page = Welritec.WE.Apps.Common.Helpers.Page;
 
 namespace Welritec.WE.Apps.PK.Views.Signup
 {

@@ -1,20 +1,12 @@
-using Welritec.WE.Apps.Common.Controls;
 using Welritec.WE.Apps.Common.Models.User;
 using Welritec.WE.Apps.Common.Services;
-using Welritec.WE.Apps.Common.Utility;
-using Welritec.WE.Apps.Common.Validators;
 using Welritec.WE.Apps.Common.Views;
-using Welritec.WE.Apps.Common.Views.User;
 using Welritec.WE.Common.Features.Account.DTOs;
-using Welritec.WE.Common.Features.Account.Requests;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using Xamarin.CommunityToolkit.Extensions;
 using Welritec.WE.Apps.Common.ViewModels;
-using Welritec.WE.Apps.Common.Extensions;
-using Welritec.WE.Apps.Common.Controls.Pickers;
-using Welritec.WE.Common.Features.PK;
 
 namespace Welritec.WE.Apps.PK.Views.User
 {
