@@ -63,7 +63,7 @@ namespace Welritec.WE.Apps.PK
 
             Constants.AppRunning = true;
 
-            if (Settings.AuthenticationToken == null)
+            if (string.IsNullOrEmpty(Settings.AuthenticationToken))
             {
                 await Shell.Current.GoToAsync("//LoginPage");
                 await Application.Current.MainPage.Navigation.PopToRootAsync();

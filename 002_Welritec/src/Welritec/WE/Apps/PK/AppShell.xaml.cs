@@ -8,6 +8,11 @@ using Welritec.WE.Apps.PK.Views.Voters;
 using Welritec.WE.Apps.PK.Views.Teams;
 using Welritec.WE.Common.Features.Account.DTOs;
 using Welritec.WE.Apps.PK.Views.User;
+using Welritec.WE.Apps.PK.Views.AppUIs;
+using Welritec.WE.Apps.PK.Views.PotentialVoters;
+using Welritec.WE.Apps.PK.Pages;
+using Welritec.WE.Apps.Common.Views;
+using Welritec.WE.Apps.Common.Views.Account;
 
 namespace Welritec.WE.Apps.PK
 {
@@ -77,6 +82,16 @@ namespace Welritec.WE.Apps.PK
         public AppShell()
         {
             InitializeComponent();
+            Routing.RegisterRoute(nameof(UserTypeSelection), typeof(UserTypeSelection));
+            Routing.RegisterRoute(nameof(Users), typeof(Users));
+            Routing.RegisterRoute(nameof(Organizations), typeof(Organizations));
+            Routing.RegisterRoute(nameof(IdentifiedVoters), typeof(IdentifiedVoters));
+            Routing.RegisterRoute(nameof(PotentialVoters), typeof(PotentialVoters));
+            Routing.RegisterRoute(nameof(ComplaintListing), typeof(ComplaintListing));
+            Routing.RegisterRoute(nameof(ComplaintDetail), typeof(ComplaintDetail));
+            Routing.RegisterRoute(nameof(ComplaintRegistration), typeof(ComplaintRegistration));
+            Routing.RegisterRoute(nameof(Test), typeof(Test));
+            Routing.RegisterRoute(nameof(VoterCard), typeof(VoterCard));
             // A throw while reading settings skips the assignments after it; those header labels
             // stay blank, but the shell still loads.
             try
@@ -110,8 +125,9 @@ namespace Welritec.WE.Apps.PK
 
         async void OnMenuItemClicked(object sender, EventArgs e)
         {
-            // Goes to the absolute LoginPage route, whose flyout is disabled, then clears any
-            // pushed pages.
+            // Clears the token, goes to the absolute LoginPage route, whose flyout is disabled,
+            // then clears any pushed pages.
+            Welritec.WE.Apps.Helpers.SyncManager.ClearToken();
             await Shell.Current.GoToAsync("//LoginPage");
             await Navigation.PopToRootAsync();
         }
