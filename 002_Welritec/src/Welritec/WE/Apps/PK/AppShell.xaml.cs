@@ -125,9 +125,9 @@ namespace Welritec.WE.Apps.PK
 
         async void OnMenuItemClicked(object sender, EventArgs e)
         {
-            // Clears the token, goes to the absolute LoginPage route, whose flyout is disabled,
-            // then clears any pushed pages.
             Welritec.WE.Apps.Helpers.SyncManager.ClearToken();
+            // Goes to the absolute LoginPage route, whose flyout is disabled, then clears any
+            // pushed pages.
             await Shell.Current.GoToAsync("//LoginPage");
             await Navigation.PopToRootAsync();
         }
