@@ -35,6 +35,8 @@ namespace  Welritec.WE.Apps.Common.Views.Account
 
         public Constituency()            
         {
+            InitializeComponent();
+
             BindingContext = this;
 
             Constituencies = new ObservableCollection<GeolocationModel>();

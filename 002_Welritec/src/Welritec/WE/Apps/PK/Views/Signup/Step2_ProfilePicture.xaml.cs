@@ -88,7 +88,7 @@ namespace Welritec.WE.Apps.PK.Views.Signup
 
 		public override async System.Threading.Tasks.Task PostData(ProfilePictureModel dataModel)
 		{
-			if (M.ProfilePicByteArray.Length == 0)
+			if (M.ProfilePicByteArray == null || M.ProfilePicByteArray.Length == 0)
 			{
 				throw new Exception("Please select display picture");
 			}

@@ -41,7 +41,7 @@ namespace Welritec.WE.Apps.PK.Views.User
                 M.LastLoginTime = UserProfileDTO?.LastLoginTime;
                 M.MemberSince = UserProfileDTO.MemberSince;
                 // The factory makes a fresh stream on each call, so the image can be re-read.
-                ProfilePic.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(M.ProfilePicArray));
+                ProfilePic.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(M.ProfilePicArray ?? Apps.Constants.EmptyImageData));
             }
             catch (Exception ex)
             {

@@ -25,7 +25,7 @@ namespace Welritec.WE.Apps.PK.Views.User
             InitializeComponent();
             // The factory wraps the array in a new stream each time it is called, so the image can
             // be loaded more than once.
-            profilePic.Source = ImageSource.FromStream(() => new MemoryStream(M.ProfilePicArray));
+            profilePic.Source = ImageSource.FromStream(() => new MemoryStream(M.ProfilePicArray ?? Apps.Constants.EmptyImageData));
         }
 
         /// <summary>
