@@ -55,7 +55,10 @@ namespace Welritec.WE.Apps.PK.Pages
         {
             base.OnAppearing();
 
-
+            // The picker's teams are loaded once, when the page first appears.
+            var vm = (ComplaintsViewModel)BindingContext;
+            if (vm.ListOfOrganizations.Count == 0)
+                await vm.GetOrganizations();
         }
 
         private async void Submit_Clicked(object sender, EventArgs e)
