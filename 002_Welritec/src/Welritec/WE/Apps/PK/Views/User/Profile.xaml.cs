@@ -1,4 +1,5 @@
 using Welritec.WE.Apps.Common.Helpers.REST;
+using Welritec.WE.Apps.Common.Models.User;
 using Welritec.WE.Apps.Common.ViewModels.Users;
 using Welritec.WE.Common.Features.Account.DTOs;
 using System;
@@ -57,7 +58,7 @@ namespace Welritec.WE.Apps.PK.Views.User
 
         async void EditProfile_Clicked(object sender, EventArgs e)
         {
-            PersonViewModel M = new PersonViewModel()
+            UserProfileModel M = new UserProfileModel()
             {
                 PersonId = this.M.PersonId,
                 CNIC = this.M.CNIC,

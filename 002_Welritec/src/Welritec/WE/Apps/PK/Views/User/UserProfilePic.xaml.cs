@@ -16,7 +16,7 @@ namespace Welritec.WE.Apps.PK.Views.User
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class UserProfilePic : UserProfilePicViewModel
     {
-        public UserProfilePic(PersonViewModel personViewModel)
+        public UserProfilePic(UserProfileModel personViewModel)
         {  
             // The preview below reads this array, so it must be set before the image source is
             // built.
