@@ -14,5 +14,19 @@ public enum PartyAffiliation : byte
     ProLogs = 0x08,
     Marking = 0x10,
     MarkingV2 = 0x14,
-    PhoneUpdate = 0x20
+    PhoneUpdate = 0x20,
+    /// <summary>
+    /// A plain lookup of a voter, with no party given.
+    /// </summary>
+    NoOne = 0x40,
+    /// <summary>
+    /// The party values of a voter's affiliation. None is Unknown; PTI, PPP and PMLN carry the
+    /// PoliticalParty numbers.
+    /// </summary>
+    None = Unknown,
+    PTI = 50,
+    PPP = 51,
+    PMLN = 52,
+    Undecided = 57,
+    NA = 58
 }

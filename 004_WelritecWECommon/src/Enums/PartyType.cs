@@ -82,7 +82,15 @@ namespace Welritec.WE.Common.Enums
         /// <summary>
         /// 1 + 24 + 32 = 57, a combination of Root, DefaultPosition and bit 32.
         /// </summary>
-        KeyCampaignTeam = Root + DefaultPosition + 32
+        KeyCampaignTeam = Root + DefaultPosition + 32,
+        /// <summary>
+        /// Government ministry
+        /// </summary>
+        Ministry = 134217728 + GovtOrg,
+        /// <summary>
+        /// Congregation (external organization)
+        /// </summary>
+        Congregation = 268435456 + ExternalOrg
     }
 
 }

@@ -12,5 +12,6 @@ namespace Welritec.WE.Common.Enums
         RegisteredPartyMember = 32,
         Volunteer = 32 + 32,
         GeneralVoter = 32 + 32 + 32,
+        PollingAgent = 32 + 32 + 32 + 32,
     }
 }

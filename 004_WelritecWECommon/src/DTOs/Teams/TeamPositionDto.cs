@@ -1,0 +1,6 @@
+namespace Welritec.WE.Common.DTOs.Teams
+{
+    public class TeamPositionDto
+    {
+    }
+}

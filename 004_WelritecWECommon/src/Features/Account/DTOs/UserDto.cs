@@ -1,0 +1,9 @@
+namespace Welritec.WE.Common.Features.Account.DTOs
+{
+    public class UserDto
+    {
+        public string Name { get; set; }
+        public string CNIC { get; set; }
+        public byte[] PictureByteArray { get; set; }
+    }
+}
