@@ -195,11 +195,11 @@ namespace Welritec.WE.Apps.Helpers
 
         /// <summary>
         /// Kept in plain settings as the role's byte value written as text, e.g. role 3 is saved as
-        /// "3".
+        /// "3". Unset reads as role 0.
         /// </summary>
         public static UserRole UserRole
         {
-            get => (UserRole)Convert.ToByte(AppSettings.GetValueOrDefault(string.Format(SettingKey, nameof(UserRole)), DefaultStringValue));
+            get => (UserRole)Convert.ToByte(AppSettings.GetValueOrDefault(string.Format(SettingKey, nameof(UserRole)), "0"));
             set => AppSettings.AddOrUpdateValue(string.Format(SettingKey, nameof(UserRole)), ((byte)value).ToString());
         }
 

@@ -92,9 +92,9 @@ namespace Welritec.WE.Apps.Common.Services
                                 }
                                 else
                                 {
-                                    // A rejected post drops the client and builds a new one after
-                                    // a five-minute pause. Later posts go through that new client.
-                                    httpClient.Dispose();
+                                    // A rejected post drops the client's token header and adds it
+                                    // again from the current token after a five-minute pause.
+                                    Welritec.WE.Apps.Helpers.REST.Api.CleanAuthToken();
                                     httpClient = null;
                                     Thread.Sleep(TimeSpan.FromMinutes(5));
                                     // Recreate Client
@@ -165,6 +165,7 @@ namespace Welritec.WE.Apps.Common.Services
                                 // give "cnics=11&cnics=12".
                                 var commaSeperated = string.Join("&cnics=", targetCNICs.Select(x => x.ToString()));
                                 var url = $"{Constants.Voters.VOTERS_GET_IMAGES}?electoralBlockId={nextItem.BCode_Id}&cnics={commaSeperated}";
+                                var filled = 0;
 
                                 using (var httpClient = Welritec.WE.Apps.Helpers.REST.Api.CreateHttpClient(true))
                                 {
@@ -184,6 +185,7 @@ namespace Welritec.WE.Apps.Common.Services
                                             // NameBytes, so the next loop selects them again.
                                             if (storeObject != null)
                                             {
+                                                filled += storeObject.NameBytes?.Length > 0 ? 1 : 0;
                                                 voter.NameBytes = storeObject.NameBytes;
                                                 voter.FNameBytes = storeObject.FNameBytes;
                                                 voter.AddressBytes = storeObject.AddressBytes;
@@ -198,6 +200,13 @@ namespace Welritec.WE.Apps.Common.Services
                                         // running.
                                         MessagingCenter.Send<object>(new object(), "Logout");
                                     }
+                                }
+
+                                // A batch that brought no names (an error, or the server has none
+                                // for these voters) waits before asking again.
+                                if (filled == 0)
+                                {
+                                    Thread.Sleep(TimeSpan.FromMinutes(1));
                                 }
                             }
                         }
@@ -276,6 +285,7 @@ namespace Welritec.WE.Apps.Common.Services
                                 }
                                 catch (Exception)
                                 {
+                                    Thread.Sleep(TimeSpan.FromMinutes(1));
                                 }
                             }
                         }
@@ -409,7 +419,7 @@ namespace Welritec.WE.Apps.Common.Services
                     Thread.CurrentThread.Name = "CheckUserMemberOfAnyTeam Thread";
                     while (true)
                     {
-                        if (Welritec.WE.Apps.Helpers.Settings.AuthenticationToken != null && Welritec.WE.Apps.Helpers.Settings.IsProfileCreated)
+                        if (!string.IsNullOrEmpty(Welritec.WE.Apps.Helpers.Settings.AuthenticationToken) && Welritec.WE.Apps.Helpers.Settings.IsProfileCreated)
                         {
                             // The team check and the navigation both run inside the main-thread
                             // callback.
@@ -538,9 +548,16 @@ namespace Welritec.WE.Apps.Common.Services
                 {
                     // Without an authentication token the check is skipped until the next
                     // ten-minute wake.
-                    if (Welritec.WE.Apps.Helpers.Settings.AuthenticationToken != null)
+                    if (!string.IsNullOrEmpty(Welritec.WE.Apps.Helpers.Settings.AuthenticationToken))
                     {
-                        var versionFromServer = await Common.Helpers.REST.RestHelper.GetFromJsonAsync<Welritec.WE.Common.Features.Account.DTOs.AppVersionDto>(Constants.Account.GETVERSION);
+                        Welritec.WE.Common.Features.Account.DTOs.AppVersionDto versionFromServer = null;
+                        try
+                        {
+                            versionFromServer = await Common.Helpers.REST.RestHelper.GetFromJsonAsync<Welritec.WE.Common.Features.Account.DTOs.AppVersionDto>(Constants.Account.GETVERSION);
+                        }
+                        catch (Exception)
+                        {
+                        }
                         if (versionFromServer != null)
                         {
                             try
@@ -608,7 +625,7 @@ namespace Welritec.WE.Apps.Common.Services
             Task.Run(async () =>
             {
                 Thread.CurrentThread.Name = "MyVoters Thread";
-                if (Welritec.WE.Apps.Helpers.Settings.AuthenticationToken != null)
+                if (!string.IsNullOrEmpty(Welritec.WE.Apps.Helpers.Settings.AuthenticationToken))
                 {
                     try
                     {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http.Headers;
+using Xamarin.Essentials;
 
 namespace Welritec.WE.Apps.Helpers.REST
 {
@@ -17,10 +18,16 @@ namespace Welritec.WE.Apps.Helpers.REST
         static HttpClient _analyticsClient;
 
         /// <summary>
-        /// Builds a new client on each call; the caller owns it and should dispose it.
+        /// Builds a new client on each call; the caller owns it and should dispose it. With
+        /// onlyOnline and no internet it throws instead.
         /// </summary>
-        public static HttpClient CreateHttpClient(bool addAuthorizationHeader = true)
+        public static HttpClient CreateHttpClient(bool addAuthorizationHeader = true, bool onlyOnline = false)
         {
+            if (onlyOnline && Connectivity.NetworkAccess != NetworkAccess.Internet)
+            {
+                throw new HttpRequestException("No Internet");
+            }
+
             var client = new HttpClient
             {
                 MaxResponseContentBufferSize = Constants.MaxResponseBufferSize,
@@ -124,15 +131,13 @@ namespace Welritec.WE.Apps.Helpers.REST
         }
 
         /// <summary>
-        /// Adds the token and raises the buffer limit only when no Authorization header exists yet.
-        /// 20971520 bytes is 20 MB, so the limit becomes 2,097,152,000 bytes.
+        /// Adds the token only when no Authorization header exists yet.
         /// </summary>
         public static HttpClient GetAPIsClientWithAuth()
         {
             if (!Client.DefaultRequestHeaders.Contains("Authorization"))
             {
                 Client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Settings.AuthenticationToken);
-                Client.MaxResponseContentBufferSize = (long)20971520 * 100; //20MB x 100
             }
             return _client;
         }
