@@ -1,31 +1,11 @@
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
+using Welritec.WE.Common.Models;
 
 namespace Welritec.WE.Apps.Helpers
 {
     /// <summary>
-    /// Bindable base: SetProperty raises PropertyChanged only when the value changes.
+    /// Bindable base of the voter rows; the same as BaseModel.
     /// </summary>
-    public class ModelBase : INotifyPropertyChanged
+    public class ModelBase : BaseModel
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (EqualityComparer<T>.Default.Equals(backingStore, value))
-            {
-                return false;
-            }
-
-            backingStore = value;
-            OnPropertyChanged(propertyName);
-            return true;
-        }
-
-        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Acr.UserDialogs;
 using Welritec.WE.Common.Models;
 using Xamarin.Forms;
 
@@ -71,7 +70,7 @@ namespace Welritec.WE.Apps.Common.ViewModels
             try
             {
                 IsBusy = true;
-                Dialogs.ShowLoading("Please wait...", MaskType.Black);
+                Dialogs.ShowLoading();
                 await PostData(M);
                 Dialogs.HideLoading();
 

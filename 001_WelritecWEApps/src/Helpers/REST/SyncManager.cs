@@ -9,7 +9,6 @@ using Welritec.WE.Apps.Common.Helpers.REST;
 using Welritec.WE.Common.DTOs;
 using Welritec.WE.Common.Enums;
 using Welritec.WE.Common.Features.Account.DTOs;
-using Welritec.WE.Common.Extensions;
 using Newtonsoft.Json;
 using PubSub;
 

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using Welritec.WE.Apps.Common.Models;
 using Welritec.WE.Apps.Extension;
 using Welritec.WE.Common.Enums;
-using Welritec.WE.Common.Extensions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xamarin.Essentials;
