@@ -1,5 +1,2 @@
-// Stand-in for the campaign REST server (placeholder until its endpoints land).
-using Microsoft.AspNetCore.Builder;
-
-var app = WebApplication.CreateBuilder(args).Build();
-app.Run("http://localhost:5080");
+// Stand-in for the campaign REST server: runs it on http://localhost:5080 until stopped.
+Welritec.Stubs.Server.ServerApp.Create().Run();
