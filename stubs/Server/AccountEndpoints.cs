@@ -142,7 +142,7 @@ namespace Welritec.Stubs.Server
             {
                 PersonId = user.Id,
                 UserName = user.UserName,
-                Phno = user.Phone,
+                Phno = long.TryParse(user.Phone, out var phone) ? phone : null,
                 Name = user.Name,
                 CNIC = user.CNIC,
                 Address = user.Address,
@@ -157,8 +157,8 @@ namespace Welritec.Stubs.Server
                 CanSearchVote = user.CanSearchVote,
                 HasUniversalAccess = user.HasUniversalAccess,
                 SyncAll = user.SyncAll,
-                MemberSince = user.MemberSince,
-                LastLoginTime = user.LastLoginTime
+                MemberSince = user.MemberSince.ToString("dd MMM yyyy"),
+                LastLoginTime = user.LastLoginTime?.ToString("dd MMM yyyy hh:mm tt")
             };
         }
     }

@@ -13,13 +13,13 @@ namespace Welritec.Stubs.Server
     {
         public static void Map(RouteGroupBuilder api, RouteGroupBuilder authorized, Store store)
         {
-            // Geolocations of a tier (by name, e.g. House or PollingDistrict) under a parent; no
-            // authorization (the app asks before sign-in is complete).
-            api.MapGet("Common/GetConstituencies", (string geolocationType, long? parentId) =>
+            // Geolocations of a tier (by name, e.g. House or PollingDistrict) under a parent (empty
+            // or 0: the top level); no authorization.
+            api.MapGet("Common/GetConstituencies", (string geolocationType, string parentId) =>
             {
                 if (!Enum.TryParse<ElectoralTierLevel>(geolocationType, true, out var type))
                     return ServerApp.Refuse($"Unknown geolocation type '{geolocationType}'.");
-                return Results.Ok(store.Geolocations.Where(g => g.Type == type && g.ParentId == (parentId ?? 0))
+                return Results.Ok(store.Geolocations.Where(g => g.Type == type && g.ParentId == (long.TryParse(parentId, out var parent) ? parent : 0))
                     .Select(g => new GeolocationDTO { Id = g.Id, Code = g.Code, Name = g.Name, Type = g.Type })
                     .ToList());
             });

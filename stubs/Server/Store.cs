@@ -235,15 +235,16 @@ namespace Welritec.Stubs.Server
         public static string DigitsOf(string s) => new string((s ?? "").Where(char.IsDigit).ToArray());
 
         /// <summary>
-        /// Phones are kept as the app's PhoneNumberModel leaves them for local numbers
-        /// ("03001234567"); "+92"/"0092" forms are kept in that local form too.
+        /// Phones are kept as the app's PhoneNumberModel leaves local numbers ("03001234567");
+        /// international forms ("+923001234567", "00923001234567", or "+" lost to URL decoding)
+        /// are kept in that local form too. Null when it is no mobile number.
         /// </summary>
         public static string NormalizePhone(string phone)
         {
-            var p = (phone ?? "").Trim().Replace("-", "").Replace(" ", "");
-            if (p.StartsWith("+92")) p = "0" + p.Substring(3);
-            else if (p.StartsWith("0092")) p = "0" + p.Substring(4);
-            return p.Length == 11 && p.StartsWith("03") && p.All(char.IsDigit) ? p : null;
+            var p = DigitsOf(phone);
+            if (p.StartsWith("0092")) p = "0" + p.Substring(4);
+            else if (p.StartsWith("92") && p.Length == 12) p = "0" + p.Substring(2);
+            return p.Length == 11 && p.StartsWith("03") ? p : null;
         }
 
         public User UserByToken(string token) =>

@@ -118,10 +118,9 @@ namespace Welritec.Stubs.Server
             authorized.MapGet("teams/getteampositions", (int teamId) => Positions(store, teamId));
             authorized.MapGet("teams/getteampossitionswithappointments", (int teamId) => Positions(store, teamId));
 
+            // Answered as the positions held (TeamPositionDto names none of its members).
             authorized.MapGet("teams/getappointedmembersofteam", (int teamId) =>
-                Positions(store, teamId).Where(p => p.MemberId.HasValue)
-                    .Select(p => new TeamPositionDto { PositionId = p.PositionId, PositionName = p.PositionName, MemberId = p.MemberId, MemberName = p.MemberName })
-                    .ToList());
+                Positions(store, teamId).Where(p => p.MemberId.HasValue).ToList());
 
             authorized.MapGet("teams/getpdteamsunderps", (int psTeamId) =>
                 store.Teams.Where(t => t.ParentTeamId == psTeamId)
@@ -192,7 +191,7 @@ namespace Welritec.Stubs.Server
                     MemberName = member?.Name,
                     CNIC = member?.CNIC,
                     Phno = member?.Phone,
-                    VoterId = store.VoterOf(member)?.Id ?? 0,
+                    VoterId = store.VoterOf(member)?.Id,
                     AppointmentDate = member == null ? null : p.AppointedOn
                 };
             }).ToList();

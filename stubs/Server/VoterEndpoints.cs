@@ -39,7 +39,7 @@ namespace Welritec.Stubs.Server
             // The name, father name and address images of the voters with these ids ("cnics").
             authorized.MapGet("voters/getimages", (int electoralBlockId, int[] cnics) =>
                 store.Voters.Where(v => cnics.Contains(v.Id))
-                    .Select(v => new VoterDTO { Id = v.Id, NameBytes = v.NameBytes, FNameBytes = v.FNameBytes, AddressBytes = v.AddressBytes })
+                    .Select(v => new { v.Id, v.NameBytes, v.FNameBytes, v.AddressBytes })
                     .ToList());
 
             // The voter slip as a PDF.
@@ -78,7 +78,7 @@ namespace Welritec.Stubs.Server
             authorized.MapGet("voters/getpotentialvoters", (int eventId) =>
                 store.PotentialVoters.Where(p => p.EventId == eventId)
                     .Select(p => store.Voters.First(v => v.NationalId == p.NationalId))
-                    .Select(v => new PotentialVotersDTO { NationalId = v.NationalId, Phone = v.Phone, Name = v.Name })
+                    .Select(v => new PotentialVotersDTO { NationalId = v.NationalId, Phone = v.Phone })
                     .ToList());
 
             // The blocks of the user's teams (IntValue = block id, Text = block code).
