@@ -16,7 +16,7 @@ namespace Welritec.Stubs.Server
 {
     public static class AccountEndpoints
     {
-        public static void Map(RouteGroupBuilder api, RouteGroupBuilder authorized, Store store)
+        public static void Map(RouteGroupBuilder api, Store store)
         {
             api.MapGet("account/generatesigninpincode", (string phoneNumber) =>
             {
@@ -27,7 +27,7 @@ namespace Welritec.Stubs.Server
                 store.Pins[phone] = pin;
                 Console.WriteLine($"PIN for {phone}: {pin}");
                 return Results.Ok(pin);
-            });
+            }).AllowAnonymous();
 
             // The right PIN signs the phone in; a phone not yet known signs up as a new user, whose
             // profile the app then completes.
@@ -49,23 +49,23 @@ namespace Welritec.Stubs.Server
                 var token = Convert.ToHexString(RandomNumberGenerator.GetBytes(24));
                 store.Tokens[token] = user.Id;
                 return Results.Ok(new SigninResponseDto { Token = token, UserName = user.UserName });
-            });
+            }).AllowAnonymous();
 
-            authorized.MapPost("account/logout", (HttpContext context) =>
+            api.MapPost("account/logout", (HttpContext context) =>
             {
                 var token = context.Request.Headers.Authorization.ToString().Substring(7).Trim();
                 store.Tokens.Remove(token);
                 return Results.Ok();
             });
 
-            authorized.MapGet("account/getprofilestatus", (HttpContext context) =>
+            api.MapGet("account/getprofilestatus", (HttpContext context) =>
                 new ProfileStatusDto
                 {
                     IsProfileCreated = context.Me().IsProfileCreated,
                     HasProfilePic = context.Me().Picture?.Length > 0
                 });
 
-            authorized.MapPost("account/updateuserinfo", (UserInfoModelDto dto, HttpContext context) =>
+            api.MapPost("account/updateuserinfo", (UserInfoModelDto dto, HttpContext context) =>
             {
                 if (string.IsNullOrWhiteSpace(dto.Name) || Store.DigitsOf(dto.CNIC).Length != 13)
                     return ServerApp.Refuse("Please provide your name and a 13 digit CNIC.");
@@ -76,7 +76,7 @@ namespace Welritec.Stubs.Server
                 return Results.Ok(user.Id);
             });
 
-            authorized.MapPost("account/updateprofilepicture", (FileModelDTO dto, HttpContext context) =>
+            api.MapPost("account/updateprofilepicture", (FileModelDTO dto, HttpContext context) =>
             {
                 if (!(dto.ProfilePicByteArray?.Length > 0))
                     return ServerApp.Refuse("Please select display picture");
@@ -84,14 +84,14 @@ namespace Welritec.Stubs.Server
                 return Results.Ok(context.Me().Id);
             });
 
-            authorized.MapGet("account/getprofile", (HttpContext context) => Profile(store, context.Me()));
-            authorized.MapGet("account/getuserinfowithlocation", (HttpContext context) => Profile(store, context.Me()));
+            api.MapGet("account/getprofile", (HttpContext context) => Profile(store, context.Me()));
+            api.MapGet("account/getuserinfowithlocation", (HttpContext context) => Profile(store, context.Me()));
 
-            authorized.MapGet("account/isusermemberofteam", (HttpContext context) => store.PositionsOf(context.Me()).Any());
+            api.MapGet("account/isusermemberofteam", (HttpContext context) => store.PositionsOf(context.Me()).Any());
 
-            authorized.MapGet("account/getversion", () => store.AppVersion);
+            api.MapGet("account/getversion", () => store.AppVersion);
 
-            authorized.MapPost("account/addnewuser", (UserDto dto) =>
+            api.MapPost("account/addnewuser", (UserDto dto) =>
             {
                 if (string.IsNullOrWhiteSpace(dto.Name) || Store.DigitsOf(dto.CNIC).Length != 13)
                     return ServerApp.Refuse("Please provide the name and a 13 digit CNIC.");
@@ -109,7 +109,7 @@ namespace Welritec.Stubs.Server
 
             // Two shapes reach this path: a voter access log (JSON) from the sync service, and a
             // form choosing the user's constituency (geoLocId).
-            authorized.MapPost("account/updateusergeolocation", async (HttpContext context) =>
+            api.MapPost("account/updateusergeolocation", async (HttpContext context) =>
             {
                 if (context.Request.HasFormContentType)
                 {

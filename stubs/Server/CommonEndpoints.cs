@@ -11,7 +11,7 @@ namespace Welritec.Stubs.Server
 {
     public static class CommonEndpoints
     {
-        public static void Map(RouteGroupBuilder api, RouteGroupBuilder authorized, Store store)
+        public static void Map(RouteGroupBuilder api, Store store)
         {
             // Geolocations of a tier (by name, e.g. House or PollingDistrict) under a parent (empty
             // or 0: the top level); no authorization.
@@ -22,9 +22,9 @@ namespace Welritec.Stubs.Server
                 return Results.Ok(store.Geolocations.Where(g => g.Type == type && g.ParentId == (long.TryParse(parentId, out var parent) ? parent : 0))
                     .Select(g => new GeolocationDTO { Id = g.Id, Code = g.Code, Name = g.Name, Type = g.Type })
                     .ToList());
-            });
+            }).AllowAnonymous();
 
-            authorized.MapGet("organizations/getorganizations", (string organizationType) =>
+            api.MapGet("organizations/getorganizations", (string organizationType) =>
             {
                 if (!Enum.TryParse<PartyType>(organizationType, true, out var type))
                     return ServerApp.Refuse($"Unknown organization type '{organizationType}'.");
@@ -34,7 +34,7 @@ namespace Welritec.Stubs.Server
             });
 
             // Sub-organizations of one organization, or all of a type.
-            authorized.MapGet("organizations/getsuborganizations", (int? organizationId, string organizationType) =>
+            api.MapGet("organizations/getsuborganizations", (int? organizationId, string organizationType) =>
             {
                 PartyType type = default;
                 if (organizationId == null && !Enum.TryParse(organizationType, true, out type))
@@ -46,10 +46,10 @@ namespace Welritec.Stubs.Server
             });
 
             // The teams a complaint can go to: Value = team id, Text = name.
-            authorized.MapGet("complaints/getteams", () =>
+            api.MapGet("complaints/getteams", () =>
                 store.ComplaintTeams.Select(t => new SelectedListItemDto { Value = t.Id.ToString(), Text = t.Name }).ToList());
 
-            authorized.MapPost("complaints/savecomplaint", (ComplaintsDTO dto) =>
+            api.MapPost("complaints/savecomplaint", (ComplaintsDTO dto) =>
             {
                 store.Complaints.Add(dto);
                 return store.Complaints.Count;

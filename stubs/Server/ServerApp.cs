@@ -2,6 +2,7 @@
 // /api/ from an in-memory store seeded from seed.json.
 using System;
 using System.IO;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -36,28 +37,37 @@ namespace Welritec.Stubs.Server
                 finally { store.Gate.Release(); }
             });
 
-            var api = app.MapGroup("/api");
-            var authorized = api.MapGroup("").AddEndpointFilter(async (context, next) =>
+            // Every endpoint but those marked AllowAnonymous needs a signed-in user's bearer token.
+            app.UseRouting();
+            app.Use(async (context, next) =>
             {
-                var header = context.HttpContext.Request.Headers.Authorization.ToString();
-                var user = header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase)
-                    ? store.UserByToken(header.Substring(7).Trim())
-                    : null;
-                if (user == null)
-                    return Results.Unauthorized();
-                context.HttpContext.Items[nameof(User)] = user;
-                return await next(context);
+                var endpoint = context.GetEndpoint();
+                if (endpoint != null && endpoint.Metadata.GetMetadata<IAllowAnonymous>() == null)
+                {
+                    var header = context.Request.Headers.Authorization.ToString();
+                    var user = header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase)
+                        ? store.UserByToken(header.Substring(7).Trim())
+                        : null;
+                    if (user == null)
+                    {
+                        context.Response.StatusCode = StatusCodes.Status401Unauthorized;
+                        return;
+                    }
+                    context.Items[nameof(User)] = user;
+                }
+                await next(context);
             });
 
-            AccountEndpoints.Map(api, authorized, store);
-            VoterEndpoints.Map(authorized, store);
-            TeamEndpoints.Map(authorized, store);
-            CommonEndpoints.Map(api, authorized, store);
+            var api = app.MapGroup("/api");
+            AccountEndpoints.Map(api, store);
+            VoterEndpoints.Map(api, store);
+            TeamEndpoints.Map(api, store);
+            CommonEndpoints.Map(api, store);
             return app;
         }
 
-        /// <summary>A refused request: 400 with the message as plain text.</summary>
-        public static IResult Refuse(string message) => Results.Text(message, "text/plain", statusCode: 400);
+        /// <summary>A refused request (400, or 404 for something unknown) with the message as plain text.</summary>
+        public static IResult Refuse(string message, int status = 400) => Results.Text(message, "text/plain", statusCode: status);
 
         /// <summary>The signed-in user of an authorized request.</summary>
         public static User Me(this HttpContext context) => (User)context.Items[nameof(User)];

@@ -16,21 +16,21 @@ namespace Welritec.Stubs.Server
 {
     public static class TeamEndpoints
     {
-        public static void Map(RouteGroupBuilder authorized, Store store)
+        public static void Map(RouteGroupBuilder api, Store store)
         {
-            authorized.MapGet("teams/getevents", (string electionTitle) =>
+            api.MapGet("teams/getevents", (string electionTitle) =>
                 store.Events.Where(e => string.IsNullOrWhiteSpace(electionTitle) || e.Title.Contains(electionTitle.Trim(), StringComparison.OrdinalIgnoreCase))
                     .Select(e => new SelectedListItemDto { IntValue = e.Id, Text = e.Title })
                     .ToList());
 
-            authorized.MapGet("teams/getteams", (int eventId, string searchKey) =>
+            api.MapGet("teams/getteams", (int eventId, string searchKey) =>
                 store.Teams.Where(t => t.EventId == eventId
                         && (string.IsNullOrWhiteSpace(searchKey) || t.Name.Contains(searchKey.Trim(), StringComparison.OrdinalIgnoreCase)))
                     .Select(t => new SelectedListItemDto { IntValue = t.Id, Text = t.Name })
                     .ToList());
 
             // The teams the user holds a position in, then those applied to.
-            authorized.MapGet("teams/getmyteams", (HttpContext context) =>
+            api.MapGet("teams/getmyteams", (HttpContext context) =>
             {
                 var me = context.Me();
                 var held = store.PositionsOf(me).Select(p =>
@@ -67,11 +67,11 @@ namespace Welritec.Stubs.Server
                 return held.Concat(applied).ToList();
             });
 
-            authorized.MapPost("teams/applytojointeam", (TeamsDto dto, HttpContext context) =>
+            api.MapPost("teams/applytojointeam", (TeamsDto dto, HttpContext context) =>
             {
                 var team = store.Teams.FirstOrDefault(t => t.Id == dto.TeamId);
                 if (team == null)
-                    return Results.NotFound("Team not found.");
+                    return ServerApp.Refuse("Team not found.", 404);
                 var me = context.Me();
                 var application = store.Applications.FirstOrDefault(a => a.PersonId == me.Id && a.TeamId == team.Id);
                 if (application == null)
@@ -89,17 +89,17 @@ namespace Welritec.Stubs.Server
             });
 
             // Applicants: IntValue/Value = person id, Text = name, AdditionalValue = user name.
-            authorized.MapGet("teams/getappliedmemberofteam", (int teamId) =>
+            api.MapGet("teams/getappliedmemberofteam", (int teamId) =>
                 store.Applications.Where(a => a.TeamId == teamId)
                     .Select(a => store.UserById(a.PersonId))
                     .Select(u => new SelectedListItemDto { IntValue = u.Id, Text = u.Name, AdditionalValue = u.UserName })
                     .ToList());
 
-            authorized.MapGet("teams/ispersonappliedforteam", (int personId, int teamId) =>
+            api.MapGet("teams/ispersonappliedforteam", (int personId, int teamId) =>
                 store.Applications.Any(a => a.PersonId == personId && a.TeamId == teamId));
 
             // People with a profile whose name, user name, phone or CNIC holds the key.
-            authorized.MapGet("teams/searchpeople", (string searchKey) =>
+            api.MapGet("teams/searchpeople", (string searchKey) =>
             {
                 var key = (searchKey ?? "").Trim();
                 return store.Users.Where(u => u.IsProfileCreated && key.Length > 0
@@ -109,31 +109,31 @@ namespace Welritec.Stubs.Server
                     .ToList();
             });
 
-            authorized.MapPost("teams/appointappliedmembertoposition", (TeamsDto dto) =>
+            api.MapPost("teams/appointappliedmembertoposition", (TeamsDto dto) =>
                 Appoint(store, dto.PersonId, dto.PositionId));
 
-            authorized.MapPost("teams/appointsearchedperson", (PersonPositionDto dto) =>
+            api.MapPost("teams/appointsearchedperson", (PersonPositionDto dto) =>
                 Appoint(store, dto.PersonId, dto.PositionId));
 
-            authorized.MapGet("teams/getteampositions", (int teamId) => Positions(store, teamId));
-            authorized.MapGet("teams/getteampossitionswithappointments", (int teamId) => Positions(store, teamId));
+            api.MapGet("teams/getteampositions", (int teamId) => Positions(store, teamId));
+            api.MapGet("teams/getteampossitionswithappointments", (int teamId) => Positions(store, teamId));
 
             // Answered as the positions held (TeamPositionDto names none of its members).
-            authorized.MapGet("teams/getappointedmembersofteam", (int teamId) =>
+            api.MapGet("teams/getappointedmembersofteam", (int teamId) =>
                 Positions(store, teamId).Where(p => p.MemberId.HasValue).ToList());
 
-            authorized.MapGet("teams/getpdteamsunderps", (int psTeamId) =>
+            api.MapGet("teams/getpdteamsunderps", (int psTeamId) =>
                 store.Teams.Where(t => t.ParentTeamId == psTeamId)
                     .Select(t => new SelectedListItemDto { IntValue = t.Id, Text = t.Name })
                     .ToList());
 
             // Counted from the positions of the team (and, for a plural team type, of the teams
             // under it) and from its pending applications.
-            authorized.MapGet("teams/getteamsummary", (int psTeamId, string partyType) =>
+            api.MapGet("teams/getteamsummary", (int psTeamId, string partyType) =>
             {
                 var team = store.Teams.FirstOrDefault(t => t.Id == psTeamId);
                 if (team == null)
-                    return Results.NotFound("Team not found.");
+                    return ServerApp.Refuse("Team not found.", 404);
                 Enum.TryParse<PartyType>(partyType, true, out var type);
                 var teamIds = new List<int> { team.Id };
                 if (((int)type & (int)PartyType.Root) != 0)
@@ -158,9 +158,9 @@ namespace Welritec.Stubs.Server
         {
             var position = store.Positions.FirstOrDefault(p => p.Id == positionId);
             if (position == null)
-                return Results.NotFound("Position not found.");
+                return ServerApp.Refuse("Position not found.", 404);
             if (store.UserById(personId) == null)
-                return Results.NotFound("Person not found.");
+                return ServerApp.Refuse("Person not found.", 404);
             position.MemberId = personId;
             position.AppointedOn = DateTime.Now;
             store.Applications.RemoveAll(a => a.PersonId == personId && a.TeamId == position.TeamId);

@@ -11,44 +11,46 @@ namespace Welritec.Stubs.Server
 {
     public static class VoterEndpoints
     {
-        public static void Map(RouteGroupBuilder authorized, Store store)
+        public static void Map(RouteGroupBuilder api, Store store)
         {
             // The household of the voter with this CNIC (digits, dashes allowed), the voter first.
-            authorized.MapGet("voters/search", (string cnic) =>
+            api.MapGet("voters/search", (string cnic) =>
             {
                 var digits = Store.DigitsOf(cnic);
+                if (digits.Length != 13)
+                    return ServerApp.Refuse("Provide a 13 digit CNIC.");
                 var voter = store.Voters.FirstOrDefault(v => v.NationalId.ToString() == digits);
                 if (voter == null)
-                    return Results.NotFound("Voter not found.");
+                    return ServerApp.Refuse("Voter not found.", 404);
                 return Results.Ok(AsDtos(store.HouseholdOf(voter)));
             });
 
             // Voters of the block changed after toDate.
-            authorized.MapGet("voters/syncdown", (long toDate, int blockId) =>
+            api.MapGet("voters/syncdown", (long toDate, int blockId) =>
                 AsDtos(store.Voters.Where(v => v.BlockCodeId == blockId && v.TS > toDate).OrderBy(v => v.TS)));
 
-            authorized.MapPost("voters/syncupsingle", (VoterSyncDTO dto) =>
+            api.MapPost("voters/syncupsingle", (VoterSyncDTO dto) =>
             {
                 var voter = Apply(store, dto);
-                return voter == null ? Results.NotFound("Voter not found.") : Results.Ok(AsVoterInfo(voter));
+                return voter == null ? ServerApp.Refuse("Voter not found.", 404) : Results.Ok(AsVoterInfo(voter));
             });
 
-            authorized.MapPost("voters/syncup", (List<VoterSyncDTO> dtos) =>
+            api.MapPost("voters/syncup", (List<VoterSyncDTO> dtos) =>
                 dtos.Select(dto => Apply(store, dto)).Where(v => v != null).Select(AsVoterInfo).ToList());
 
             // The name, father name and address images of the voters with these ids ("cnics").
-            authorized.MapGet("voters/getimages", (int electoralBlockId, int[] cnics) =>
+            api.MapGet("voters/getimages", (int electoralBlockId, int[] cnics) =>
                 store.Voters.Where(v => cnics.Contains(v.Id))
                     .Select(v => new { v.Id, v.NameBytes, v.FNameBytes, v.AddressBytes })
                     .ToList());
 
             // The voter slip as a PDF.
-            authorized.MapGet("voters/getvoterparchibytesforpdf", (string cnic) =>
+            api.MapGet("voters/getvoterparchibytesforpdf", (string cnic) =>
             {
                 var digits = Store.DigitsOf(cnic);
                 var v = store.Voters.FirstOrDefault(x => x.NationalId.ToString() == digits);
                 if (v == null)
-                    return Results.NotFound("Voter not found.");
+                    return ServerApp.Refuse("Voter not found.", 404);
                 var slip = Documents.Pdf(new[]
                 {
                     "Voter slip",
@@ -64,25 +66,25 @@ namespace Welritec.Stubs.Server
             });
 
             // Voters the user marked.
-            authorized.MapGet("voters/getmyvoters", (string userName) =>
+            api.MapGet("voters/getmyvoters", (string userName) =>
                 AsDtos(store.Voters.Where(v => v.UpdatedBy == userName).OrderBy(v => v.BlockCodeId).ThenBy(v => v.SNo)));
 
             // Events of the user's teams that have potential voters.
-            authorized.MapGet("voters/geteventids", (HttpContext context) =>
+            api.MapGet("voters/geteventids", (HttpContext context) =>
             {
                 var eventIds = store.PositionsOf(context.Me())
                     .Select(p => store.Teams.First(t => t.Id == p.TeamId).EventId);
                 return store.PotentialVoters.Select(p => p.EventId).Where(eventIds.Contains).Distinct().ToList();
             });
 
-            authorized.MapGet("voters/getpotentialvoters", (int eventId) =>
+            api.MapGet("voters/getpotentialvoters", (int eventId) =>
                 store.PotentialVoters.Where(p => p.EventId == eventId)
                     .Select(p => store.Voters.First(v => v.NationalId == p.NationalId))
                     .Select(v => new PotentialVotersDTO { NationalId = v.NationalId, Phone = v.Phone })
                     .ToList());
 
             // The blocks of the user's teams (IntValue = block id, Text = block code).
-            authorized.MapGet("myvoters/getmyteamsblockcodes", (HttpContext context) =>
+            api.MapGet("myvoters/getmyteamsblockcodes", (HttpContext context) =>
                 store.PositionsOf(context.Me())
                     .SelectMany(p => store.BlocksOf(store.Teams.First(t => t.Id == p.TeamId)))
                     .Distinct()
@@ -90,7 +92,7 @@ namespace Welritec.Stubs.Server
                     .Select(b => new SelectedListItemDto { IntValue = b.Id, Text = b.Code })
                     .ToList());
 
-            authorized.MapGet("myvoters/getvotersbyblockcode", (int blockCodeId) =>
+            api.MapGet("myvoters/getvotersbyblockcode", (int blockCodeId) =>
                 AsDtos(store.Voters.Where(v => v.BlockCodeId == blockCodeId).OrderBy(v => v.GNo).ThenBy(v => v.SNo)));
         }
 
