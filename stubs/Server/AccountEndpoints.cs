@@ -1,11 +1,9 @@
 // Stand-in for the campaign server's account endpoints (sign-in by PIN, profile, geolocation log).
 // No SMS here: the PIN is printed on the server console.
 using System;
-using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text.Json;
-using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
