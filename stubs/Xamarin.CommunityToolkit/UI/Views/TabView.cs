@@ -1,6 +1,7 @@
 // Stands in for Xamarin.CommunityToolkit's TabView, built from plain Xamarin.Forms views: a strip
 // of header buttons (one per TabViewItem; a tap selects that tab) above a grid holding the items,
 // of which only the selected one is visible. The first item starts selected.
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -41,6 +42,7 @@ namespace Xamarin.CommunityToolkit.UI.Views
 
         private readonly StackLayout strip = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 0 };
         private readonly Grid pages = new Grid();
+        private readonly List<KeyValuePair<Button, TabViewItem>> headers = new List<KeyValuePair<Button, TabViewItem>>();
         private TabViewItem selected;
 
         public TabView()
@@ -83,16 +85,18 @@ namespace Xamarin.CommunityToolkit.UI.Views
 
         private void OnTabItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            foreach (var item in strip.Children.Select(h => (TabViewItem)h.BindingContext))
-                item.PropertyChanged -= OnItemPropertyChanged;
+            foreach (var header in headers)
+                header.Value.PropertyChanged -= OnItemPropertyChanged;
+            headers.Clear();
             strip.Children.Clear();
             pages.Children.Clear();
 
             foreach (var item in TabItems)
             {
-                var header = new Button { BindingContext = item };
+                var header = new Button();
                 header.Clicked += (s, a) => Select(item);
                 item.PropertyChanged += OnItemPropertyChanged;
+                headers.Add(new KeyValuePair<Button, TabViewItem>(header, item));
                 strip.Children.Add(header);
                 pages.Children.Add(item);
             }
@@ -117,9 +121,10 @@ namespace Xamarin.CommunityToolkit.UI.Views
         private void Select(TabViewItem item)
         {
             selected = item;
-            foreach (var header in strip.Children.Cast<Button>())
+            foreach (var pair in headers)
             {
-                var tab = (TabViewItem)header.BindingContext;
+                var header = pair.Key;
+                var tab = pair.Value;
                 var isSelected = tab == selected;
                 tab.IsVisible = isSelected;
                 header.Text = tab.Text;
