@@ -72,6 +72,7 @@ namespace Welritec.WE.Apps.Common.Extension
                 dbContext.Voters.ToList().ForEach(x => { dbContext.Voters.Remove(x); });
                 dbContext.SaveChanges();
                 dbContext.Locations.ToList().ForEach(x => { dbContext.Locations.Remove(x); });
+                dbContext.SaveChanges();
 
             }
             catch (Exception ex)

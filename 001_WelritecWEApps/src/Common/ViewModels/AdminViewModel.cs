@@ -66,7 +66,6 @@ namespace Welritec.WE.Apps.Common.ViewModels
                 return;
             }
 
-            string error = null;
             try
             {
                 IsBusy = true;
@@ -81,17 +80,12 @@ namespace Welritec.WE.Apps.Common.ViewModels
             }
             catch (Exception ex)
             {
-                error = ex.Message;
+                Dialogs.HideLoading();
+                await DisplayAlert("Error", ex.Message, "OK");
             }
             finally
             {
                 IsBusy = false;
-                Dialogs.HideLoading();
-            }
-
-            if (error != null)
-            {
-                await DisplayAlert("Error", error, "OK");
             }
         }
     }
