@@ -125,7 +125,7 @@ namespace Welritec.WE.Apps.PK
 
         async void OnMenuItemClicked(object sender, EventArgs e)
         {
-            Welritec.WE.Apps.Helpers.SyncManager.ClearToken();
+            Welritec.WE.Apps.Helpers.REST.SyncManager.ClearToken();
             // Goes to the absolute LoginPage route, whose flyout is disabled, then clears any
             // pushed pages.
             await Shell.Current.GoToAsync("//LoginPage");

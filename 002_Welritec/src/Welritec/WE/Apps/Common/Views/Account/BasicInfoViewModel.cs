@@ -3,7 +3,6 @@ using Welritec.WE.Apps.Common.Services.Features.Account;
 using Welritec.WE.Apps.Common.ViewModels;
 
 using Xamarin.Forms;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace Welritec.WE.Apps.Common.Views.Account
 {

@@ -34,7 +34,7 @@ namespace Welritec.WE.Apps.Common.Views.Account
             await ApiService.GenerateSigninPinCode(dataModel.PhoneNumber);
 
             // Set to setting, for showing next screen after entering pin code
-            Helpers.Settings.UserName = dataModel.PhoneNumber;
+            Welritec.WE.Apps.Helpers.Settings.UserName = dataModel.PhoneNumber;
         }
 
         public string Pin { get; set; }

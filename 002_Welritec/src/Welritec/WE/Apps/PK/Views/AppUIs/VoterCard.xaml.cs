@@ -5,6 +5,7 @@ using Welritec.WE.Apps.Common;
 using Welritec.WE.Apps.Common.ViewModels.PK;
 using Welritec.WE.Apps.Helpers;
 using Microsoft.EntityFrameworkCore;
+using Syncfusion.SfChart.XForms;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
@@ -219,6 +220,10 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
         {
             // Phone is inserted as stored, directly after the +92 prefix.
             Device.OpenUri(new System.Uri($"https://api.whatsapp.com/send?phone=+92{info.Phone}&Text=Hello"));
+        }
+
+        private void LegendItemTapped(object sender, ChartLegendItemTappedEventArgs e)
+        {
         }
     }
     /// <summary>
