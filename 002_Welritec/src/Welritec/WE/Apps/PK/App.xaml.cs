@@ -16,6 +16,8 @@ namespace Welritec.WE.Apps.PK
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class App : Application
     {
+        public static bool ConnectionAvailable => Connectivity.NetworkAccess == NetworkAccess.Internet;
+
         public App()
         {
             InitializeComponent();
