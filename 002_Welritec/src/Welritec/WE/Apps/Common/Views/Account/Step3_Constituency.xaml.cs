@@ -34,14 +34,15 @@ namespace  Welritec.WE.Apps.Common.Views.Account
 
         public Constituency()            
         {
-            InitializeComponent();
-
             BindingContext = this;
 
             Constituencies = new ObservableCollection<GeolocationModel>();
 
             PollingStations = new ObservableCollection<GeolocationModel>();
             this.RefreshConstituenciesCommand = new Command(async () => await LoadConstituencyList());
+
+            // Runs after Constituencies and the refresh command are set, since neither notifies.
+            InitializeComponent();
 
             // Reads both selections without null checks, so both must be set before posting.
             OnDataPosted = async () =>
