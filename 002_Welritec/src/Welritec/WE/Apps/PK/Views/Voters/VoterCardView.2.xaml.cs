@@ -1,4 +1,5 @@
 using Welritec.WE.Apps.Common.Converters;
+using Welritec.WE.Common.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -6,6 +7,9 @@ namespace Welritec.WE.Apps.PK.Views.Voters
 {
     public partial class VoterCardView
     {
+        private Button btnShowFamilyDetails;
+        private VoterCardView SearchResultPage;
+
         /// <summary>
         /// Builds the page in code; resources must be set before the template loader reads them.
         /// </summary>
@@ -101,6 +105,113 @@ namespace Welritec.WE.Apps.PK.Views.Voters
             rootGrid.Children.Add(busyIndicator);
 
             SetValue(ContentPage.ContentProperty, rootGrid);
+        }
+
+        /// <summary>
+        /// Builds one voter's cell; the commands are bound through SearchResultPage to the page.
+        /// </summary>
+        private sealed class VoterItemTemplate
+        {
+            internal object[] parentValues;
+            internal VoterCardView root;
+
+            internal object LoadDataTemplate()
+            {
+                var byteToImage = (IValueConverter)root.Resources["byteToImage"];
+                var partyToColor = (IValueConverter)root.Resources["partyAffiliationToColorConverter"];
+
+                Button CreateCommandButton(string text, string command)
+                {
+                    var button = new Button
+                    {
+                        Text = text,
+                        Style = (Style)root.Resources["CommButton"]
+                    };
+                    button.SetBinding(Button.CommandProperty, new Binding("BindingContext." + command, BindingMode.Default, null, null, null, root.SearchResultPage));
+                    button.SetBinding(Button.CommandParameterProperty, ".");
+                    return button;
+                }
+
+                Button CreatePartyButton(string text, string command, PoliticalParty party)
+                {
+                    var button = new Button
+                    {
+                        Text = text,
+                        Padding = new Thickness(4d, 0d),
+                        TextColor = Color.Black
+                    };
+                    button.SetBinding(Button.CommandProperty, new Binding("BindingContext." + command, BindingMode.Default, null, null, null, root.SearchResultPage));
+                    button.SetBinding(Button.CommandParameterProperty, ".");
+                    button.SetBinding(VisualElement.BackgroundColorProperty, new Binding("PartyId", BindingMode.Default, partyToColor, (int)party));
+                    return button;
+                }
+
+                Image CreateBytesImage(string path)
+                {
+                    var image = new Image
+                    {
+                        HeightRequest = 32d,
+                        HorizontalOptions = LayoutOptions.End
+                    };
+                    image.SetBinding(Image.SourceProperty, new Binding(path, BindingMode.Default, byteToImage));
+                    return image;
+                }
+
+                var itemLayout = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Padding = new Thickness(10d)
+                };
+                itemLayout.SetBinding(VisualElement.IsVisibleProperty, "Visible");
+
+                var genderLabel = new Label { HorizontalOptions = LayoutOptions.Start };
+                genderLabel.SetBinding(Label.TextProperty, new Binding("Gender", BindingMode.Default, (IValueConverter)root.Resources["intToGender"]));
+                var nameRow = new StackLayout { Orientation = StackOrientation.Horizontal };
+                nameRow.Children.Add(genderLabel);
+                nameRow.Children.Add(CreateBytesImage("Name"));
+                itemLayout.Children.Add(nameRow);
+                itemLayout.Children.Add(CreateBytesImage("FatherName"));
+                itemLayout.Children.Add(CreateBytesImage("Address"));
+
+                var partyRow = new StackLayout { Orientation = StackOrientation.Horizontal };
+                partyRow.Children.Add(CreatePartyButton("PTI", "PartyAffiliationProCommand", PoliticalParty.PTI));
+                partyRow.Children.Add(CreatePartyButton("PMLN", "PartyAffiliationPMLNCommand", PoliticalParty.PMLN));
+                partyRow.Children.Add(CreatePartyButton("PPP", "PartyAffiliationPPPCommand", PoliticalParty.PPP));
+                partyRow.Children.Add(CreatePartyButton("JI", "PartyAffiliationJICommand", PoliticalParty.JI));
+                partyRow.Children.Add(CreatePartyButton("JUIF", "PartyAffiliationJUIFCommand", PoliticalParty.JUIF));
+                partyRow.Children.Add(CreatePartyButton("ANP", "PartyAffiliationANPCommand", PoliticalParty.ANP));
+                partyRow.Children.Add(CreatePartyButton("Other", "PartyAffiliationOtherCommand", PoliticalParty.Other));
+                itemLayout.Children.Add(partyRow);
+
+                var phoneButton = new Button { Padding = new Thickness(4d, 0d) };
+                phoneButton.SetBinding(Button.TextProperty, new Binding("Phone") { TargetNullValue = "Phone" });
+                phoneButton.SetBinding(Button.CommandProperty, new Binding("BindingContext.UpdatePhoneCommand", BindingMode.Default, null, null, null, root.SearchResultPage));
+                phoneButton.SetBinding(Button.CommandParameterProperty, ".");
+                var dialButton = CreateCommandButton("\uf095", "DialCommand");
+                dialButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("Phone", BindingMode.Default, (IValueConverter)root.Resources["strToBool"]));
+                var messageButton = CreateCommandButton("\uf27a", "MessageCommand");
+                messageButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("Phone", BindingMode.Default, (IValueConverter)root.Resources["strToBool"]));
+                var phoneRow = new StackLayout { Orientation = StackOrientation.Horizontal };
+                phoneRow.Children.Add(phoneButton);
+                phoneRow.Children.Add(dialButton);
+                phoneRow.Children.Add(messageButton);
+                phoneRow.Children.Add(CreateCommandButton("\uf1c1", "WhatsAppMessageCommand"));
+                itemLayout.Children.Add(phoneRow);
+
+                var updatedByLabel = new Label();
+                updatedByLabel.SetBinding(Label.TextProperty, "UpdatedBy");
+                updatedByLabel.SetBinding(Label.TextColorProperty, "SyncColor");
+                updatedByLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("UpdatedBy", BindingMode.Default, (IValueConverter)root.Resources["strToBool"]));
+                var updatedAtLabel = new Label();
+                updatedAtLabel.SetBinding(Label.TextProperty, "UpdatedAt");
+                updatedAtLabel.SetBinding(Label.TextColorProperty, "SyncColor");
+                var updatedRow = new StackLayout { Orientation = StackOrientation.Horizontal };
+                updatedRow.Children.Add(updatedByLabel);
+                updatedRow.Children.Add(updatedAtLabel);
+                itemLayout.Children.Add(updatedRow);
+
+                return new ViewCell { View = itemLayout };
+            }
         }
     }
 }

@@ -51,51 +51,46 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                 SeeDetailCommand = new Command(OnSeeDetail);
                 _cnic = cnic;
                 Voters = voters;
+                Voters.ForEach(x => x.Visible = x.NationalId == _cnic);
+                IsDetailCommandVisible = true;
 
                 PartyAffiliationProCommand = new Command<VoterListItemModel>(async (x) =>
                 {
-                    x.PartyId = (int)eVoterParty.PTI;
-                    await UpdatePartyAffiliation(x, x.PartyId);
+                    await UpdatePartyAffiliation(x, (int)PoliticalParty.PTI);
                 });
 
                 PartyAffiliationPMLNCommand = new Command<VoterListItemModel>(async (x) =>
                 {
-                    x.PartyId = (int)eVoterParty.PMLN;
-                    await UpdatePartyAffiliation(x, x.PartyId);
+                    await UpdatePartyAffiliation(x, (int)PoliticalParty.PMLN);
                 });
 
                 PartyAffiliationPPPCommand = new Command<VoterListItemModel>(async (x) =>
                 {
-                    x.PartyId = (int)eVoterParty.PPP;
-                    await UpdatePartyAffiliation(x, x.PartyId);
+                    await UpdatePartyAffiliation(x, (int)PoliticalParty.PPP);
 
                 });
 
                 PartyAffiliationJICommand = new Command<VoterListItemModel>(async (x) =>
                 {
-                    x.PartyId = (int)eVoterParty.JI;
-                    await UpdatePartyAffiliation(x, x.PartyId);
+                    await UpdatePartyAffiliation(x, (int)PoliticalParty.JI);
 
                 });
 
                 PartyAffiliationJUIFCommand = new Command<VoterListItemModel>(async (x) =>
                 {
-                    x.PartyId = (int)eVoterParty.JUIF;
-                    await UpdatePartyAffiliation(x, x.PartyId);
+                    await UpdatePartyAffiliation(x, (int)PoliticalParty.JUIF);
 
                 });
 
                 PartyAffiliationANPCommand = new Command<VoterListItemModel>(async (x) =>
                 {
-                    x.PartyId = (int)eVoterParty.ANP;
-                    await UpdatePartyAffiliation(x, x.PartyId);
+                    await UpdatePartyAffiliation(x, (int)PoliticalParty.ANP);
 
                 });
 
                 PartyAffiliationOtherCommand = new Command<VoterListItemModel>(async (x) =>
                 {
-                    x.PartyId = (int)eVoterParty.Other;
-                    await UpdatePartyAffiliation(x, x.PartyId);
+                    await UpdatePartyAffiliation(x, (int)PoliticalParty.Other);
                 });
 
                 UpdatePhoneCommand = new Command<VoterListItemModel>(async (x) => { await OnUpdatePhone(x); });
@@ -201,8 +196,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                             }
 
                             // The list item is updated only after the row is saved, so the card
-                            // shows what is stored. The commands have already set PartyId on the
-                            // item before this call, though.
+                            // shows what is stored.
                             listViewModel.PartyId = partyId;
                             listViewModel.UpdatedBy = voter.UpdatedBy != null
                                 ? $"By {voter.UpdatedBy}"
@@ -395,6 +389,36 @@ namespace Welritec.WE.Apps.PK.Views.Voters
             }
 
             IsBusy = false;
+        }
+
+        //	Get current position
+        /// <summary>
+        /// Loops forever, so the returned task never completes; _location holds the most recent fix
+        /// that was read.
+        /// </summary>
+        private async Task GetCurrentLocation()
+        {
+            while (true)
+            {
+                // Any failure, including a denied permission, leaves _location unchanged, and the
+                // loop carries on.
+                try
+                {
+                    // Medium accuracy, with each attempt given at most five seconds.
+                    var request = new GeolocationRequest(GeolocationAccuracy.Medium, TimeSpan.FromSeconds(5));
+                    _location = await Xamarin.Essentials.Geolocation.GetLocationAsync(request);
+                }
+                catch (PermissionException)
+                {
+                }
+                catch (Exception)
+                {
+                }
+
+                // Waits fifteen minutes between attempts, whether the last one succeeded or
+                // failed.
+                System.Threading.Thread.Sleep(TimeSpan.FromMinutes(15));
+            }
         }
     }
 }
