@@ -7,6 +7,11 @@ using Welritec.WE.Apps.Common.ViewModels.TeamNAs;
 using Welritec.WE.Common.DTOs;
 using Welritec.WE.Common.Enums;
 using Xamarin.Forms;
+using Welritec.WE.Apps.Common.Repo.LocalRepo;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms.Xaml;
 
 namespace Welritec.WE.Apps.PK.Views.Teams
 {
@@ -16,5 +21,74 @@ namespace Welritec.WE.Apps.PK.Views.Teams
     /// </summary>
     public class ActiveEventsViewModel : AdminViewModelV2<TeamNAsModel, TeamService>
     {
+    }
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ActiveEvents : ActiveEventsViewModel
+    {
+
+        public ActiveEvents()
+        {
+            InitializeComponent();
+
+            BindingContext = this;
+
+            // Each change to M.Election starts a new GetEvents call; a slower earlier call can
+            // finish last and overwrite the newer list. No try/catch here, so a failed fetch is
+            // not shown in an alert.
+            M.PropertyChanged += async (p, q) =>
+            {
+                if (q.PropertyName == nameof(M.Election))
+                {
+                    M.ListOfNAs = new System.Collections.ObjectModel.ObservableCollection<Welritec.WE.Common.DTOs.SelectedListItemDto>(
+                                    await ApiService.GetEvents(M.Election));
+                }
+            };
+        }
+
+        protected override async void OnAppearing()
+        {
+            IsBusy = true;
+
+            try
+            {
+                // Passing null loads the unfiltered list on each appearance.
+                M.ListOfNAs = new System.Collections.ObjectModel.ObservableCollection<Welritec.WE.Common.DTOs.SelectedListItemDto>(
+                                    await ApiService.GetEvents(null));
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("Message", ex.Message, "Ok");
+            }
+
+
+            // Runs after an error too, because the catch does not rethrow.
+            IsBusy = false;
+
+            base.OnAppearing();
+        }
+
+        protected override TeamNAsModel CreateModel()
+        {
+            return new TeamNAsModel();
+        }
+
+
+        /// <summary>
+        /// Any exception, including a null SelectedItem when the selection is cleared, is
+        /// swallowed, so nothing opens.
+        /// </summary>
+        private async void NAs_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            try
+            {
+                M.SelectedItem = e.CurrentSelection.FirstOrDefault() as Welritec.WE.Common.DTOs.SelectedListItemDto;
+
+                // A missing IntValue becomes 0 and is still passed to TeamsView.
+                await Navigation.PushAsync(new TeamsView(M.SelectedItem.IntValue.GetValueOrDefault()));
+            }catch
+            {
+            }
+        }
     }
 }

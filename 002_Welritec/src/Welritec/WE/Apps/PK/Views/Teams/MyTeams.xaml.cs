@@ -18,7 +18,6 @@ using Xamarin.Forms.Xaml;
 namespace Welritec.WE.Apps.PK.Views.Teams
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Views\\Teams\\MyTeams.xaml")]
 	public partial class MyTeams : MyTeamsViewModel
 	{
 		public ICommand SyncCommand { get; private set; }

@@ -17,6 +17,16 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PdTeam : PdTeamViewModel
     {
+		public int TeamId { get; set; }
+		public List<TeamPositionsDto> PositionsDto { get; set; }
+
+		public PdTeam(int teamId)
+		{
+			BindingContext = this;
+			TeamId = teamId;
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// Runs on every appearance, so each visit refetches the team's positions and rebuilds the
 		/// four post models. async void means failures are only reported through the catch below.
@@ -169,7 +179,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 
 				// Same three-way handling as the camp post, for the political in-charge.
-				var _PoliticalIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == 1070);
+				var _PoliticalIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == 1090);
 
 				if (_PoliticalIncharge == null)
 				{

@@ -3,6 +3,12 @@ using Welritec.WE.Apps.Common.Services.Features.Teams;
 using Welritec.WE.Apps.Common.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Welritec.WE.Apps.Common.Models;
+using Welritec.WE.Common.DTOs;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
 
 namespace Welritec.WE.Apps.PK.Views.Teams
 {
@@ -15,5 +21,46 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 		/// Each call returns a new, empty model.
 		/// </summary>
 		protected override PdTeamsModel CreateModel() => new PdTeamsModel();
+	}
+
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class PdTeams : PdTeamsViewModel
+	{
+		public int PsTeamId { get; set; }
+
+		public PdTeams(int psTeamId)
+		{
+			PsTeamId = psTeamId;
+			// The binding context is set before InitializeComponent so the XAML bindings to IsBusy
+			// and M.PdTeamsList resolve against this page.
+			BindingContext = this;
+			InitializeComponent();
+		}
+
+		protected override async void OnAppearing()
+		{
+			base.OnAppearing();
+
+			var list = await ApiService.GetPdTeamsUnderPs(PsTeamId);
+			// A null or empty result leaves any existing list in place.
+			if (list != null && list.Any())
+			{
+				// A new collection is assigned on each load, so items from an earlier appearance
+				// are not kept.
+				M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<SelectedListItemModel>();
+				foreach (SelectedListItemDto item in list)
+					M.PdTeamsList.Add(new SelectedListItemModel(item.IntValue.GetValueOrDefault(), item.Text));
+			}
+		}
+
+		private async void PdTeamsCollectionView_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		{
+			// When the selection is cleared, iId is null and 0 is passed on.
+			int? iId = (e.CurrentSelection.FirstOrDefault() as SelectedListItemModel)?.IntValue;
+
+			await Navigation.PushAsync(new PdTeam(iId.GetValueOrDefault()));
+		}
+
+
 	}
 }

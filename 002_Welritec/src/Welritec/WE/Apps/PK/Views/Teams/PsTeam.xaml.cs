@@ -46,7 +46,8 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                 // from the station list below.
                 var result = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == 1045);
 
-                if (result == null || result.MemberId == null)
+                if (result != null)
+                if (result.MemberId == null)
                 {
                     VacantCoordinatorLayout.IsVisible = true;
                     M.PollingLocationCoordinator = new PositionModel

@@ -18,7 +18,7 @@ using Welritec.WE.Apps.Common.Helpers.REST;
 
 namespace Welritec.WE.Apps.PK.Views.Voters {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class OfflineDataView {
+    public partial class OfflineDataView : BaseViewModel {
         readonly Task _timer;
         ObservableCollection<GeolocationListViewModel> _blocks;
         bool _keepRunning = true;
