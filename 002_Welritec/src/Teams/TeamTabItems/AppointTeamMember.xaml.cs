@@ -8,6 +8,11 @@ namespace Teams.TeamTabItems
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AppointTeamMember : ContentPage
     {
+        public AppointTeamMember()
+        {
+            InitializeComponent();
+        }
+
         private void OnAppointClicked(object sender, EventArgs e)
         {
             // A new popup is built per tap, and its result is not awaited.

@@ -10,6 +10,11 @@ namespace Teams.TeamTabItems
         /// </summary>
         private Image NewMemberPersonPic;
 
+        public AppointmentPopup()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Layout is a fixed 350x500 popup with placeholder texts.
         /// </summary>

@@ -6,15 +6,12 @@ using Acr.UserDialogs;
 
 using Welritec.WE.Models;
 using Welritec.WE.Services.Misc;
+using Welritec.WE.Apps.PK;
 
 using Plugin.ImageResizer;
 
-using Syncfusion.XForms.Buttons.PopupLayout;
-
 using Xamarin.Essentials;
 using Xamarin.Forms;
-
-using Teams.PopUps;
 
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.UI.Views;
@@ -31,16 +28,15 @@ namespace Teams.TeamTabItems
         private Label PdTeamLabel;
         private Frame PsTeamFrame;
         private Label PsTeamLabel;
+        private Entry Name;
+        private Entry Cnic;
+        private Entry Contact;
+        private Entry Designation;
+        private Button ClearButton;
 
         public NewMemberTabItem ()
         {            
             InitializeComponent ();
-                    
-            ChooseTeamPopup.Source = new PSTeamPopup();
-            ChooseTeamPopup.PopupPosition = PopupPosition.Top;
-            ChooseTeamPopup.WidthRequest = 400;
-            ChooseTeamPopup.HeightRequest = 40;
-            ChooseTeamPopup.HideOnBackButton = true;            
         }        
 
         private void InitializeComponent()
@@ -222,15 +218,15 @@ namespace Teams.TeamTabItems
                 Children =
                 {
                     CreateCaption("Full Name"),
-                    CreateField(new Entry { Placeholder = "Enter Full Name" }, "\uF007"),
+                    CreateField(Name = new Entry { Placeholder = "Enter Full Name" }, "\uF007"),
                     CreateCaption("CNIC"),
-                    CreateField(new Entry { Placeholder = "Enter CNIC", Keyboard = Keyboard.Numeric, MaxLength = 13 }, "\uF2C2"),
+                    CreateField(Cnic = new Entry { Placeholder = "Enter CNIC", Keyboard = Keyboard.Numeric, MaxLength = 13 }, "\uF2C2"),
                     CreateCaption("Contact Number"),
-                    CreateField(new Entry { Placeholder = "Enter Contact Number", Keyboard = Keyboard.Numeric, MaxLength = 13 }, "\uF879"),
+                    CreateField(Contact = new Entry { Placeholder = "Enter Contact Number", Keyboard = Keyboard.Numeric, MaxLength = 13 }, "\uF879"),
                     CreateCaption("Choose Team"),
                     teamFrame,
                     CreateCaption("Designation"),
-                    CreateField(new Entry { Placeholder = "Enter Designation", MaxLength = 13 }, "\uF0B1")
+                    CreateField(Designation = new Entry { Placeholder = "Enter Designation", MaxLength = 13 }, "\uF0B1")
                 }
             };
 
@@ -245,6 +241,13 @@ namespace Teams.TeamTabItems
             };
             submitButton.Clicked += Submit;
 
+            ClearButton = new Button
+            {
+                Text = "Clear",
+                IsVisible = false
+            };
+            ClearButton.Clicked += ClearValues;
+
             Content = new StackLayout
             {
                 Margin = new Thickness(30, 10, 30, 10),
@@ -256,7 +259,8 @@ namespace Teams.TeamTabItems
                     new StackLayout
                     {
                         VerticalOptions = LayoutOptions.CenterAndExpand,
-                        HorizontalOptions = LayoutOptions.CenterAndExpand
+                        HorizontalOptions = LayoutOptions.CenterAndExpand,
+                        Children = { ClearButton }
                     },
                     submitButton
                 }
@@ -303,8 +307,6 @@ namespace Teams.TeamTabItems
 
             ClearButton.IsVisible = true;
         }             
-
-        private void ChooseTeam(object sender, EventArgs e) => ChooseTeamPopup.Show();
 
         private void ClearValues(object sender, EventArgs e)
         {

@@ -14,11 +14,6 @@ namespace Teams.TeamTabItems
         /// </summary>
         bool isPdTeamSelected = true;
 
-        private void CameraViewTapped(object sender, EventArgs e)
-        {
-
-        }
-
         /// <summary>
         /// Every tap toggles between the two teams, whichever frame raised it, so tapping the
         /// already selected team also switches away from it.

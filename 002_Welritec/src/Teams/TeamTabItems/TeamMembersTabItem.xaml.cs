@@ -1,7 +1,5 @@
 using Welritec.WE.Common;
-using Pages;
 using System;
-using Teams.ViewModels;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -11,10 +9,14 @@ namespace Teams.TeamTabItems
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TeamMembersTabItem : TabViewItem
     {
+        private Image PersonPic;
+        private CollectionView TeamMembers;
+
         public TeamMembersTabItem()
         {
-            // Calls the private builder below, which sets Content and assigns PersonPic and
-            // TeamMembers.
+            // Bindings resolve against this item itself, so it is set before InitializeComponent;
+            // the member cards bind to their own items.
+            this.BindingContext = this;
             InitializeComponent();
         }
 
@@ -268,6 +270,67 @@ namespace Teams.TeamTabItems
             rootLayout.Children.Add(TeamMembers);
 
             Content = rootLayout;
+        }
+
+        /// <summary>
+        /// Builds one member's card, bound to the member's name, post and appointment date.
+        /// </summary>
+        private sealed class TeamMemberTemplate
+        {
+            internal TeamMembersTabItem root;
+
+            internal object LoadDataTemplate()
+            {
+                var primaryColor = (Color)Application.Current.Resources["PrimaryColor"];
+
+                var cardLayout = new StackLayout
+                {
+                    BackgroundColor = Color.White,
+                    Orientation = StackOrientation.Vertical,
+                    Margin = new Thickness(0d, 20d, 0d, 0d)
+                };
+
+                var nameLabel = new Label
+                {
+                    Padding = new Thickness(20d, 10d, 20d, 0d),
+                    TextColor = Color.Black,
+                    FontAttributes = FontAttributes.Bold
+                };
+                nameLabel.SetBinding(Label.TextProperty, "MemberName");
+                cardLayout.Children.Add(nameLabel);
+
+                var postLabel = new Label
+                {
+                    Padding = new Thickness(20d, 0d, 20d, 0d),
+                    FontSize = 12d,
+                    TextColor = primaryColor
+                };
+                postLabel.SetBinding(Label.TextProperty, "PostionName");
+                cardLayout.Children.Add(postLabel);
+
+                var footerLayout = new StackLayout
+                {
+                    Orientation = StackOrientation.Horizontal,
+                    BackgroundColor = Color.FromHex("#F1EFF0"),
+                    Padding = new Thickness(10d, 5d, 0d, 5d)
+                };
+                footerLayout.Children.Add(new Label
+                {
+                    Text = "Appointment Date:",
+                    TextColor = Color.FromHex("#666666"),
+                    FontSize = 12d
+                });
+                var dateLabel = new Label
+                {
+                    TextColor = Color.FromHex("#666666"),
+                    FontSize = 12d
+                };
+                dateLabel.SetBinding(Label.TextProperty, "AppointmentDate");
+                footerLayout.Children.Add(dateLabel);
+                cardLayout.Children.Add(footerLayout);
+
+                return cardLayout;
+            }
         }
     }
 }
