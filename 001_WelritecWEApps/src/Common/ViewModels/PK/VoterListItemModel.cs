@@ -18,6 +18,8 @@ namespace Welritec.WE.Apps.Common.ViewModels.PK
         private int _partyId;
         private string _updateAt;
         private Color _syncColor;
+        private string _updatedBy;
+        private bool _visible;
         private string _syncIcon;
 
         #endregion
@@ -72,8 +74,8 @@ namespace Welritec.WE.Apps.Common.ViewModels.PK
         public long NationalId { get; set; }
         public Gender Gender { get; set; }
         /// <summary>
-        /// Only Phone, PartyId, UpdatedAt, SyncColor and SyncIcon raise change notifications. Other
-        /// properties set after binding will not refresh the view.
+        /// Only Phone, PartyId, UpdatedBy, Visible, UpdatedAt, SyncColor and SyncIcon raise change
+        /// notifications. Other properties set after binding will not refresh the view.
         /// </summary>
         public string Phone { get => _phone; set => SetProperty(ref _phone, value); }
         public string PollingStationName { get; set; }
@@ -96,8 +98,8 @@ namespace Welritec.WE.Apps.Common.ViewModels.PK
         public byte[] Address { get; set; }
         public string PA { get; set; }
         
-        public string UpdatedBy { get; set; }
-        public bool Visible { get; set; }
+        public string UpdatedBy { get => _updatedBy; set => SetProperty(ref _updatedBy, value); }
+        public bool Visible { get => _visible; set => SetProperty(ref _visible, value); }
         
         public string UpdatedAt { get => _updateAt; 
             set => SetProperty(ref _updateAt, value); 
