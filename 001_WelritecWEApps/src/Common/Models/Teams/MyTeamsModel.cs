@@ -22,6 +22,11 @@ namespace Welritec.WE.Apps.Common.Models.Teams
             }
         }
 
+        /// <summary>
+        /// The team card selected on My Teams.
+        /// </summary>
+        public TeamsListModel SelectedListItem { get; set; }
+
         public override string GetValidationErrors()
         {
             return string.Empty;
