@@ -62,7 +62,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
                 // When the summary comes back null, M.PsTeamSummary keeps its earlier value and
                 // the totals cards are not cleared.
-                var team = await ApiService.GetTeamSummary(TeamId, PartyType.PK);
+                var team = await ApiService.GetTeamSummary(TeamId, PartyType.PollingStationTeam);
 
                 if (team != null)
                 {
