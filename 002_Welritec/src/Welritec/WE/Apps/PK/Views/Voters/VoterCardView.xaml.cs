@@ -213,7 +213,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                                     VoterId = voter.Id,
                                     UserName = Settings.UserName,
                                     TimeStamp = DateTimeOffset.Now.ToUnixTimeMilliseconds(),
-                                    RecordAccessType = eTransactionType.PartyAffiliation,
+                                    RecordAccessType = PartyAffiliation.Marking,
                                     SyncStatus = 0,
                                     Lat = 0,
                                     Long_ = 0
@@ -307,7 +307,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                                      VoterId = voter.Id,
                                      UserName = Settings.UserName,
                                      TimeStamp = DateTimeOffset.Now.ToUnixTimeMilliseconds(),
-                                     RecordAccessType = eTransactionType.Call,
+                                     RecordAccessType = PartyAffiliation.PhoneUpdate,
                                      SyncStatus = 0,
                                      Lat = 0,
                                      Long_ = 0
