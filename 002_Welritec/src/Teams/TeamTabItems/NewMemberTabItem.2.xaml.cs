@@ -10,8 +10,12 @@ using Welritec.WE.Apps.PK;
 
 using Plugin.ImageResizer;
 
+using Syncfusion.XForms.Buttons.PopupLayout;
+
 using Xamarin.Essentials;
 using Xamarin.Forms;
+
+using Teams.PopUps;
 
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.UI.Views;
@@ -33,10 +37,17 @@ namespace Teams.TeamTabItems
         private Entry Contact;
         private Entry Designation;
         private Button ClearButton;
+        private SfPopupLayout ChooseTeamPopup;
 
         public NewMemberTabItem ()
         {            
             InitializeComponent ();
+                    
+            ChooseTeamPopup.Source = new PSTeamPopup();
+            ChooseTeamPopup.PopupPosition = PopupPosition.Top;
+            ChooseTeamPopup.WidthRequest = 400;
+            ChooseTeamPopup.HeightRequest = 40;
+            ChooseTeamPopup.HideOnBackButton = true;            
         }        
 
         private void InitializeComponent()
@@ -247,6 +258,8 @@ namespace Teams.TeamTabItems
                 IsVisible = false
             };
             ClearButton.Clicked += ClearValues;
+
+            ChooseTeamPopup = new SfPopupLayout();
 
             Content = new StackLayout
             {
