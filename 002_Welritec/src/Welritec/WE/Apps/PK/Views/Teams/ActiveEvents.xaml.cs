@@ -1,13 +1,10 @@
 using Welritec.WE.Apps.Common.Helpers.REST;
-using Welritec.WE.Apps.Common.Models.Admin;
-using Welritec.WE.Apps.Common.Services.Admin;
 using Welritec.WE.Apps.Common.Services.Features.Teams;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Common.ViewModels.TeamNAs;
 using Welritec.WE.Common.DTOs;
 using Welritec.WE.Common.Enums;
 using Xamarin.Forms;
-using Welritec.WE.Apps.Common.Repo.LocalRepo;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,9 +1,7 @@
-using Welritec.WE.Apps.Common.Interfaces;
 using Welritec.WE.Apps.Common.Models.Teams;
 using Welritec.WE.Apps.Common.Services;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Helpers;
-using Welritec.WE.Apps.PK.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;

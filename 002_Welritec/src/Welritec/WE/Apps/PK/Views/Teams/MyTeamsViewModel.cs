@@ -3,17 +3,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
     using Welritec.WE.Apps.Common.Models.Teams;
     using Welritec.WE.Apps.Common.Services.Features.Teams;
     using Welritec.WE.Apps.Common.ViewModels;
-    using Welritec.WE.Common.Enums.Logic;
-    using Welritec.WE.ClassLibrary;
     using Xamarin.Forms;
-    using Welritec.WE.ClassLibrary.Messages;
-    using Welritec.WE.Common.Dtos;
-    using Welritec.WE.Common.Dtos.Features.Teams;
     using Xamarin.Essentials;
-    using Welritec.WE.Apps.Common.Extensions;
     using Welritec.WE.Apps.Common.Services;
-    using Welritec.WE.ClassLibrary.Utilities;
-    using Welritec.WE.Common.Dtos.Features.CS;
 
 
     /// <summary>

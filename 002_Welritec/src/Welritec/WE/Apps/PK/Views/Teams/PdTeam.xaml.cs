@@ -6,9 +6,7 @@ using Welritec.WE.Apps.Common.Models.Teams;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Common.ViewModels.PollingStations;
 using Welritec.WE.Common.DTOs.Teams;
-using Welritec.WE.Common.DTOs.Terms;
 using Welritec.WE.Common.Enums;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,10 +1,7 @@
 using Welritec.WE.Apps.Common.Models.Teams;
 using Welritec.WE.Apps.Common.Services.Features.Teams;
-using Welritec.WE.Apps.Common.Utils;
 using Welritec.WE.Apps.Common.ViewModels;
-using Welritec.WE.Common.Helpers;
 using Xamarin.Forms;
-using Welritec.WE.Apps.Common.Resources.Helpers;
 
 namespace Welritec.WE.Apps.PK.Views.Teams
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welritec.WE.Apps.Common.Models.Teams;
 using Welritec.WE.Apps.Common.ViewModels.PollingStations;
-using Welritec.WE.Apps.PK.ViewModels.Teams;
 using Welritec.WE.Common.DTOs.Teams;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Welritec.WE.Apps.Common.Constant;
 using Welritec.WE.Apps.Common.Helpers;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Common.ViewModels.Teams;

@@ -1,10 +1,7 @@
 using System.Net.Http;
-using Welritec.WE.Apps.Common.Constant;
 using Welritec.WE.Apps.Common.Models.Teams;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Helpers.REST;
-using Welritec.WE.Common.Constants;
-using Welritec.WE.Common.Features.Teams.DTOs;
 using Welritec.WE.Common.Models;
 using Xamarin.Forms;
 

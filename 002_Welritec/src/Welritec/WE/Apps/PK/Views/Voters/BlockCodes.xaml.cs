@@ -4,7 +4,6 @@ using Welritec.WE.Apps.Common.EF;
 using Welritec.WE.Apps.Common.Services;
 using Welritec.WE.Apps.Helpers;
 using Welritec.WE.Common.DTOs;
-using Welritec.WE.Common.Requests;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Collections.ObjectModel;

@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using Welritec.WE.Apps.Common.EF;
 using Welritec.WE.Apps.Common.Helpers.REST;
-using Welritec.WE.Apps.Common.Resources.Strings;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Common.ViewModels.PK;
 using Welritec.WE.Apps.Helpers;
@@ -12,17 +11,13 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Welritec.WE.Apps.Common.Helpers;
-using Welritec.WE.Apps.PK.Helpers;
-using Welritec.WE.Apps.PK.ViewModels;
 using Welritec.WE.Common.DTOs;
 using Welritec.WE.Common.Enums;
-using Welritec.WE.Validations;
 using PubSub;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
-using static Welritec.WE.Apps.Common.Helpers.Constants;
 
 namespace Welritec.WE.Apps.PK.Views.Voters
 {
