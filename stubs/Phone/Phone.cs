@@ -152,6 +152,8 @@ namespace Welritec.Stubs.Phone
         /// </summary>
         public static void WaitIdle()
         {
+            if (Ui.IsCurrentThread)
+                return;
             var sw = Stopwatch.StartNew();
             while (sw.ElapsedMilliseconds < 15000)
             {
