@@ -366,7 +366,7 @@ namespace Welritec.Stubs.Phone
                 var text = new StringBuilder($"** prompt: {a.Title}\n");
                 if (!String.IsNullOrEmpty(a.Message))
                     text.Append($"   {a.Message}\n");
-                text.Append($"   [{a.Placeholder}] = {a.InitialValue}   [{a.Accept}] [{a.Cancel}]\n");
+                text.Append($"   input: {a.InitialValue}{(String.IsNullOrEmpty(a.Placeholder) ? "" : $" ({a.Placeholder})")}   [{a.Accept}] [{a.Cancel}]\n");
                 return new Dialog
                 {
                     Kind = "prompt",
