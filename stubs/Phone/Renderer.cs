@@ -106,7 +106,7 @@ namespace Welritec.Stubs.Phone
             if (page == null)
                 return "(no page)\n";
             string where = Application.Current.MainPage is Shell shell ? "  " + shell.CurrentState?.Location : "";
-            _sb.Append($"== {page.Title} ==  ({page.GetType().Name}{where})\n");
+            _sb.Append($"== {page.Title} ==  ({page.GetType().Name}{where}){(page.IsBusy ? "  busy..." : "")}\n");
             foreach (ToolbarItem item in page.ToolbarItems.OrderBy(t => t.Order == ToolbarItemOrder.Secondary))
                 Line(0, item, $"toolbar: {item.Text}{Disabled(item.IsEnabled)}");
             foreach (Element child in ((IElementController)page).LogicalChildren)
