@@ -23,7 +23,7 @@ namespace Teams.TeamTabItems
             Size = new Size(350, 500);
 
             var primaryColor = (Color)Application.Current.Resources["PrimaryColor"];
-            var iconFont = (string)Application.Current.Resources["FontAwesomeLight"];
+            var iconFont = (string)(OnPlatform<string>)Application.Current.Resources["FontAwesomeLight"];
             double titleSize = Device.GetNamedSize(NamedSize.Title, typeof(Label));
             var captionColor = new Color(0.4, 0.4, 0.4, 1);
 

@@ -53,7 +53,7 @@ namespace Teams.TeamTabItems
         private void InitializeComponent()
         {
             var primaryColor = (Color) Application.Current.Resources["PrimaryColor"];
-            var iconFont = (string) Application.Current.Resources["FontAwesomeLight"];
+            var iconFont = (string)(OnPlatform<string>)Application.Current.Resources["FontAwesomeLight"];
 
             Label CreateCaption(string text) => new Label
             {

@@ -27,8 +27,8 @@ namespace Teams.TeamTabItems
         private void InitializeComponent()
         {
             var primaryColor = (Color)Application.Current.Resources["PrimaryColor"];
-            var fontAwesome = (string)Application.Current.Resources["FontAwesome"];
-            var fontAwesomeLight = (string)Application.Current.Resources["FontAwesomeLight"];
+            var fontAwesome = (string)(OnPlatform<string>)Application.Current.Resources["FontAwesome"];
+            var fontAwesomeLight = (string)(OnPlatform<string>)Application.Current.Resources["FontAwesomeLight"];
             var mutedGray = Color.FromHex("#666666");
 
             Text = "Team Member";

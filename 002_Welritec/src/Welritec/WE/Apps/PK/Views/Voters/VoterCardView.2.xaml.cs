@@ -83,7 +83,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                 Margin = new Thickness(10d),
                 Padding = new Thickness(8d),
                 BackgroundColor = Color.FromHex("#209c5d"),
-                FontFamily = (string)Application.Current.Resources["FontNastaleeq"],
+                FontFamily = (string)(OnPlatform<string>)Application.Current.Resources["FontNastaleeq"],
                 FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Button)),
                 Text = "خاندان کی تفصیل دیکھیں",
                 TextColor = Color.White,
