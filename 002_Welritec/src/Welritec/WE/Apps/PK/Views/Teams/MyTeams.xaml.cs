@@ -1,9 +1,7 @@
-using Welritec.WE.Apps.Common.Interfaces;
 using Welritec.WE.Apps.Common.Models.Teams;
 using Welritec.WE.Apps.Common.Services;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Helpers;
-using Welritec.WE.Apps.PK.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -18,7 +16,6 @@ using Xamarin.Forms.Xaml;
 namespace Welritec.WE.Apps.PK.Views.Teams
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Views\\Teams\\MyTeams.xaml")]
 	public partial class MyTeams : MyTeamsViewModel
 	{
 		public ICommand SyncCommand { get; private set; }
