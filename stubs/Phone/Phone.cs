@@ -214,6 +214,14 @@ namespace Welritec.Stubs.Phone
             Dialog dialog;
             lock (Dialogs)
                 dialog = Dialogs.LastOrDefault();
+            if (dialog != null && line == "back")
+            {
+                // Android's back button cancels a dialog.
+                Ui.Post(dialog.Cancel);
+                lock (Dialogs)
+                    Dialogs.Remove(dialog);
+                return null;
+            }
             if (dialog != null)
                 return Answer(dialog, line);
 
@@ -288,7 +296,7 @@ namespace Welritec.Stubs.Phone
         static string Answer(Dialog dialog, string line)
         {
             if (!dialog.Answer(line))
-                return $"[{dialog.Kind}] answer with {dialog.Hint}";
+                return $"[{dialog.Kind}] answer with {dialog.Hint}; back cancels";
             lock (Dialogs)
                 Dialogs.Remove(dialog);
             return null;
@@ -306,6 +314,7 @@ namespace Welritec.Stubs.Phone
         {
             public string Kind, Text, Hint;
             public Func<string, bool> Answer;
+            public Action Cancel;
 
             public static Dialog Alert(AlertArguments a)
             {
@@ -318,6 +327,7 @@ namespace Welritec.Stubs.Phone
                     Kind = "alert",
                     Text = text.ToString(),
                     Hint = a.Accept != null ? $"'{a.Accept}' or '{a.Cancel}' (y/n)" : $"'{a.Cancel}' (or an empty line)",
+                    Cancel = () => a.SetResult(false),
                     Answer = line =>
                     {
                         string l = line.Trim();
@@ -348,6 +358,7 @@ namespace Welritec.Stubs.Phone
                     Kind = "action sheet",
                     Text = text.ToString(),
                     Hint = "a choice's text or number (an empty line dismisses)",
+                    Cancel = () => a.SetResult(null),
                     Answer = line =>
                     {
                         string l = line.Trim();
@@ -372,6 +383,7 @@ namespace Welritec.Stubs.Phone
                     Kind = "prompt",
                     Text = text.ToString(),
                     Hint = "the text (an empty line cancels)",
+                    Cancel = () => a.SetResult(null),
                     Answer = line =>
                     {
                         if (line == "")
