@@ -53,7 +53,7 @@ namespace Welritec.Stubs.Phone
         }
 
         /// <summary>Runs the app from the command line: start, launch, then commands from stdin.</summary>
-        public static void Main(string[] args, Func<Application> createApp)
+        public static void RunApp(string[] args, Func<Application> createApp)
         {
             Start(DataDirFrom(args));
             Launch(createApp);

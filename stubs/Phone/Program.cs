@@ -4,6 +4,6 @@ namespace Welritec.Stubs.Phone
 {
     public static class Program
     {
-        public static void Main(string[] args) => Phone.Main(args, () => new Welritec.WE.Apps.PK.App());
+        public static void Main(string[] args) => Phone.RunApp(args, () => new Welritec.WE.Apps.PK.App());
     }
 }
