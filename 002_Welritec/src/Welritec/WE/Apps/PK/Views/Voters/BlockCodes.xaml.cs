@@ -43,7 +43,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                             {
                                 // A voter counts as stored only when its name bytes are non-empty;
                                 // rows that exist without names still add to the total.
-                                var downloaded = db.Voters.Count(x => x.NameBytes != null && x.NameBytes.Length > 0 &&
+                                var downloaded = db.Voters.Count(x => x.NameBytes != null && x.NameBytes.Length >= 1 &&
                                 x.BCode_Id == block.Id);
                                 var total = db.Voters.Count(x => x.BCode_Id == block.Id);
                                 // Blocks with no voters show 0 instead of dividing by zero.
