@@ -63,7 +63,8 @@ namespace Welritec.WE.Apps.Common.Extension
 
 
         /// <summary>
-        /// Voters are removed and saved as one batch before any location is touched.
+        /// Voters are removed and saved as one batch before any location is touched. The blocks of
+        /// the user's teams are then loaded again on the next Offline Data or Potential Votes visit.
         /// </summary>
         public static async Task<bool> ClearData(this AppDbContext dbContext)
         {
@@ -73,6 +74,7 @@ namespace Welritec.WE.Apps.Common.Extension
                 dbContext.SaveChanges();
                 dbContext.Locations.ToList().ForEach(x => { dbContext.Locations.Remove(x); });
                 dbContext.SaveChanges();
+                Settings.PotentialBlocksLoaded = false;
 
             }
             catch (Exception ex)
