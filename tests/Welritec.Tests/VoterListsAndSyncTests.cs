@@ -1,0 +1,255 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Welritec.Stubs.Phone;
+using Welritec.WE.Apps;
+using Welritec.WE.Apps.Common.EF;
+using Welritec.WE.Apps.Common.Services;
+using Welritec.WE.Apps.Helpers;
+using Xunit;
+
+namespace Welritec.Tests
+{
+    /// <summary>
+    /// Jobs 7 to 11: My Voters, Offline Data, Potential Votes, Potential Voters and the background
+    /// sync that fills SQLite from the server and sends marks back.
+    /// </summary>
+    [Collection("app")]
+    public class VoterListsAndSyncTests : AppTest
+    {
+        const long Marked = 3520212345693;   // block 245010101, household 1, a member
+        const long Other = 3520223456781;    // block 245010101, household 2
+        const string OtherUser = "03111234567";
+
+        [Fact]
+        public void Offline_data_downloads_the_blocks_of_the_users_teams_to_100_percent()
+        {
+            StartSignedIn();
+            Phone.Command("go //offlinedata");
+
+            var screen = BlocksComplete();
+            foreach (var block in Store.Blocks)
+                Assert.Contains("label: " + block.Code, screen);
+            using (var db = new AppDbContext())
+                Assert.Equal(Store.Voters.Count, db.Voters.Count(v => v.NameBytes != null));
+        }
+
+        [Fact]
+        public void Offline_data_loads_the_blocks_again_after_a_restart_cleared_the_local_data()
+        {
+            StartSignedIn();
+            Phone.Command("go //offlinedata");
+            BlocksComplete();
+
+            StartSignedIn();
+            Phone.Command("go //offlinedata");
+            BlocksComplete();
+        }
+
+        [Fact]
+        public void My_voters_lists_a_voter_marked_on_the_card_and_a_row_opens_its_card()
+        {
+            StartSignedIn();
+            MarkOnCard(Marked);
+
+            var screen = Phone.Command("go //MyVoters");
+            Assert.Contains("label: Marked", screen);
+            Assert.Contains("label: " + Marked, screen);
+
+            Assert.Contains("(VoterCardView", Phone.Command($"tap {Number(Marked.ToString(), "tap area")}"));
+        }
+
+        [Fact]
+        public void Potential_votes_lists_the_blocks_with_their_download_and_opens_a_blocks_potential_voters()
+        {
+            StartSignedIn();
+            Phone.Command("go //blockCodes");
+
+            var screen = ScreenUntil(s => Store.Blocks.All(b => s.Contains($"{b.Code} - 100%")));
+            screen = Phone.Command($"tap {Number("245010101 - 100%", "item")}");
+
+            Assert.Contains("(MyVoters", screen);
+            Assert.Contains("label: 3520212345693", screen);   // a member
+            Assert.Contains("label: 3520223456792", screen);   // previous party 50
+            Assert.DoesNotContain("label: 3520212345671", screen);
+        }
+
+        [Fact]
+        public void Potential_voters_lists_the_events_potential_voters_from_the_server()
+        {
+            StartSignedIn();
+
+            var screen = Phone.Command("go PotentialVoters");
+
+            Assert.Contains("(PotentialVoters", screen);
+            Assert.Equal(Store.PotentialVoters.Count, Regex.Matches(screen, @"\] item \d+:").Count);
+            foreach (var p in Store.PotentialVoters)
+                Assert.Contains("label: " + p.NationalId, screen);
+        }
+
+        [Fact]
+        public void Sync_brings_a_voter_changed_on_the_server_down_into_sqlite()
+        {
+            StartSignedIn();
+            Phone.Command("go //offlinedata");
+            BlocksComplete();
+            OnServer(() =>
+            {
+                var v = Store.Voters.Single(x => x.NationalId == Other);
+                v.PartyId = 51;
+                v.UpdatedBy = OtherUser;
+                v.TS = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            });
+
+            Phone.Command($"tap {Number("button: Sync Voters")}");
+
+            Until(() => Local(Other).UpdatedBy == OtherUser);
+            Assert.Equal(51, Local(Other).Party_Id);
+        }
+
+        [Fact]
+        public void Sync_sends_a_voter_marked_on_the_card_to_the_server_and_clears_IsDirty()
+        {
+            StartSignedIn();
+            MarkOnCard(Marked);
+            Assert.True(Local(Marked).IsDirty);
+
+            Phone.Command("go //offlinedata");
+            Phone.Command($"tap {Number("button: Sync Voters")}");
+
+            Until(() => !Local(Marked).IsDirty);
+            var onServer = Store.Voters.Single(v => v.NationalId == Marked);
+            Assert.Equal(50, onServer.PartyId);
+            Assert.Equal(CompleteUser, onServer.UpdatedBy);
+            Assert.Equal(Local(Marked).TS, onServer.TS);
+        }
+
+        /// <summary>
+        /// A voter marked here while a block downloads meets another user's mark of it on the
+        /// server: a newer server mark leaves the local one (still to be sent), an older one wins.
+        /// </summary>
+        [Theory]
+        [InlineData(1, true)]
+        [InlineData(-1, false)]
+        public void Sync_down_keeps_a_dirty_local_mark_against_a_newer_server_mark_and_takes_an_older_one(int serverHoursLater, bool localKept)
+        {
+            StartSignedIn();
+            Phone.Command("go //offlinedata");
+            BlocksComplete();
+            OpenCard(Marked);
+
+            long serverTS = 0;
+            Store.Gate.Wait();
+            try
+            {
+                // The block's pass has sent its dirty voters (none) and waits for its download.
+                SyncService.QueueADownload(1, "245010101");
+                Until(() => Block(1).DownStatus == JobStatus.Started);
+                Phone.Command($"tap {Number("button: PTI")}");
+                Assert.True(Local(Marked).IsDirty);
+
+                var v = Store.Voters.Single(x => x.NationalId == Marked);
+                v.PartyId = 51;
+                v.UpdatedBy = OtherUser;
+                v.TS = serverTS = Local(Marked).TS + serverHoursLater * 3600000L;
+            }
+            finally
+            {
+                Store.Gate.Release();
+            }
+
+            Until(() => Block(1).DownSyncTime == serverTS && Block(1).DownStatus == JobStatus.Completed);
+            var local = Local(Marked);
+            Assert.True(local.IsDirty);
+            Assert.Equal(localKept ? CompleteUser : OtherUser, local.UpdatedBy);
+            Assert.Equal(localKept ? 50 : 51, local.Party_Id);
+        }
+
+        /// <summary>
+        /// Signs the complete user in and starts the app; returns once the profile the app fetches
+        /// at start is applied (its local data cleared, voter search allowed).
+        /// </summary>
+        void StartSignedIn()
+        {
+            SignIn(CompleteUser);
+            Phone.Run(() => { Settings.CanSearchVoter = false; });
+            Launch();
+            Until(() => Settings.CanSearchVoter);
+        }
+
+        static void OpenCard(long cnic)
+        {
+            Phone.Command("go //VoteSearch");
+            Phone.Command($"type {Number("entry")} {cnic}");
+            Assert.Contains("(VoterCardView", Phone.Command($"tap {Number("button:")}"));
+        }
+
+        static void MarkOnCard(long cnic)
+        {
+            OpenCard(cnic);
+            Phone.Command($"tap {Number("button: PTI")}");
+            Assert.Equal(50, Local(cnic).Party_Id);
+        }
+
+        /// <summary>Every block of the user's teams listed at 100%.</summary>
+        string BlocksComplete() => ScreenUntil(s => Regex.Matches(s, @"label: 100\n").Count == Store.Blocks.Count);
+
+        void OnServer(Action change)
+        {
+            Store.Gate.Wait();
+            try { change(); }
+            finally { Store.Gate.Release(); }
+        }
+
+        static Voter Local(long cnic)
+        {
+            using (var db = new AppDbContext())
+                return db.Voters.Single(v => v.NationalId == cnic);
+        }
+
+        static Location Block(int id)
+        {
+            using (var db = new AppDbContext())
+                return db.Locations.Single(l => l.Id == id);
+        }
+
+        /// <summary>
+        /// The number of the element of the first screen line holding the text, or with a kind,
+        /// of the nearest line at or above it holding that kind (the list item or tap area the
+        /// text sits in).
+        /// </summary>
+        static int Number(string text, string kind = null)
+        {
+            var lines = Screen.Split('\n').Select(l => l.TrimStart()).ToArray();
+            int i = Array.FindIndex(lines, l => l.StartsWith("[") && l.Contains(text));
+            while (kind != null && !(lines[i].StartsWith("[") && lines[i].Contains(kind)))
+                i--;
+            return int.Parse(lines[i].Substring(1, lines[i].IndexOf(']') - 1));
+        }
+
+        static string ScreenUntil(Func<string, bool> ready)
+        {
+            string screen = null;
+            Until(() => ready(screen = Screen));
+            return screen;
+        }
+
+        static void Until(Func<bool> condition)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!Safe(condition))
+            {
+                Assert.True(sw.Elapsed < TimeSpan.FromSeconds(60), "timed out waiting\n" + Screen);
+                Thread.Sleep(250);
+            }
+        }
+
+        static bool Safe(Func<bool> condition)
+        {
+            try { return condition(); }
+            catch (InvalidOperationException) { return false; }
+        }
+    }
+}
