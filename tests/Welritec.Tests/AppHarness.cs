@@ -74,6 +74,19 @@ namespace Welritec.Tests
 
         protected static string Screen => Phone.Show();
 
+        /// <summary>Waits up to 20 s for work off the UI thread (sync, profile load) to make the condition true.</summary>
+        protected static bool WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.UtcNow.AddSeconds(20);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > until)
+                    return false;
+                System.Threading.Thread.Sleep(100);
+            }
+            return true;
+        }
+
         /// <summary>The number the phone shows in front of the first element whose line holds the text.</summary>
         protected static int Element(string text)
         {
