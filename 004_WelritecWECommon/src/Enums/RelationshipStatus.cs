@@ -10,8 +10,5 @@ namespace Welritec.WE.Common.Enums
         Pending = 2 + 6,
         Approved = 2 + 14,
         Ended = 64,        
-        Supporter = 65,
-        PossibleSupporter = 66,
-        NonSupporter = 67,
     }
 }

@@ -8,12 +8,12 @@ namespace Welritec.WE.Apps.Common.Converters
     public class RelationshipStatusToColorConverter : IValueConverter
     {
         /// <summary>
-        /// Only Supporter shows sea green. Every other status, including PossibleSupporter, shows
-        /// maroon. The value must be a RelationshipStatus.
+        /// Only Approved shows sea green. Every other status, including Pending, shows maroon. The
+        /// value must be a RelationshipStatus.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if ((RelationshipStatus)value == RelationshipStatus.Supporter) return Color.SeaGreen;
+            if ((RelationshipStatus)value == RelationshipStatus.Approved) return Color.SeaGreen;
             return Color.Maroon;
         }
 

@@ -8,14 +8,14 @@ namespace Welritec.WE.Apps.Common.Converters
     public class RelationshipStatusToIconConverter : IValueConverter
     {
         /// <summary>
-        /// Supporter and PossibleSupporter share one icon character and NonSupporter has another.
+        /// Approved and Pending share one icon character and Rejected has another.
         /// Any other status falls back to a third.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if ((RelationshipStatus)value == RelationshipStatus.Supporter) return "\uF058";
-            if ((RelationshipStatus)value == RelationshipStatus.PossibleSupporter) return "\uF058";
-            if ((RelationshipStatus)value == RelationshipStatus.NonSupporter) return "\uF057";
+            if ((RelationshipStatus)value == RelationshipStatus.Approved) return "\uF058";
+            if ((RelationshipStatus)value == RelationshipStatus.Pending) return "\uF058";
+            if ((RelationshipStatus)value == RelationshipStatus.Rejected) return "\uF057";
             return "\uF188";
         }
 
