@@ -115,9 +115,10 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                 // Applicants are appointed through the team endpoint. Anyone else found by search
                 // is appointed through the position-template endpoint.
                 var response = await ApiService.IsPersonAppliedForTeam(selectedPersonId.GetValueOrDefault(), TeamId);
+                int appointed;
                 if (response)
                 {
-                    await ApiService.AppointAppliedMemberToPosition(appointDto);
+                    appointed = await ApiService.AppointAppliedMemberToPosition(appointDto);
                 }
                 else
                 {
@@ -127,8 +128,10 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                         PositionId = PositionId,
                         PositionTemplateId = PositionTemplateId
                     };
-                    await ApiService.AppointSearchedPerson(personDto);
+                    appointed = await ApiService.AppointSearchedPerson(personDto);
                 }
+                if (appointed <= 0)
+                    throw new Exception("منتخب رکن کو مقرر نہیں کیا جا سکا۔");
                 await DisplayAlert("Success", "منتخب رکن کامیابی کے ساتھ مقرر کر دیا گیا ہے۔", "Ok");
                 // The page returns only after the appointment and the confirmation both complete.
                 // A failure keeps the page open.

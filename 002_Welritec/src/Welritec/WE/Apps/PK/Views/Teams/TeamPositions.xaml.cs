@@ -85,7 +85,8 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                             PositionTemplateId = p.PositionTemplateId,
                             PostionId = p.PositionId,
                             PostionName = p.PositionName,
-                            ProfilePicUri = p.ImageDpUri
+                            ProfilePicUri = p.ImageDpUri,
+                            Phno = p.Phno
                         });
                     }
                 }

@@ -118,7 +118,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                     // navigation stack.
                     await Navigation.PopToRootAsync();
                 }
-                else await DisplayAlert("Message", result, "Ok");
+                else await DisplayAlert("Message", $"{M.SelectedTeam.Text} میں کام کرنے کے لئے آپ کی درخواست قبول نہیں ہوئی", "Ok");
             }
             catch (Exception ex)
             {
