@@ -73,6 +73,9 @@ namespace Welritec.Stubs.Server
                 if (team == null)
                     return ServerApp.Refuse("Team not found.", 404);
                 var me = context.Me();
+                // One who already holds a position in the team is refused (answered 0).
+                if (store.Positions.Any(p => p.TeamId == team.Id && p.MemberId == me.Id))
+                    return Results.Ok(0);
                 var application = store.Applications.FirstOrDefault(a => a.PersonId == me.Id && a.TeamId == team.Id);
                 if (application == null)
                 {
