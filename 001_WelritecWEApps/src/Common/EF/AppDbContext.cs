@@ -72,8 +72,8 @@ namespace Welritec.WE.Apps.Common.EF
         }
 
         /// <summary>
-        /// Creates the database file if it is missing, then applies migrations. Failures are
-        /// written to the console only.
+        /// Creates the database file if it is missing, then applies migrations and turns on WAL.
+        /// Failures are written to the console only.
         /// </summary>
         public void Init()
         {
@@ -85,6 +85,9 @@ namespace Welritec.WE.Apps.Common.EF
                 }
                
                 this.Database.Migrate();
+                // The sync loops and pages write side by side. EF Core's SaveChanges can't wait out
+                // a busy database in the default rollback journal; in WAL it can.
+                this.Database.ExecuteSqlRaw("PRAGMA journal_mode=WAL;");
             }
 
             catch (Exception ex)
