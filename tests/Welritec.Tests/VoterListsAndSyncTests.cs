@@ -1,13 +1,14 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading;
+using System.Threading.Tasks;
 using Welritec.Stubs.Phone;
 using Welritec.WE.Apps;
 using Welritec.WE.Apps.Common.EF;
 using Welritec.WE.Apps.Common.Services;
 using Welritec.WE.Apps.Helpers;
+using Welritec.WE.Apps.Helpers.REST;
 using Xunit;
 
 namespace Welritec.Tests
@@ -139,6 +140,13 @@ namespace Welritec.Tests
             Phone.Command("go //offlinedata");
             BlocksComplete();
             OpenCard(Marked);
+            // No block pass is under way or waiting (a queued one starts at once).
+            Until(() =>
+            {
+                using (var db = new AppDbContext())
+                    return db.Locations.All(l => l.DownStatus == JobStatus.Completed)
+                        && DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - db.Locations.Max(l => l.JobStartedAt) > 2000;
+            });
 
             long serverTS = 0;
             Store.Gate.Wait();
@@ -168,16 +176,23 @@ namespace Welritec.Tests
         }
 
         /// <summary>
-        /// Signs the complete user in and starts the app; returns once the profile the app fetches
-        /// at start is applied (its local data cleared, voter search allowed).
+        /// Signs the complete user in and starts the app; returns once the start's database set-up
+        /// and profile load (SyncManager.Start) are over: local data cleared, voter search allowed.
+        /// An earlier start's are waited for first, so they clear nothing of this test's.
         /// </summary>
         void StartSignedIn()
         {
+            var before = StartTasks();
+            Until(() => before.All(t => t == null || t.IsCompleted));
             SignIn(CompleteUser);
-            Phone.Run(() => { Settings.CanSearchVoter = false; });
             Launch();
-            Until(() => Settings.CanSearchVoter);
+            Until(() => StartTasks()[0] != before[0] && StartTasks().All(t => t.IsCompleted));
+            Assert.True(Settings.CanSearchVoter);
         }
+
+        static Task[] StartTasks() => new[] { "_t1", "_t2" }
+            .Select(name => (Task)typeof(SyncManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SyncManager.Default))
+            .ToArray();
 
         static void OpenCard(long cnic)
         {
@@ -236,20 +251,6 @@ namespace Welritec.Tests
             return screen;
         }
 
-        static void Until(Func<bool> condition)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!Safe(condition))
-            {
-                Assert.True(sw.Elapsed < TimeSpan.FromSeconds(60), "timed out waiting\n" + Screen);
-                Thread.Sleep(250);
-            }
-        }
-
-        static bool Safe(Func<bool> condition)
-        {
-            try { return condition(); }
-            catch (InvalidOperationException) { return false; }
-        }
+        static void Until(Func<bool> condition) => Assert.True(WaitFor(condition), "timed out waiting\n" + Screen);
     }
 }
