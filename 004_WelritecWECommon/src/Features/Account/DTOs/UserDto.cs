@@ -4,6 +4,7 @@ namespace Welritec.WE.Common.Features.Account.DTOs
     {
         public string Name { get; set; }
         public string CNIC { get; set; }
+        public long? Phno { get; set; }
         public byte[] PictureByteArray { get; set; }
     }
 }

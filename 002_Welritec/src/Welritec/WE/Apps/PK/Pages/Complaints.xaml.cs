@@ -47,7 +47,6 @@ namespace Welritec.WE.Apps.PK.Pages
            
 
 
-            DisplayAlert("Loged in User ", Settings.Name + " and userName : " + Settings.UserName, "Ok");
 
         }
 

@@ -34,6 +34,7 @@ namespace Welritec.WE.Apps.PK.Views.User
             {
                 Name = dataModel.Name,
                 CNIC = dataModel.CNIC,
+                Phno = dataModel.Phno,
 
                 PictureByteArray = dataModel.ProfilePicByteArray
             };
