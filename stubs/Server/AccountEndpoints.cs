@@ -91,11 +91,15 @@ namespace Welritec.Stubs.Server
 
             api.MapPost("account/addnewuser", (UserDto dto) =>
             {
-                if (string.IsNullOrWhiteSpace(dto.Name) || Store.DigitsOf(dto.CNIC).Length != 13)
-                    return ServerApp.Refuse("Please provide the name and a 13 digit CNIC.");
+                // The phone comes as a number, without its leading zero.
+                var phone = Store.NormalizePhone(dto.Phno?.ToString("D11"));
+                if (string.IsNullOrWhiteSpace(dto.Name) || Store.DigitsOf(dto.CNIC).Length != 13 || phone == null)
+                    return ServerApp.Refuse("Please provide the name, a mobile number and a 13 digit CNIC.");
                 var user = new User
                 {
                     Id = store.Users.Max(u => u.Id) + 1,
+                    Phone = phone,
+                    UserName = phone,
                     Name = dto.Name.Trim(),
                     CNIC = dto.CNIC.Trim(),
                     Picture = dto.PictureByteArray,
