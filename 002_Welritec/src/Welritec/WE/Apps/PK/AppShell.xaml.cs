@@ -13,6 +13,7 @@ using Welritec.WE.Apps.PK.Views.PotentialVoters;
 using Welritec.WE.Apps.PK.Pages;
 using Welritec.WE.Apps.Common.Views;
 using Welritec.WE.Apps.Common.Views.Account;
+using Teams.TeamTabItems;
 
 namespace Welritec.WE.Apps.PK
 {
@@ -92,6 +93,7 @@ namespace Welritec.WE.Apps.PK
             Routing.RegisterRoute(nameof(ComplaintRegistration), typeof(ComplaintRegistration));
             Routing.RegisterRoute(nameof(Test), typeof(Test));
             Routing.RegisterRoute(nameof(VoterCard), typeof(VoterCard));
+            Routing.RegisterRoute(nameof(TeamTabsPage), typeof(TeamTabsPage));
             // A throw while reading settings skips the assignments after it; those header labels
             // stay blank, but the shell still loads.
             try
