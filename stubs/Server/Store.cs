@@ -112,6 +112,17 @@ namespace Welritec.Stubs.Server
         public DateTime AppliedOn { get; set; }
     }
 
+    /// <summary>A member registered on the app's new-member tab (teams/postnewmemberinformation).</summary>
+    public class NewMember
+    {
+        public string PersonName { get; set; }
+        public string Cnic { get; set; }
+        public string MobileNumber { get; set; }
+        public string Designation { get; set; }
+        public string Team { get; set; }
+        public byte[] Picture { get; set; }
+    }
+
     public class Organization
     {
         public int Id { get; set; }
@@ -172,6 +183,7 @@ namespace Welritec.Stubs.Server
         [JsonIgnore] public Dictionary<string, int> Tokens { get; } = new Dictionary<string, int>();
         [JsonIgnore] public List<AccessLog> AccessLogs { get; } = new List<AccessLog>();
         [JsonIgnore] public List<ComplaintsDTO> Complaints { get; } = new List<ComplaintsDTO>();
+        [JsonIgnore] public List<NewMember> NewMembers { get; } = new List<NewMember>();
 
         /// <summary>One request at a time works on the store.</summary>
         [JsonIgnore] public SemaphoreSlim Gate { get; } = new SemaphoreSlim(1, 1);

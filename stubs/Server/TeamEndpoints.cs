@@ -1,5 +1,5 @@
 // Stand-in for the campaign server's team endpoints (ITeamService): events, teams, applying,
-// positions and appointments, team summary.
+// positions and appointments, team summary, new members.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -114,6 +114,13 @@ namespace Welritec.Stubs.Server
 
             api.MapPost("teams/appointsearchedperson", (PersonPositionDto dto) =>
                 Appoint(store, dto.PersonId, dto.PositionId));
+
+            // The new-member tab's member (the picture comes as base64) is kept; answers true.
+            api.MapPost("teams/postnewmemberinformation", (NewMember member) =>
+            {
+                store.NewMembers.Add(member);
+                return true;
+            });
 
             api.MapGet("teams/getteampositions", (int teamId) => Positions(store, teamId));
             api.MapGet("teams/getteampossitionswithappointments", (int teamId) => Positions(store, teamId));
