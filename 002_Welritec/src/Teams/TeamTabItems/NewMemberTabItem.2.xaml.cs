@@ -329,7 +329,7 @@ namespace Teams.TeamTabItems
                 ClearButton.IsVisible = false;
 
                 // Both team labels are emptied, not reset to their captions, so the "select team"
-                // check in Submit fails until the popup sets one again.
+                // check in Submit fails until ChooseTeam sets them again.
                 Name.Text = Cnic.Text = 
                     Contact.Text = Designation.Text = 
                     PdTeamLabel.Text = PsTeamLabel.Text = string.Empty;
@@ -398,7 +398,7 @@ namespace Teams.TeamTabItems
                     Cnic = Cnic.Text,
                     MobileNumber = Contact.Text,
                     Designation = Designation.Text.ToUpper(),
-                    Team = PsTeamLabel.Text.Trim() + PdTeamLabel.Text.Trim(),
+                    Team = (isPdTeamSelected ? PdTeamLabel : PsTeamLabel).Text.Trim(),
                     Picture = image != null ? Convert.ToBase64String(image) : null,
                 });
 

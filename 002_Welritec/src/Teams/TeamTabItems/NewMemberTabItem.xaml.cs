@@ -20,6 +20,10 @@ namespace Teams.TeamTabItems
         /// </summary>
         private void ChooseTeam(object sender, EventArgs e)
         {
+            // ClearValues empties both team labels; choosing a team puts them back.
+            PdTeamLabel.Text = "PD-Team";
+            PsTeamLabel.Text = "PS-Team";
+
             if (isPdTeamSelected)
             {
                 PdTeamFrame.BackgroundColor = Color.Silver;
