@@ -64,6 +64,9 @@ namespace Welritec.Stubs.Phone
         {
             switch (page)
             {
+                case Shell shell when shell.Navigation.ModalStack.Count > 1:
+                    // Shell reports the bottom modal as its current page; a popup pushed on top is what shows.
+                    return Visible(shell.Navigation.ModalStack.Last());
                 case Shell shell:
                     ShellContent content = shell.CurrentItem?.CurrentItem?.CurrentItem;
                     if (content != null && !FailedContent.Contains(content))
