@@ -145,7 +145,9 @@ namespace Welritec.WE.Apps.Common.EF
             this.ElectionId = dto.ElectionId;
 
 
-            this.Phone = dto.Phone;
+            // A dirty row keeps the phone the user entered until it is synced up.
+            if (!this.IsDirty)
+                this.Phone = dto.Phone;
             this.Name = dto.Name;
             this.Address = dto.Address;
 
@@ -201,7 +203,9 @@ namespace Welritec.WE.Apps.Common.EF
             this.ElectionId = dto.ElectionId;
 
 
-            this.Phone = dto.Phone;
+            // A dirty row keeps the phone the user entered until it is synced up.
+            if (!this.IsDirty)
+                this.Phone = dto.Phone;
             this.Name = dto.Name;
             this.Address = dto.Address;
 
