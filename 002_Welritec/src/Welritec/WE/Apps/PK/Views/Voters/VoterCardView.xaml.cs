@@ -309,6 +309,10 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                                  });
 
                             await context.SaveChangesAsync();
+
+                            Dialogs.Toast(new ToastConfig("OK")
+                                .SetDuration(TimeSpan.FromSeconds(3))
+                                .SetPosition(ToastPosition.Top));
                         }
                     }
                 }
@@ -317,13 +321,9 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                     await DisplayAlert("Error", ex.Message, "Ok");
                 }
 
-                // This line and the "OK" toast run even after an error alert. They are skipped
-                // when the zero-count path returns early, which also leaves IsBusy set.
+                // This line runs even after an error alert. It is skipped when the zero-count
+                // path returns early, which also leaves IsBusy set.
                 IsBusy = false;
-
-                Dialogs.Toast(new ToastConfig("OK")
-                    .SetDuration(TimeSpan.FromSeconds(3))
-                    .SetPosition(ToastPosition.Top));
             }
         }
 
