@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Welritec.Stubs.Phone;
 using Welritec.WE.Apps.Common.EF;
 using Welritec.WE.Apps.Helpers;
@@ -36,7 +34,7 @@ namespace Welritec.Tests
             SignIn(CompleteUser);
             Phone.Run(() => { Settings.ElectionId = 0; });
             Assert.Contains("//VoteSearch", Launch());
-            Until(() => Settings.ElectionId != 0);
+            Assert.True(WaitFor(() => Settings.ElectionId != 0));
         }
 
         protected static string Search(string cnic)
@@ -69,16 +67,6 @@ namespace Welritec.Tests
             return Store.AccessLogs.ToArray().Any(l => l.VoterId == voterId && l.RecordAccessType == (int)kind);
         }
 
-        protected static void Until(Func<bool> condition)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!condition())
-            {
-                Assert.True(clock.Elapsed < TimeSpan.FromSeconds(15), "timed out waiting");
-                Thread.Sleep(50);
-            }
-        }
-
         public override void Dispose()
         {
             Console.SetOut(_console);
@@ -106,7 +94,7 @@ namespace Welritec.Tests
             Phone.Command("back");
             Assert.Contains("VoterCardView", Search("3520212345671"));
             Assert.Equal(3, Card.Voters.Count);
-            Until(() => Logged(LocalVoter(3520212345671).Id, PartyAffiliation.NoOne));
+            Assert.True(WaitFor(() => Logged(LocalVoter(3520212345671).Id, PartyAffiliation.NoOne)));
         }
 
         [Theory]
@@ -151,7 +139,7 @@ namespace Welritec.Tests
             Assert.Equal((int)PoliticalParty.PMLN, voter.Party_Id);
             Assert.Equal(CompleteUser, voter.UpdatedBy);
             Assert.True(voter.IsDirty && voter.TS > 0);
-            Until(() => Logged(voter.Id, PartyAffiliation.Marking));
+            Assert.True(WaitFor(() => Logged(voter.Id, PartyAffiliation.Marking)));
 
             Phone.Answers.Enqueue("03331234567");
             Assert.Contains("button: 03331234567", Tap("button: 03001234567"));
