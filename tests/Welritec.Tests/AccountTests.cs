@@ -25,6 +25,7 @@ namespace Welritec.Tests
         public void A_complete_user_signs_in_with_phone_and_pin_and_lands_on_vote_search()
         {
             SignOut();
+            Phone.Run(() => { Settings.CanSearchVoter = false; });
             Launch();
             AskForPin("0300-123 4567");
             Phone.Command($"type {Element("entry [PIN Code]")} {Store.Pins[CompleteUser]}");
@@ -36,6 +37,7 @@ namespace Welritec.Tests
                 Assert.Equal(CompleteUser, Settings.UserName);
                 Assert.True(Settings.IsProfileCreated && Settings.HasProfilePic);
             });
+            Assert.True(WaitFor(() => Settings.CanSearchVoter));
         }
 
         [Fact]

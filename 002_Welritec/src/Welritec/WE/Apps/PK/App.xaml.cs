@@ -35,6 +35,9 @@ namespace Welritec.WE.Apps.PK
                 await MainPage.Navigation.PopToRootAsync();
             });
 
+            // A sign-in hands on its response: the profile sync runs for the new user, as at start.
+            Hub.Default.Subscribe<SigninResponseDto>(r => SyncManager.Default.Start());
+
             MainPage = new AppShell();
         }
 
