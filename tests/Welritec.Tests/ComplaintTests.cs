@@ -1,0 +1,46 @@
+using System.Linq;
+using Welritec.Stubs.Phone;
+using Xunit;
+
+namespace Welritec.Tests
+{
+    /// <summary>Job 19: a complaint filed through the organizations and their sub-organizations.</summary>
+    [Collection("app")]
+    public class ComplaintTests : AppTest
+    {
+        [Fact]
+        public void A_complaint_is_filed_through_an_organization_and_opens_the_complainee_form()
+        {
+            SignIn(CompleteUser);
+            Launch();
+            Phone.Command("go Organizations");
+            Assert.Contains("(SubOrganizations", Phone.Command($"tap {Element("button: Police")}"));
+            var shown = Phone.DialogsShown.Count;
+
+            var form = Phone.Command($"tap {Element("button: Traffic")}");
+            Assert.Contains("label: Police/Traffic", form);
+            Assert.Contains("(0=Complaint Cell NA-120, 1=Legal Aid Team, 2=Media Cell)", form);
+            Assert.Equal(shown, Phone.DialogsShown.Count);
+            Phone.Command($"type {Element("label: Complaint Subject") + 1} Signal out of order");
+            Phone.Command($"type {Element("label: Complaint Description") + 1} Dead for a week.");
+            Phone.Command($"pick {Element("picker [--Select--]")} 1");
+
+            Assert.Contains("(ComplaineeDetail", Phone.Command($"tap {Element("button: Submit")}"));
+            var complaint = Store.Complaints.Single();
+            Assert.Equal((2, "Police/Traffic", "Signal out of order", "Dead for a week."),
+                (complaint.CategoryId, complaint.GreivanceCode, complaint.Subject, complaint.Description));
+        }
+
+        [Theory]
+        [InlineData("ComplaintListing")]
+        [InlineData("ComplaintDetail")]
+        [InlineData("ComplaintRegistration")]
+        [InlineData("Test")]
+        public void A_static_complaint_page_opens_by_its_route(string route)
+        {
+            SignIn(CompleteUser);
+            Launch();
+            Assert.Contains($"({route}  //VoteSearch/{route})", Phone.Command("go " + route));
+        }
+    }
+}
