@@ -38,6 +38,9 @@ namespace Welritec.Tests
         {
             Phone.Start(Path.Combine(Path.GetTempPath(), "welritec-tests-" + Environment.ProcessId));
             Phone.Answers.Clear();
+            // A dialog an earlier test left open would take this test's input: close it, as back does.
+            while (Xamarin.Forms.Application.Current != null && Phone.Show().Contains("\n** "))
+                Phone.Command("back");
             Server = ServerApp.Create();
             Server.StartAsync().GetAwaiter().GetResult();
             Store = Server.Services.GetRequiredService<Store>();
