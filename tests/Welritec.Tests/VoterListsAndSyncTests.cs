@@ -24,7 +24,7 @@ namespace Welritec.Tests
         const long Other = 3520223456781;    // block 245010101, household 2
         const string OtherUser = "03111234567";
 
-        [Fact(Skip = "Flaky: the background block download sometimes stalls before 100% within the wait; issue 9 stays open for it")]
+        [Fact]
         public void Offline_data_downloads_the_blocks_of_the_users_teams_to_100_percent()
         {
             StartSignedIn();
@@ -37,7 +37,7 @@ namespace Welritec.Tests
                 Assert.Equal(Store.Voters.Count, db.Voters.Count(v => v.NameBytes != null));
         }
 
-        [Fact(Skip = "Flaky: the background block download sometimes stalls before 100% within the wait; issue 9 stays open for it")]
+        [Fact]
         public void Offline_data_loads_the_blocks_again_after_a_restart_cleared_the_local_data()
         {
             StartSignedIn();
@@ -62,7 +62,7 @@ namespace Welritec.Tests
             Assert.Contains("(VoterCardView", Phone.Command($"tap {Number(Marked.ToString(), "tap area")}"));
         }
 
-        [Fact(Skip = "Flaky: the background block download sometimes stalls before 100% within the wait; issue 9 stays open for it")]
+        [Fact]
         public void Potential_votes_lists_the_blocks_with_their_download_and_opens_a_blocks_potential_voters()
         {
             StartSignedIn();
