@@ -94,13 +94,14 @@ namespace Welritec.Tests
             SignIn(CompleteUser);
             Launch();
             Phone.Command("go UserTypeSelection");
-            var ridings = Phone.Command($"tap {Element("NEXT")}");
-            Assert.Contains("(0=NA-120, 1=NA-121)", ridings);
+            // The ridings load off the UI thread; a cold server may answer after the phone goes idle.
+            Phone.Command($"tap {Element("NEXT")}");
+            Assert.True(WaitFor(() => Screen.Contains("(0=NA-120, 1=NA-121)")));
 
             var stations = Phone.Command($"pick {Element("picker [Select Riding]")} 1");
             Assert.Contains("(0=PD-201 Islamia College Civil Lines)", stations);
             Phone.Command($"pick {Element("picker [Select Polling Station]")} 0");
-            Phone.Command($"tap {Element("NEXT")}");
+            Assert.Contains("(SearchVoterView  //VoteSearch)", Phone.Command($"tap {Element("NEXT")}"));
 
             Phone.Run(() => Assert.Equal((2, 21), (Settings.ConstituencyId, Settings.PollingStationId)));
         }

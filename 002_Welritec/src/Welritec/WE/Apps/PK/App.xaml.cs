@@ -27,11 +27,11 @@ namespace Welritec.WE.Apps.PK
 
             BindingContext = this;
 
-            // Publishing a BasicInfoView sends the user to the main route with the navigation
-            // stack cleared.
-            Hub.Default.Subscribe<BasicInfoView>(async p =>
+            // The riding step publishes itself when it has posted: the user goes to the main route
+            // (Vote Search) with the navigation stack cleared.
+            Hub.Default.Subscribe<Constituency>(async p =>
             {
-                await Shell.Current.GoToAsync("//main");
+                await Shell.Current.GoToAsync("//VoteSearch");
                 await MainPage.Navigation.PopToRootAsync();
             });
 
