@@ -56,6 +56,14 @@ namespace Welritec.Tests
             Assert.Contains("(UserProfile", edit);
             Assert.Contains("entry [Enter CNIC]: 35202-1234567-1", edit);
             Assert.Contains("entry [Enter Name]: Ali Raza", edit);
+
+            Phone.Command($"type {Element("entry [Enter Name]")} Ali Raza Khan");
+            Phone.Command($"type {Element("entry [Enter Address]")} House 7, Street 2, Sanda, Lahore");
+            var saved = Phone.Command($"tap {Element("button: Save")}");
+            Assert.Contains("(Profile", saved);
+            Assert.Contains("label: Ali Raza Khan", saved);
+            Assert.Contains("label: House 7, Street 2, Sanda, Lahore", saved);
+            Phone.Run(() => Assert.Equal("Ali Raza Khan", Settings.Name));
         }
 
         [Fact]
