@@ -1,3 +1,4 @@
+using System.IO;
 using Welritec.Stubs.Phone;
 using Welritec.WE.Apps.Common.EF;
 using Welritec.WE.Apps.Helpers;
@@ -34,6 +35,28 @@ namespace Welritec.Tests
             using (var db = new AppDbContext())
             {
                 Assert.Single(db.AppUsers, u => u.UserName == CompleteUser && u.IsActive);
+            }
+        }
+
+        /// <summary>
+        /// Secure storage that fails (its file unreadable here) leaves every setting to the plain
+        /// store: the start routes and the profile it loads (the election's id) reads back.
+        /// </summary>
+        [Fact]
+        public void A_phone_whose_secure_storage_fails_starts_signed_in_and_keeps_the_loaded_profile()
+        {
+            var secure = Path.Combine(Phone.DataDir, "securestorage.json");
+            File.WriteAllText(secure, "unreadable");
+            try
+            {
+                SignIn(CompleteUser);
+                Phone.Run(() => { Settings.ElectionId = 0; });
+                Assert.Contains("//VoteSearch", Launch());
+                Assert.True(WaitFor(() => Settings.ElectionId == 1));
+            }
+            finally
+            {
+                File.Delete(secure);
             }
         }
     }

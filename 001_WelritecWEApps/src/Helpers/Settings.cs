@@ -57,14 +57,14 @@ namespace Welritec.WE.Apps.Helpers
         }
 
         /// <summary>
-        /// The write is started without waiting for it. The plain store is used only when
-        /// SecureStorage throws.
+        /// The write is waited for, so a SecureStorage failure, then or later, falls back to the
+        /// plain store. A null value is saved as the empty default, which SecureStorage accepts.
         /// </summary>
         private static void SetValue(string value, [CallerMemberName] string memberName = "")
         {
             try
             {
-                SecureStorage.SetAsync(string.Format(SettingKey, memberName), value);
+                SecureStorage.SetAsync(string.Format(SettingKey, memberName), value ?? DefaultStringValue).Wait();
             }
             catch (Exception ex)
             {
@@ -79,7 +79,7 @@ namespace Welritec.WE.Apps.Helpers
         {
             try
             {
-                SecureStorage.SetAsync(string.Format(SettingKey, memberName), value.ToString());
+                SecureStorage.SetAsync(string.Format(SettingKey, memberName), value.ToString()).Wait();
             }
             catch (Exception ex)
             {
@@ -88,7 +88,8 @@ namespace Welritec.WE.Apps.Helpers
         }
 
         /// <summary>
-        /// An unset key reads back as 0, because Convert.ToInt32 turns a null string into 0.
+        /// An unset key reads back as 0, because Convert.ToInt32 turns a null string into 0. The
+        /// plain store keeps the number as an int, so it is read back as one.
         /// </summary>
         private static int GetInt([CallerMemberName] string memberName = "")
         {
@@ -99,7 +100,7 @@ namespace Welritec.WE.Apps.Helpers
             }
             catch (Exception e)
             {
-                return Convert.ToInt32(AppSettings.GetValueOrDefault(string.Format(SettingKey, memberName), DefaultStringValue));
+                return AppSettings.GetValueOrDefault(string.Format(SettingKey, memberName), 0);
             }
         }
 
@@ -225,51 +226,51 @@ namespace Welritec.WE.Apps.Helpers
         }
 
         /// <summary>
-        /// Flags are saved as "True" or "False". An unset flag reads false, because
-        /// Convert.ToBoolean treats a null string as false.
+        /// Flags are saved as "True" or "False". An unset flag reads false, from SecureStorage
+        /// (null) or from the plain store (the empty default).
         /// </summary>
         public static bool IsProfileCreated
         {
-            get => Convert.ToBoolean(GetValue());
+            get => bool.TryParse(GetValue(), out var flag) && flag;
             set => SetValue(value.ToString());
         }
 
         public static bool PotentialBlocksLoaded
         {
-            get => Convert.ToBoolean(GetValue());
+            get => bool.TryParse(GetValue(), out var flag) && flag;
             set => SetValue(value.ToString());
         }
         public static bool HasProfilePic
         {
-            get => Convert.ToBoolean(GetValue());
+            get => bool.TryParse(GetValue(), out var flag) && flag;
             set => SetValue(value.ToString());
         }
 
         public static bool CanSearchVoter
         {
-            get => Convert.ToBoolean(GetValue());
+            get => bool.TryParse(GetValue(), out var flag) && flag;
             set => SetValue(value.ToString());
         }
         public static bool HasUniversalAccess
         {
-            get => Convert.ToBoolean(GetValue());
+            get => bool.TryParse(GetValue(), out var flag) && flag;
             set => SetValue(value.ToString());
         }
         public static bool SyncedUpAll
         {
-            get => Convert.ToBoolean(GetValue());
+            get => bool.TryParse(GetValue(), out var flag) && flag;
             set => SetValue(value.ToString());
         }
 
         public static bool HasTeam
         {
-            get => Convert.ToBoolean(GetValue());
+            get => bool.TryParse(GetValue(), out var flag) && flag;
             set => SetValue(value.ToString());
         }
 
         public static bool SyncDownAll
         {
-            get => Convert.ToBoolean(GetValue());
+            get => bool.TryParse(GetValue(), out var flag) && flag;
             set => SetValue(value.ToString());
         }
 
