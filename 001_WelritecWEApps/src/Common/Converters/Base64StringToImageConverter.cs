@@ -17,20 +17,19 @@ namespace Welritec.WE.Apps.Common.Converters
             byte[] imageBytes=null;
             // The value is cast to string, so any non-string input throws. A null value fails the
             // check and gets the empty image below.
-            if (IsBase64String((string)value))
+            string base64 = (string)value;
+            // A data-URI style prefix is dropped, before the check, by keeping only the text after
+            // the first comma.
+            if(!string.IsNullOrWhiteSpace(base64) &&base64.Contains(","))
             {
-                string base64 = value != null ? value.ToString() : null;
-                // A data-URI style prefix is dropped by keeping only the text after the first
-                // comma.
-                if(!string.IsNullOrWhiteSpace(base64) &&base64.Contains(","))
-                {
-                    base64 = value.ToString().Split(",")[1];
-                }
-
+                base64 = value.ToString().Split(",")[1];
+            }
+            if (IsBase64String(base64))
+            {
                  imageBytes = System.Convert.FromBase64String(base64);
             }
-            // A null value falls back to the placeholder image bytes.
-            if(value==null)
+            // A null value, or text that is not base64, falls back to the placeholder image bytes.
+            if(imageBytes==null)
             {
                 imageBytes = Constants.EmptyImageData;
             }
