@@ -24,7 +24,7 @@ namespace Welritec.WE.Apps.Behavior
         void OnEntryTextChanged(object sender, TextChangedEventArgs e)
         {
             var entry = sender as Entry;
-            if (entry.Text.Length > MaxLength)
+            if (entry.Text?.Length > MaxLength)
             {
                 string stringToDisplay = entry.Text;
                 stringToDisplay = stringToDisplay.Remove(stringToDisplay.Length - 1);

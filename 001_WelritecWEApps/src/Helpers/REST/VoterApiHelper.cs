@@ -91,9 +91,8 @@ namespace Welritec.WE.Apps.Helpers.REST
         {
             var result = new ApiResult<bool>(false, ApiStatus.InternalError);
 
-            // A count is never below zero, so this branch does not run and an empty list is still
-            // posted.
-            if (voters.Count() < 0)
+            // An empty list is not posted; it reports the local database's status instead.
+            if (voters.Count() == 0)
             {
                 result.Status = ApiStatus.LocalDbBad;
 
