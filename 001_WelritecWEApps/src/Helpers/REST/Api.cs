@@ -103,8 +103,8 @@ namespace Welritec.WE.Apps.Helpers.REST
         }
 
         /// <summary>
-        /// The header is set only on first access; a token changed later is not applied until the
-        /// header is removed.
+        /// The header is set on first access and again after CleanAuthToken removes it, so a token
+        /// changed by logging out and in is applied.
         /// </summary>
         public static HttpClient AnalyticsClient {
             get {
@@ -143,8 +143,8 @@ namespace Welritec.WE.Apps.Helpers.REST
         }
 
         /// <summary>
-        /// After removal, the next GetAPIsClientWithAuth call re-adds the header using the current
-        /// token.
+        /// After removal, the next GetAPIsClientWithAuth call, or AnalyticsClient access, re-adds
+        /// the header using the current token.
         /// </summary>
         public static void CleanAuthToken()
         {
@@ -152,6 +152,7 @@ namespace Welritec.WE.Apps.Helpers.REST
             {
                 Client.DefaultRequestHeaders.Remove("Authorization");
             }
+            _analyticsClient?.DefaultRequestHeaders.Remove("Authorization");
 
         }
 
