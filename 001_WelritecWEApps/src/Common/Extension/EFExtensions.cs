@@ -42,7 +42,7 @@ namespace Welritec.WE.Apps.Common.Extension
 
         /// <summary>
         /// Returns the voters whose UpdatedBy equals markedBy and whose Party_Id is 50. If the
-        /// query throws, the result is null rather than an empty list.
+        /// query throws, the error is logged and the result is null rather than an empty list.
         /// </summary>
         public static async Task<List<VoterViewModel>> GetMarkedVoter(this AppDbContext _AppDbContext, String markedBy)
         {
@@ -57,6 +57,7 @@ namespace Welritec.WE.Apps.Common.Extension
             }
             catch (Exception ex)
             {
+                Log.Exception(ex);
             }
             return voters;
         }
@@ -65,6 +66,7 @@ namespace Welritec.WE.Apps.Common.Extension
         /// <summary>
         /// Voters are removed and saved as one batch before any location is touched. The blocks of
         /// the user's teams are then loaded again on the next Offline Data or Potential Votes visit.
+        /// Returns true once both removals are saved.
         /// </summary>
         public static async Task<bool> ClearData(this AppDbContext dbContext)
         {
@@ -75,7 +77,7 @@ namespace Welritec.WE.Apps.Common.Extension
                 dbContext.Locations.ToList().ForEach(x => { dbContext.Locations.Remove(x); });
                 dbContext.SaveChanges();
                 Settings.PotentialBlocksLoaded = false;
-
+                return true;
             }
             catch (Exception ex)
             {
