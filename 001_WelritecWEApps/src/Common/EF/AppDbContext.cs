@@ -81,7 +81,7 @@ namespace Welritec.WE.Apps.Common.EF
             {
                 if (!System.IO.File.Exists(DbPath))
                 {
-                    System.IO.File.Create(DbPath);
+                    System.IO.File.Create(DbPath).Dispose();
                 }
                
                 this.Database.Migrate();
