@@ -564,9 +564,9 @@ namespace Welritec.WE.Apps.Common.Services
                             {
                                 var appVersion = VersionTracking.CurrentVersion;
 
-                                // Both versions are compared as doubles, so a server "1.5" against
-                                // an installed "1.4" prompts an update.
-                                if (Welritec.WE.Common.Utils.SafeConvert.ToDouble(versionFromServer.Version) > Welritec.WE.Common.Utils.SafeConvert.ToDouble(appVersion))
+                                // Both versions are compared part by part, so a server "1.10" against
+                                // an installed "1.9" prompts an update.
+                                if (new Version(versionFromServer.Version) > new Version(appVersion))
                                 {
                                     Device.BeginInvokeOnMainThread(async () =>
                                     {
