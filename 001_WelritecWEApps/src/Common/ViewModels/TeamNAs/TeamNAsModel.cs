@@ -46,9 +46,7 @@ namespace Welritec.WE.Apps.Common.ViewModels.TeamNAs
 
         public SelectedListItemDto SelectedItem {
             get { return _selectedListItem; }
-            // The field is set before SetProperty, so the view may not be told that the selection
-            // changed.
-            set { _selectedListItem = value;SetProperty(ref _selectedListItem, value); } }
+            set { SetProperty(ref _selectedListItem, value); } }
 
         public string Election { get => _election; set { SetProperty(ref _election, value); } }
 

@@ -47,9 +47,7 @@ namespace Welritec.WE.Apps.Common.ViewModels.Teams
 
         public SelectedListItemDto SelectedTeam {
             get { return _seletedTeam; }
-            // The field is set before SetProperty, so SetProperty may find the value unchanged and
-            // skip the notification.
-            set { _seletedTeam = value; SetProperty(ref _seletedTeam, value); }
+            set { SetProperty(ref _seletedTeam, value); }
         }
         public string SearchKey { get => _searchKey; set { SetProperty(ref _searchKey, value); } }
 
