@@ -31,6 +31,26 @@ namespace Welritec.Tests
                 (complaint.CategoryId, complaint.GreivanceCode, complaint.Subject, complaint.Description));
         }
 
+        [Fact]
+        public void A_tap_before_an_organization_is_there_neither_crashes_nor_opens_a_placeholder()
+        {
+            SignIn(CompleteUser);
+            Launch();
+            var crashes = Phone.Crashes.Count;
+            Phone.Command("go Organizations");
+            Assert.True(WaitFor(() => Screen.Contains("button: Police")));
+            Phone.Command($"tap {Element("button: Police")}");
+            Phone.Command($"tap {Element("button: Traffic")}");
+            Assert.Contains("(ComplaineeDetail", Phone.Command($"tap {Element("button: Submit")}"));
+            Assert.Equal(0, Store.Complaints.Single().CategoryId);
+
+            Store.Organizations.RemoveAll(o => o.Name == "Municipal Services");
+            Phone.Command("go //VoteSearch");
+            Phone.Command("go Organizations");
+            Assert.Contains("(Organizations", Phone.Command($"tap {Element("button: Row3, Column 1")}"));
+            Assert.Equal(crashes, Phone.Crashes.Count);
+        }
+
         [Theory]
         [InlineData("ComplaintListing")]
         [InlineData("ComplaintDetail")]

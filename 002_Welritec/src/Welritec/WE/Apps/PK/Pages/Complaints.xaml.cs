@@ -65,11 +65,11 @@ namespace Welritec.WE.Apps.PK.Pages
             // Save
             var vm = this.BindingContext as ComplaintsViewModel;
 
-            // If no organization has been picked, M.SelectedOrganization may be null, and reading
-            // IntValue would then throw. A null IntValue becomes CategoryId 0.
+            // No organization picked (M.SelectedOrganization null) or a null IntValue becomes
+            // CategoryId 0.
             var complaintDTo = new ComplaintsDTO
             {
-                CategoryId = vm.M.SelectedOrganization.IntValue.GetValueOrDefault(),
+                CategoryId = vm.M.SelectedOrganization?.IntValue ?? 0,
                 GreivanceCode = greivanceCode.Text,
                 Subject = subject.Text,
                 Description=description.Text

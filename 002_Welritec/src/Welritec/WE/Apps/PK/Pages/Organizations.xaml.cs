@@ -76,52 +76,61 @@ namespace Welritec.WE.Apps.PK.Pages
         /// <summary>
         /// Each handler replaces organizationsDTOs with the sub-organizations of the tapped entry
         /// and passes the button's caption as the name for the next page. The index used must match
-        /// the button's position as assigned in OnAppearing.
+        /// the button's position as assigned in OnAppearing; until those eight are loaded, a tap
+        /// does nothing.
         /// </summary>
         private async void first_Clicked(object sender, EventArgs e)
         {
+            if (organizationsDTOs?.Count != 8) return;
             organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[0]?.OrganizationId}", true);
             await this.Navigation.PushAsync(new SubOrganizations(first.Text, this.organizationsDTOs));
         }
 
         private async void second_Clicked(object sender, EventArgs e)
         {
+            if (organizationsDTOs?.Count != 8) return;
             organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[1]?.OrganizationId}", true);
             await this.Navigation.PushAsync(new SubOrganizations(second.Text, this.organizationsDTOs));
         }
 
         private async void third_Clicked(object sender, EventArgs e)
         {
+            if (organizationsDTOs?.Count != 8) return;
             organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[2]?.OrganizationId}", true);
             await this.Navigation.PushAsync(new SubOrganizations(third.Text, this.organizationsDTOs));
         }
 
         private async void fourth_Clicked(object sender, EventArgs e)
         {
+            if (organizationsDTOs?.Count != 8) return;
             organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[3]?.OrganizationId}", true);
             await this.Navigation.PushAsync(new SubOrganizations(fourth.Text, this.organizationsDTOs));
         }
 
         private async void fifth_Clicked(object sender, EventArgs e)
         {
+            if (organizationsDTOs?.Count != 8) return;
             organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[4]?.OrganizationId}", true);
             await this.Navigation.PushAsync(new SubOrganizations(fifth.Text, this.organizationsDTOs));
         }
 
         private async void sixth_Clicked(object sender, EventArgs e)
         {
+            if (organizationsDTOs?.Count != 8) return;
             organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[5]?.OrganizationId}", true);
             await this.Navigation.PushAsync(new SubOrganizations(sixth.Text, this.organizationsDTOs));
         }
 
         private async void seventh_Clicked(object sender, EventArgs e)
         {
+            if (organizationsDTOs?.Count != 8) return;
             organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[6]?.OrganizationId}", true);
             await this.Navigation.PushAsync(new SubOrganizations(seventh.Text, this.organizationsDTOs));
         }
 
         private async void eight_Clicked(object sender, EventArgs e)
         {
+            if (organizationsDTOs?.Count != 8) return;
             organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[7]?.OrganizationId}", true);
             await this.Navigation.PushAsync(new SubOrganizations(eight.Text, this.organizationsDTOs));
         }
