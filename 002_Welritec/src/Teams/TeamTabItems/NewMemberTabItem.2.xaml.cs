@@ -291,17 +291,31 @@ namespace Teams.TeamTabItems
 
         private async void TakePhoto()
         {
-            var photo = await MediaPicker.CapturePhotoAsync();
+            try
+            {
+                var photo = await MediaPicker.CapturePhotoAsync();
 
-            await LoadPhotoAsync(photo);
+                await LoadPhotoAsync(photo);
+            }
+            catch (Exception exception)
+            {
+                await Application.Current.MainPage.DisplayAlert("Error", exception.Message, "OK");
+            }
         }
 
 
         private async void PickPhoto()
         {
-            var photo = await MediaPicker.PickPhotoAsync();
+            try
+            {
+                var photo = await MediaPicker.PickPhotoAsync();
 
-            await LoadPhotoAsync(photo);
+                await LoadPhotoAsync(photo);
+            }
+            catch (Exception exception)
+            {
+                await Application.Current.MainPage.DisplayAlert("Error", exception.Message, "OK");
+            }
         }
 
         private async System.Threading.Tasks.Task LoadPhotoAsync(FileResult photo)
