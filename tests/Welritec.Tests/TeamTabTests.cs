@@ -24,6 +24,8 @@ namespace Welritec.Tests
             Phone.Answers.Enqueue("Choose from Gallery");
             Phone.Answers.Enqueue(photo);
             Phone.Command("tap " + Element("tap area"));
+            Assert.True(WaitFor(() => Screen.Contains("button: Clear")));
+            using (File.Open(photo, FileMode.Open, FileAccess.Read, FileShare.None)) { }
             FillIn("Kamran Iqbal", "3520245678901");
             Phone.Command("tap " + (Element("Choose Team") + 1));
             Phone.Answers.Enqueue("OK");

@@ -323,7 +323,7 @@ namespace Teams.TeamTabItems
             // The picker returns null when the user cancels, and the current picture is kept.
             if (photo == null) return;
 
-            var stream = await photo.OpenReadAsync();
+            using var stream = await photo.OpenReadAsync();
             var resizeImage = await CrossImageResizer.Current.ResizePhotoAsync(stream); ;
 
             // If resizing gives no bytes, the previous picture and Clear button state stay as they
