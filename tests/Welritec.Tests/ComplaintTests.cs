@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Welritec.Stubs.Phone;
 using Xunit;
@@ -48,6 +49,30 @@ namespace Welritec.Tests
             Phone.Command("go //VoteSearch");
             Phone.Command("go Organizations");
             Assert.Contains("(Organizations", Phone.Command($"tap {Element("button: Row3, Column 1")}"));
+            Assert.Equal(crashes, Phone.Crashes.Count);
+        }
+
+        [Fact]
+        public void Organizations_offline_shows_the_failure_and_keeps_its_list_for_the_next_tap()
+        {
+            SignIn(CompleteUser);
+            Launch();
+            var (crashes, shown) = (Phone.Crashes.Count, Phone.DialogsShown.Count);
+            Phone.Command("go Organizations");
+            Assert.True(WaitFor(() => Screen.Contains("button: Police")));
+            Phone.Command($"tap {Element("button: Police")}");
+            Environment.SetEnvironmentVariable("PHONE_OFFLINE", "1");
+            try
+            {
+                Phone.Answers.Enqueue("Ok");
+                Phone.Command("back");
+                Phone.Answers.Enqueue("Ok");
+                Phone.Command($"tap {Element("button: Health")}");
+            }
+            finally { Environment.SetEnvironmentVariable("PHONE_OFFLINE", null); }
+            Assert.Equal(2, Phone.DialogsShown.Skip(shown).Count(d => d.Contains("No Internet")));
+
+            Assert.Contains("button: Mayo Hospital", Phone.Command($"tap {Element("button: Health")}"));
             Assert.Equal(crashes, Phone.Crashes.Count);
         }
 

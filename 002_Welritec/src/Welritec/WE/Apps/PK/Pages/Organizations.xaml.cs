@@ -13,8 +13,7 @@ namespace Welritec.WE.Apps.PK.Pages
     public partial class Organizations : ContentPage
     {
         /// <summary>
-        /// Holds the congregation list after loading, but each button handler replaces it with a
-        /// sub-organization list.
+        /// Holds the congregation list after loading; the button handlers leave it as it is.
         /// </summary>
         public List<OrganizationsDTO> organizationsDTOs { get; set; }
 
@@ -26,13 +25,20 @@ namespace Welritec.WE.Apps.PK.Pages
 
         /// <summary>
         /// Runs on every appearance, including the return from SubOrganizations, so the
-        /// congregation list is fetched again and replaces whatever a click handler left in
-        /// organizationsDTOs.
+        /// congregation list is fetched again.
         /// </summary>
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            organizationsDTOs = await GetOrganizations();
+            try
+            {
+                organizationsDTOs = await GetOrganizations();
+            }
+            catch (Exception ex)
+            {
+                // A failed load is shown; the list and captions already there stay.
+                await DisplayAlert("Error", ex.Message, "Ok");
+            }
 
             // The grid has exactly eight buttons. With any other count or a null result no names
             // are set, and the buttons keep their placeholder text from the XAML.
@@ -74,65 +80,97 @@ namespace Welritec.WE.Apps.PK.Pages
         }
 
         /// <summary>
-        /// Each handler replaces organizationsDTOs with the sub-organizations of the tapped entry
-        /// and passes the button's caption as the name for the next page. The index used must match
-        /// the button's position as assigned in OnAppearing; until those eight are loaded, a tap
-        /// does nothing.
+        /// Each handler loads the sub-organizations of the tapped entry and passes them with the
+        /// button's caption as the name for the next page, or shows why the load failed. The index
+        /// used must match the button's position as assigned in OnAppearing; until those eight are
+        /// loaded, a tap does nothing.
         /// </summary>
         private async void first_Clicked(object sender, EventArgs e)
         {
             if (organizationsDTOs?.Count != 8) return;
-            organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[0]?.OrganizationId}", true);
-            await this.Navigation.PushAsync(new SubOrganizations(first.Text, this.organizationsDTOs));
+            try
+            {
+                var subOrganizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[0]?.OrganizationId}", true);
+                await this.Navigation.PushAsync(new SubOrganizations(first.Text, subOrganizationsDTOs));
+            }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "Ok"); }
         }
 
         private async void second_Clicked(object sender, EventArgs e)
         {
             if (organizationsDTOs?.Count != 8) return;
-            organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[1]?.OrganizationId}", true);
-            await this.Navigation.PushAsync(new SubOrganizations(second.Text, this.organizationsDTOs));
+            try
+            {
+                var subOrganizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[1]?.OrganizationId}", true);
+                await this.Navigation.PushAsync(new SubOrganizations(second.Text, subOrganizationsDTOs));
+            }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "Ok"); }
         }
 
         private async void third_Clicked(object sender, EventArgs e)
         {
             if (organizationsDTOs?.Count != 8) return;
-            organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[2]?.OrganizationId}", true);
-            await this.Navigation.PushAsync(new SubOrganizations(third.Text, this.organizationsDTOs));
+            try
+            {
+                var subOrganizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[2]?.OrganizationId}", true);
+                await this.Navigation.PushAsync(new SubOrganizations(third.Text, subOrganizationsDTOs));
+            }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "Ok"); }
         }
 
         private async void fourth_Clicked(object sender, EventArgs e)
         {
             if (organizationsDTOs?.Count != 8) return;
-            organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[3]?.OrganizationId}", true);
-            await this.Navigation.PushAsync(new SubOrganizations(fourth.Text, this.organizationsDTOs));
+            try
+            {
+                var subOrganizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[3]?.OrganizationId}", true);
+                await this.Navigation.PushAsync(new SubOrganizations(fourth.Text, subOrganizationsDTOs));
+            }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "Ok"); }
         }
 
         private async void fifth_Clicked(object sender, EventArgs e)
         {
             if (organizationsDTOs?.Count != 8) return;
-            organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[4]?.OrganizationId}", true);
-            await this.Navigation.PushAsync(new SubOrganizations(fifth.Text, this.organizationsDTOs));
+            try
+            {
+                var subOrganizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[4]?.OrganizationId}", true);
+                await this.Navigation.PushAsync(new SubOrganizations(fifth.Text, subOrganizationsDTOs));
+            }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "Ok"); }
         }
 
         private async void sixth_Clicked(object sender, EventArgs e)
         {
             if (organizationsDTOs?.Count != 8) return;
-            organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[5]?.OrganizationId}", true);
-            await this.Navigation.PushAsync(new SubOrganizations(sixth.Text, this.organizationsDTOs));
+            try
+            {
+                var subOrganizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[5]?.OrganizationId}", true);
+                await this.Navigation.PushAsync(new SubOrganizations(sixth.Text, subOrganizationsDTOs));
+            }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "Ok"); }
         }
 
         private async void seventh_Clicked(object sender, EventArgs e)
         {
             if (organizationsDTOs?.Count != 8) return;
-            organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[6]?.OrganizationId}", true);
-            await this.Navigation.PushAsync(new SubOrganizations(seventh.Text, this.organizationsDTOs));
+            try
+            {
+                var subOrganizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[6]?.OrganizationId}", true);
+                await this.Navigation.PushAsync(new SubOrganizations(seventh.Text, subOrganizationsDTOs));
+            }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "Ok"); }
         }
 
         private async void eight_Clicked(object sender, EventArgs e)
         {
             if (organizationsDTOs?.Count != 8) return;
-            organizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[7]?.OrganizationId}", true);
-            await this.Navigation.PushAsync(new SubOrganizations(eight.Text, this.organizationsDTOs));
+            try
+            {
+                var subOrganizationsDTOs = await RestHelper.GetFromJsonAsync<List<OrganizationsDTO>>("organizations/getsuborganizations" + $"?organizationId={this.organizationsDTOs[7]?.OrganizationId}", true);
+                await this.Navigation.PushAsync(new SubOrganizations(eight.Text, subOrganizationsDTOs));
+            }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "Ok"); }
         }
     }
 }
