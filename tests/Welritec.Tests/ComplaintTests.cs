@@ -53,7 +53,7 @@ namespace Welritec.Tests
         }
 
         [Fact]
-        public void Organizations_offline_shows_the_failure_and_keeps_its_list_for_the_next_tap()
+        public void Offline_each_failed_load_or_post_is_shown_and_what_was_loaded_or_typed_stays()
         {
             SignIn(CompleteUser);
             Launch();
@@ -73,6 +73,20 @@ namespace Welritec.Tests
             Assert.Equal(2, Phone.DialogsShown.Skip(shown).Count(d => d.Contains("No Internet")));
 
             Assert.Contains("button: Mayo Hospital", Phone.Command($"tap {Element("button: Health")}"));
+
+            Environment.SetEnvironmentVariable("PHONE_OFFLINE", "1");
+            try
+            {
+                Phone.Answers.Enqueue("Ok");
+                Phone.Command($"tap {Element("button: Mayo Hospital")}");
+                Phone.Command($"type {Element("label: Complaint Subject") + 1} No doctor at night");
+                Phone.Answers.Enqueue("Ok");
+                Phone.Command($"tap {Element("button: Submit")}");
+            }
+            finally { Environment.SetEnvironmentVariable("PHONE_OFFLINE", null); }
+            Assert.Equal(4, Phone.DialogsShown.Skip(shown).Count(d => d.Contains("No Internet")));
+            Assert.Contains("(ComplaineeDetail", Phone.Command($"tap {Element("button: Submit")}"));
+            Assert.Equal("No doctor at night", Store.Complaints.Single().Subject);
             Assert.Equal(crashes, Phone.Crashes.Count);
         }
 

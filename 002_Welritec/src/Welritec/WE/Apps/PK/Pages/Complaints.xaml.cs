@@ -54,10 +54,18 @@ namespace Welritec.WE.Apps.PK.Pages
         {
             base.OnAppearing();
 
-            // The picker's teams are loaded once, when the page first appears.
+            // The picker's teams are loaded when the page appears without them; a failed load is
+            // shown.
             var vm = (ComplaintsViewModel)BindingContext;
-            if (vm.ListOfOrganizations.Count == 0)
-                await vm.GetOrganizations();
+            try
+            {
+                if (vm.ListOfOrganizations.Count == 0)
+                    await vm.GetOrganizations();
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("Error", ex.Message, "Ok");
+            }
         }
 
         private async void Submit_Clicked(object sender, EventArgs e)
@@ -76,15 +84,22 @@ namespace Welritec.WE.Apps.PK.Pages
             };
 
 
-            var result = await vm.PostComplaint(complaintDTo);
-
-            // Only a result above zero opens the detail page. Zero or a negative result leaves the
-            // user on this page.
-            if (result > 0)
+            try
             {
+                var result = await vm.PostComplaint(complaintDTo);
 
-                await Navigation.PushAsync(new ComplaineeDetail());
+                // Only a result above zero opens the detail page. Zero or a negative result leaves
+                // the user on this page, as does a failed post, which is shown.
+                if (result > 0)
+                {
 
+                    await Navigation.PushAsync(new ComplaineeDetail());
+
+                }
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("Error", ex.Message, "Ok");
             }
         }
     }
