@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Welritec.Stubs.Phone;
 using Xunit;
@@ -29,6 +30,64 @@ namespace Welritec.Tests
             var complaint = Store.Complaints.Single();
             Assert.Equal((2, "Police/Traffic", "Signal out of order", "Dead for a week."),
                 (complaint.CategoryId, complaint.GreivanceCode, complaint.Subject, complaint.Description));
+        }
+
+        [Fact]
+        public void A_tap_before_an_organization_is_there_neither_crashes_nor_opens_a_placeholder()
+        {
+            SignIn(CompleteUser);
+            Launch();
+            var crashes = Phone.Crashes.Count;
+            Phone.Command("go Organizations");
+            Assert.True(WaitFor(() => Screen.Contains("button: Police")));
+            Phone.Command($"tap {Element("button: Police")}");
+            Phone.Command($"tap {Element("button: Traffic")}");
+            Assert.Contains("(ComplaineeDetail", Phone.Command($"tap {Element("button: Submit")}"));
+            Assert.Equal(0, Store.Complaints.Single().CategoryId);
+
+            Store.Organizations.RemoveAll(o => o.Name == "Municipal Services");
+            Phone.Command("go //VoteSearch");
+            Phone.Command("go Organizations");
+            Assert.Contains("(Organizations", Phone.Command($"tap {Element("button: Row3, Column 1")}"));
+            Assert.Equal(crashes, Phone.Crashes.Count);
+        }
+
+        [Fact]
+        public void Offline_each_failed_load_or_post_is_shown_and_what_was_loaded_or_typed_stays()
+        {
+            SignIn(CompleteUser);
+            Launch();
+            var (crashes, shown) = (Phone.Crashes.Count, Phone.DialogsShown.Count);
+            Phone.Command("go Organizations");
+            Assert.True(WaitFor(() => Screen.Contains("button: Police")));
+            Phone.Command($"tap {Element("button: Police")}");
+            Environment.SetEnvironmentVariable("PHONE_OFFLINE", "1");
+            try
+            {
+                Phone.Answers.Enqueue("Ok");
+                Phone.Command("back");
+                Phone.Answers.Enqueue("Ok");
+                Phone.Command($"tap {Element("button: Health")}");
+            }
+            finally { Environment.SetEnvironmentVariable("PHONE_OFFLINE", null); }
+            Assert.Equal(2, Phone.DialogsShown.Skip(shown).Count(d => d.Contains("No Internet")));
+
+            Assert.Contains("button: Mayo Hospital", Phone.Command($"tap {Element("button: Health")}"));
+
+            Environment.SetEnvironmentVariable("PHONE_OFFLINE", "1");
+            try
+            {
+                Phone.Answers.Enqueue("Ok");
+                Phone.Command($"tap {Element("button: Mayo Hospital")}");
+                Phone.Command($"type {Element("label: Complaint Subject") + 1} No doctor at night");
+                Phone.Answers.Enqueue("Ok");
+                Phone.Command($"tap {Element("button: Submit")}");
+            }
+            finally { Environment.SetEnvironmentVariable("PHONE_OFFLINE", null); }
+            Assert.Equal(4, Phone.DialogsShown.Skip(shown).Count(d => d.Contains("No Internet")));
+            Assert.Contains("(ComplaineeDetail", Phone.Command($"tap {Element("button: Submit")}"));
+            Assert.Equal("No doctor at night", Store.Complaints.Single().Subject);
+            Assert.Equal(crashes, Phone.Crashes.Count);
         }
 
         [Theory]

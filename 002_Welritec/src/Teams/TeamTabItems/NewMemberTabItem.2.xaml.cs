@@ -291,17 +291,31 @@ namespace Teams.TeamTabItems
 
         private async void TakePhoto()
         {
-            var photo = await MediaPicker.CapturePhotoAsync();
+            try
+            {
+                var photo = await MediaPicker.CapturePhotoAsync();
 
-            await LoadPhotoAsync(photo);
+                await LoadPhotoAsync(photo);
+            }
+            catch (Exception exception)
+            {
+                await Application.Current.MainPage.DisplayAlert("Error", exception.Message, "OK");
+            }
         }
 
 
         private async void PickPhoto()
         {
-            var photo = await MediaPicker.PickPhotoAsync();
+            try
+            {
+                var photo = await MediaPicker.PickPhotoAsync();
 
-            await LoadPhotoAsync(photo);
+                await LoadPhotoAsync(photo);
+            }
+            catch (Exception exception)
+            {
+                await Application.Current.MainPage.DisplayAlert("Error", exception.Message, "OK");
+            }
         }
 
         private async System.Threading.Tasks.Task LoadPhotoAsync(FileResult photo)
@@ -309,7 +323,7 @@ namespace Teams.TeamTabItems
             // The picker returns null when the user cancels, and the current picture is kept.
             if (photo == null) return;
 
-            var stream = await photo.OpenReadAsync();
+            using var stream = await photo.OpenReadAsync();
             var resizeImage = await CrossImageResizer.Current.ResizePhotoAsync(stream); ;
 
             // If resizing gives no bytes, the previous picture and Clear button state stay as they

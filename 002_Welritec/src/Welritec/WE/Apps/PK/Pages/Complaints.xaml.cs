@@ -54,10 +54,18 @@ namespace Welritec.WE.Apps.PK.Pages
         {
             base.OnAppearing();
 
-            // The picker's teams are loaded once, when the page first appears.
+            // The picker's teams are loaded when the page appears without them; a failed load is
+            // shown.
             var vm = (ComplaintsViewModel)BindingContext;
-            if (vm.ListOfOrganizations.Count == 0)
-                await vm.GetOrganizations();
+            try
+            {
+                if (vm.ListOfOrganizations.Count == 0)
+                    await vm.GetOrganizations();
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("Error", ex.Message, "Ok");
+            }
         }
 
         private async void Submit_Clicked(object sender, EventArgs e)
@@ -65,26 +73,33 @@ namespace Welritec.WE.Apps.PK.Pages
             // Save
             var vm = this.BindingContext as ComplaintsViewModel;
 
-            // If no organization has been picked, M.SelectedOrganization may be null, and reading
-            // IntValue would then throw. A null IntValue becomes CategoryId 0.
+            // No organization picked (M.SelectedOrganization null) or a null IntValue becomes
+            // CategoryId 0.
             var complaintDTo = new ComplaintsDTO
             {
-                CategoryId = vm.M.SelectedOrganization.IntValue.GetValueOrDefault(),
+                CategoryId = vm.M.SelectedOrganization?.IntValue ?? 0,
                 GreivanceCode = greivanceCode.Text,
                 Subject = subject.Text,
                 Description=description.Text
             };
 
 
-            var result = await vm.PostComplaint(complaintDTo);
-
-            // Only a result above zero opens the detail page. Zero or a negative result leaves the
-            // user on this page.
-            if (result > 0)
+            try
             {
+                var result = await vm.PostComplaint(complaintDTo);
 
-                await Navigation.PushAsync(new ComplaineeDetail());
+                // Only a result above zero opens the detail page. Zero or a negative result leaves
+                // the user on this page, as does a failed post, which is shown.
+                if (result > 0)
+                {
 
+                    await Navigation.PushAsync(new ComplaineeDetail());
+
+                }
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("Error", ex.Message, "Ok");
             }
         }
     }
