@@ -115,6 +115,29 @@ namespace Welritec.Tests
         }
 
         [Fact]
+        public void A_failed_search_of_events_or_teams_shows_its_error()
+        {
+            int crashes = Phone.Crashes.Count;
+            SignIn(Member);
+            Launch();
+            Do("go //ActiveEvents");
+            Do($"tap {Row("General Election 2024")}");
+            Server.StopAsync().GetAwaiter().GetResult();   // the network is gone
+
+            Phone.Answers.Enqueue("Ok");
+            Do($"type {Element("Enter Team Name")} civil");
+            Assert.Contains("Connection refused", LastDialog);
+            Phone.Answers.Enqueue("Ok");   // the events' reload on going back fails too
+            Do("back");
+            int dialogs = Phone.DialogsShown.Count;
+            Phone.Answers.Enqueue("Ok");
+            Assert.Contains("(ActiveEvents", Do($"type {Element("Enter Election Name")} By"));
+            Assert.Equal(dialogs + 1, Phone.DialogsShown.Count);
+            Assert.Contains("Connection refused", LastDialog);
+            Assert.Equal(crashes, Phone.Crashes.Count);
+        }
+
+        [Fact]
         public void A_manager_sees_the_summary_a_stations_positions_and_a_polling_day_team()
         {
             OpenSummary();

@@ -30,15 +30,25 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
             BindingContext = this;
 
-            // Each change to M.Election starts a new GetEvents call; a slower earlier call can
-            // finish last and overwrite the newer list. No try/catch here, so a failed fetch is
-            // not shown in an alert.
+            // Each change to M.Election starts a new GetEvents call; an answer for a title the
+            // user has since changed is dropped, so a slower earlier call can't overwrite the
+            // newer list. A failed fetch is shown in an alert.
             M.PropertyChanged += async (p, q) =>
             {
                 if (q.PropertyName == nameof(M.Election))
                 {
-                    M.ListOfNAs = new System.Collections.ObjectModel.ObservableCollection<Welritec.WE.Common.DTOs.SelectedListItemDto>(
-                                    await ApiService.GetEvents(M.Election));
+                    var election = M.Election;
+                    try
+                    {
+                        var events = new System.Collections.ObjectModel.ObservableCollection<Welritec.WE.Common.DTOs.SelectedListItemDto>(
+                                        await ApiService.GetEvents(election));
+                        if (election == M.Election)
+                            M.ListOfNAs = events;
+                    }
+                    catch (Exception ex)
+                    {
+                        await DisplayAlert("Message", ex.Message, "Ok");
+                    }
                 }
             };
         }

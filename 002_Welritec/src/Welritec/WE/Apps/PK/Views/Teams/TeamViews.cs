@@ -39,12 +39,25 @@ namespace Welritec.WE.Apps.PK.Views.Teams
             InitializeComponent();
 
             BindingContext = this;
-            // Every edit of the search entry triggers a new request, and replies are not ordered,
-            // so a slower earlier reply can overwrite a later one.
+            // Every edit of the search entry triggers a new request, and replies are not ordered;
+            // a reply for a key the user has since changed is dropped, so a slower earlier reply
+            // can't overwrite a later one. A failed request is shown in an alert.
             M.PropertyChanged += async (p, q) => 
             { 
                 if (q.PropertyName == nameof(M.SearchKey)) 
-                   M.Items = await GetTeamsUnderEvent(EventId, M.SearchKey); 
+                {
+                    var searchKey = M.SearchKey;
+                    try
+                    {
+                        var items = await GetTeamsUnderEvent(EventId, searchKey);
+                        if (searchKey == M.SearchKey)
+                            M.Items = items;
+                    }
+                    catch (Exception ex)
+                    {
+                        await DisplayAlert("Message", ex.Message, "Ok");
+                    }
+                }
             };
         }
 
