@@ -41,6 +41,16 @@ namespace Welritec.Tests
 
         static string LastDialog => Phone.DialogsShown.Last();
 
+        static IEnumerable<SelectableItemsView> Lists(Element e) =>
+            ((IElementController)e).LogicalChildren.SelectMany(c => c is SelectableItemsView l ? new[] { l } : Lists(c));
+
+        /// <summary>Clears the selection of the lists on the screen, as a list dropping its selection does.</summary>
+        static string ClearSelection()
+        {
+            Phone.Run(() => { foreach (var list in Lists(Shell.Current.CurrentPage)) list.SelectedItem = null; });
+            return Do("show");
+        }
+
         /// <summary>Signs in as the team manager and opens the summary of team 1 from My Teams.</summary>
         void OpenSummary()
         {
@@ -112,6 +122,13 @@ namespace Welritec.Tests
             Assert.Contains("PS Team Mozang and Sanda میں کام کرنے کے لئے آپ کی درخواست قبول نہیں ہوئی", LastDialog);
             Assert.Contains("(TeamsView", after);
             Assert.DoesNotContain(Store.Applications, a => a.PersonId == 2);
+
+            // The selection cleared afterwards applies to nothing and leaves the page idle.
+            int crashes = Phone.Crashes.Count;
+            var cleared = ClearSelection();
+            Assert.Contains("(TeamsView", cleared);
+            Assert.DoesNotContain("busy...", cleared);
+            Assert.Equal(crashes, Phone.Crashes.Count);
         }
 
         [Fact]
@@ -164,6 +181,28 @@ namespace Welritec.Tests
             Assert.Contains("Food Incharge\n[4] label: Vacant", pdTeam);
             Assert.Contains("Transport Incharge\n[6] label: Vacant", pdTeam);
             Assert.Contains("Political Incharge\n[8] label: Vacant", pdTeam);
+        }
+
+        [Fact]
+        public void A_cleared_selection_on_the_summary_and_positions_opens_nothing()
+        {
+            int crashes = Phone.Crashes.Count;
+            OpenSummary();
+            Do($"tap {Row("Govt. Boys High School Mozang")}");
+            Do($"tap {Row("Bilal Ahmed")}");
+            Do("back");
+            Do($"tap {Element("خالی اسامیاں")}");
+            Do($"tap {Row("PS Team Member")}");
+            Do("back");
+            Assert.Contains("(TeamPositions", ClearSelection());
+
+            Do("back");
+            Assert.Contains("(TeamsSummary", ClearSelection());
+            Do($"tap {Element("پولنگ ڈے ٹیمیں")}");
+            Do($"tap {Row("Polling Day Team PD-101")}");
+            Do("back");
+            Assert.Contains("(TeamsSummary", ClearSelection());
+            Assert.Equal(crashes, Phone.Crashes.Count);
         }
 
         [Fact]

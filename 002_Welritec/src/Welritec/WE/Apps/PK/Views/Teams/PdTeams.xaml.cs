@@ -55,8 +55,10 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 		private async void PdTeamsCollectionView_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			// When the selection is cleared, iId is null and 0 is passed on.
 			int? iId = (e.CurrentSelection.FirstOrDefault() as SelectedListItemModel)?.IntValue;
+			// A cleared selection does nothing.
+			if (iId == null)
+				return;
 
 			await Navigation.PushAsync(new PdTeam(iId.GetValueOrDefault()));
 		}

@@ -135,6 +135,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
         {
             var stationCode = (e.CurrentSelection.FirstOrDefault() as Apps.Common.ViewModels.PollingStations.TeamViewModel)
                 ?.PollinStationCode;
+            // A cleared selection does nothing.
+            if (e.CurrentSelection.FirstOrDefault() == null)
+                return;
             // This opens the positions of the selected station within this team.
             await Navigation.PushAsync(new TeamPositions(stationCode, TeamId));
         }

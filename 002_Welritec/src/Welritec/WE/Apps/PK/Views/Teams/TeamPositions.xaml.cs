@@ -124,11 +124,16 @@ namespace Welritec.WE.Apps.PK.Views.Teams
         {
             // With single selection, the first selected item is the tapped row.
             var position = e.CurrentSelection.FirstOrDefault() as PositionModel;
+            // A cleared selection does nothing.
+            if (position == null)
+                return;
             await Navigation.PushAsync(new People(position.PostionId, position.PostionName, position.TeamId, position.PositionTemplateId));
         }
         private async void VacantPositions_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var position = e.CurrentSelection.FirstOrDefault() as PositionModel;
+            if (position == null)
+                return;
             // Vacant rows open the same People screen with the same four values as appointed rows.
             await Navigation.PushAsync(new People(position.PostionId, position.PostionName, position.TeamId, position.PositionTemplateId));
         }

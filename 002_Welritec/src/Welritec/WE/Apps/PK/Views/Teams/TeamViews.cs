@@ -107,6 +107,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
         {
             // Reads the first selected item only, since the list is in single selection mode.
             M.SelectedTeam = e.CurrentSelection.FirstOrDefault() as SelectedListItemDto;        
+            // A cleared selection does nothing.
+            if (M.SelectedTeam == null)
+                return;
 
             IsBusy = true;
 

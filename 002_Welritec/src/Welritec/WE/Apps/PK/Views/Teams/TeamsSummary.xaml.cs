@@ -162,6 +162,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
         {
             var teamId = (e.CurrentSelection.FirstOrDefault() as TeamViewModel)?.Id;
             string pscode = (e.CurrentSelection.FirstOrDefault() as TeamViewModel)?.PollinStationCode;
+            // A cleared selection does nothing.
+            if (e.CurrentSelection.FirstOrDefault() == null)
+                return;
 
             // Passes the page's own TeamId, not the selected item's Id, together with the chosen
             // code.
@@ -171,7 +174,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
         async void PdTeamsCollectionView_SelectionChanged(System.Object sender, Xamarin.Forms.SelectionChangedEventArgs e)
         {
             var teamId = (e.CurrentSelection.FirstOrDefault() as Welritec.WE.Apps.Common.Models.SelectedListItemModel)?.IntValue;
-            // A missing selection or null IntValue opens PdTeam with team 0.
+            // A cleared selection does nothing.
+            if (teamId == null)
+                return;
             await Navigation.PushAsync(new PdTeam(teamId ?? default(int)));
         }
 
