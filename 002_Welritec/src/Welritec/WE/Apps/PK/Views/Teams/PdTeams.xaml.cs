@@ -41,15 +41,22 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 		{
 			base.OnAppearing();
 
-			var list = await ApiService.GetPdTeamsUnderPs(PsTeamId);
-			// A null or empty result leaves any existing list in place.
-			if (list != null && list.Any())
+			try
 			{
-				// A new collection is assigned on each load, so items from an earlier appearance
-				// are not kept.
-				M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<SelectedListItemModel>();
-				foreach (SelectedListItemDto item in list)
-					M.PdTeamsList.Add(new SelectedListItemModel(item.IntValue.GetValueOrDefault(), item.Text));
+				var list = await ApiService.GetPdTeamsUnderPs(PsTeamId);
+				// A null or empty result leaves any existing list in place.
+				if (list != null && list.Any())
+				{
+					// A new collection is assigned on each load, so items from an earlier appearance
+					// are not kept.
+					M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<SelectedListItemModel>();
+					foreach (SelectedListItemDto item in list)
+						M.PdTeamsList.Add(new SelectedListItemModel(item.IntValue.GetValueOrDefault(), item.Text));
+				}
+			}
+			catch (Exception ex)
+			{
+				await DisplayAlert("Error", ex.Message, "Ok");
 			}
 		}
 
