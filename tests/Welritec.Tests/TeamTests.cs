@@ -184,6 +184,15 @@ namespace Welritec.Tests
         }
 
         [Fact]
+        public void A_station_whose_first_position_is_its_coordinator_is_listed()
+        {
+            Store.Positions.Single(p => p.Id == 7).TemplateId = 1050;   // Sanda: PS Coordinator first,
+            Store.Positions.Single(p => p.Id == 8).TemplateId = 1060;   // then a PS Team Member
+            OpenSummary();
+            Assert.Contains("Govt. Girls High School Sanda", Screen);
+        }
+
+        [Fact]
         public void A_cleared_selection_on_the_summary_and_positions_opens_nothing()
         {
             int crashes = Phone.Crashes.Count;

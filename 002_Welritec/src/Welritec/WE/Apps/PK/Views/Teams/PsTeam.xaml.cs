@@ -79,9 +79,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 
                 // Grouping by station code and keeping the first row lists each station once,
-                // whatever number of positions it has. The 1050 filter runs after this, so a
-                // station whose first row has template 1050 is not listed at all.
-                var WithoutCoodinator = PositionsDto.Where(x => x.PositionTemplateId != 1045).GroupBy(x => x.PollinStationCode).Select(x => x.First());
+                // whatever number of positions it has. Template 1050 is dropped before grouping,
+                // so such a row never stands for its station.
+                var WithoutCoodinator = PositionsDto.Where(x => x.PositionTemplateId != 1045 && x.PositionTemplateId != 1050).GroupBy(x => x.PollinStationCode).Select(x => x.First());
 
                 if (WithoutCoodinator != null)
                     if (WithoutCoodinator != null && WithoutCoodinator.Count() > 0)

@@ -87,17 +87,15 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
                 #region Polling Stations
 
-                // Template 1045 is dropped before grouping, so such a row never stands for its
-                // code; each remaining code keeps only its first row.
+                // Templates 1045 and 1050 are dropped before grouping, so such a row never stands
+                // for its code; each remaining code keeps only its first row.
                 var stationsData = PositionsDto
-                    .Where(x => x.PositionTemplateId != 1045)
+                    .Where(x => x.PositionTemplateId != 1045 && x.PositionTemplateId != 1050)
                     .GroupBy(x => x.PollinStationCode)
                     .Select(x => x.First());
 
                 if (stationsData != null && stationsData != null && stationsData.Count() > 0)
                 {
-                    // Template 1050 is filtered after grouping, so a code whose first row is 1050
-                    // vanishes even if other rows for it exist.
                     foreach (var po in stationsData.Where(x =>
                         x.PositionTemplateId != 1050))
                     {
