@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Welritec.Stubs.Phone;
+using Welritec.WE.Apps.PK.Views.Teams;
 using Xamarin.Forms;
 using Xunit;
 
@@ -40,6 +41,14 @@ namespace Welritec.Tests
         }
 
         static string LastDialog => Phone.DialogsShown.Last();
+
+        /// <summary>Goes to Vote Search and back to My Teams through the flyout, so the team page on top appears again.</summary>
+        static string AwayAndBack()
+        {
+            Phone.Command("flyout");   // lists this app's flyout items
+            Do("flyout 1");
+            return Do("flyout 4");
+        }
 
         static IEnumerable<SelectableItemsView> Lists(Element e) =>
             ((IElementController)e).LogicalChildren.SelectMany(c => c is SelectableItemsView l ? new[] { l } : Lists(c));
@@ -212,6 +221,38 @@ namespace Welritec.Tests
             Do("back");
             Assert.Contains("(TeamsSummary", ClearSelection());
             Assert.Equal(crashes, Phone.Crashes.Count);
+        }
+
+        [Fact]
+        public void Lists_reloaded_with_nothing_in_them_show_nothing()
+        {
+            OpenSummary();
+            Do($"tap {Row("Govt. Boys High School Mozang")}");
+            Store.Positions.RemoveAll(p => p.BlockId != null);   // the stations' posts and polling-day teams went
+            Store.Teams.RemoveAll(t => t.ParentTeamId == 1);
+
+            var members = AwayAndBack();   // the positions reload
+            Assert.Contains("(TeamPositions", members);
+            Assert.DoesNotContain("Bilal Ahmed", members);
+            Assert.DoesNotContain("PS Team Member", Do($"tap {Element("خالی اسامیاں")}"));
+            Do("back");
+            Assert.DoesNotContain("PD-101", Do($"tap {Element("پولنگ ڈے ٹیمیں")}"));
+        }
+
+        [Fact]
+        public void My_teams_reloaded_with_no_teams_shows_none()
+        {
+            SignIn(Member);
+            Launch();
+            Assert.Contains("Polling Day Team PD-101", Do("go //Teams"));
+            foreach (var post in Store.Positions.Where(p => p.MemberId == 2))
+                post.MemberId = null;   // he left both teams
+
+            AwayAndBack();
+            // Read on the page: in no team, the app's team check may have moved on to ActiveEvents.
+            var myTeams = Phone.Run(() => Shell.Current.Items.SelectMany(i => i.Items).SelectMany(s => s.Items)
+                .Select(c => ((IShellContentController)c).Page).OfType<MyTeams>().Single().M.MyTeams.Count);
+            Assert.Equal(0, myTeams);
         }
 
         [Fact]

@@ -42,13 +42,11 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 				// message in an alert. The list then keeps whatever it held before.
 				var myTeams = await ApiService.GetMyTeams();
 				var _myTeams = new ObservableCollection<Welritec.WE.Common.Features.Team.DTOs.TeamsDto>(myTeams);
-				// An empty result replaces nothing, so the previous list stays on screen instead
-				// of clearing.
+				// A new collection is assigned rather than cleared, so every OnAppearing rebuilds
+				// the cards from scratch, and an empty result clears the previous list.
+				M.MyTeams = new ObservableCollection<TeamsListModel>();
 				if (_myTeams.Any())
 				{
-					// A new collection is assigned rather than cleared, so every OnAppearing
-					// rebuilds the cards from scratch.
-					M.MyTeams = new ObservableCollection<TeamsListModel>();
 					foreach (var item in _myTeams)
 					{
 						M.MyTeams.Add(new TeamsListModel

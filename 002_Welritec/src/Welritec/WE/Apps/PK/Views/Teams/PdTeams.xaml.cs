@@ -44,12 +44,11 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 			try
 			{
 				var list = await ApiService.GetPdTeamsUnderPs(PsTeamId);
-				// A null or empty result leaves any existing list in place.
+				// A new collection is assigned on each load, so items from an earlier appearance
+				// are not kept, also when a null or empty result comes back.
+				M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<SelectedListItemModel>();
 				if (list != null && list.Any())
 				{
-					// A new collection is assigned on each load, so items from an earlier appearance
-					// are not kept.
-					M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<SelectedListItemModel>();
 					foreach (SelectedListItemDto item in list)
 						M.PdTeamsList.Add(new SelectedListItemModel(item.IntValue.GetValueOrDefault(), item.Text));
 				}

@@ -37,8 +37,8 @@ namespace Welritec.WE.Apps.PK.Views.Teams
             {
                 List<TeamPositionsDto> teamPositions = await ApiService.GetTeamPositions(TeamId);
                 List<TeamViewModel> teamMembers = new List<TeamViewModel>();
-                // A blank station code leaves the list empty, so neither collection below is
-                // replaced and both keep whatever they held before.
+                // A blank station code leaves the list empty, so both collections below are
+                // replaced by empty ones.
                 if (!string.IsNullOrWhiteSpace(PollingStationCode))
                 {
                     // Drops rows with template 1045 and rows from other stations, then keeps the
@@ -67,11 +67,12 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                             VoterId = x.VoterId,
                         }).ToList();
                 }
+                // A new collection on each load replaces the old one instead of appending to it,
+                // also when no rows come back. Rows with a MemberId go here, and rows without one
+                // go to the vacant tab.
+                M.AppointedMembers = new System.Collections.ObjectModel.ObservableCollection<PositionModel>();
                 if (teamMembers != null && teamMembers?.Count > 0)
                 {
-                    // A new collection on each load replaces the old one instead of appending to
-                    // it. Rows with a MemberId go here, and rows without one go to the vacant tab.
-                    M.AppointedMembers = new System.Collections.ObjectModel.ObservableCollection<PositionModel>();
                     foreach (var p in teamMembers.Where(x => x.MemberId.HasValue))
                     {
                         // A missing appointment date is formatted from the default DateTime,
@@ -90,9 +91,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                         });
                     }
                 }
+                M.VacantPositions = new System.Collections.ObjectModel.ObservableCollection<PositionModel>();
                 if (teamMembers != null && teamMembers?.Count > 0)
                 {
-                    M.VacantPositions = new System.Collections.ObjectModel.ObservableCollection<PositionModel>();
                     foreach (var p in teamMembers.Where(x => !x.MemberId.HasValue))
                     {
                         M.VacantPositions.Add(new PositionModel

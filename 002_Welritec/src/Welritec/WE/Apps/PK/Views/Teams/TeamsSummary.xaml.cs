@@ -125,11 +125,10 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                 #endregion
 
                 var pdTeams = await ApiService.GetPdTeamsUnderPs(TeamId);
+                // Replaced on each load, so an empty result clears the previous list.
+                M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<Welritec.WE.Apps.Common.Models.SelectedListItemModel>();
                 if (pdTeams != null && pdTeams.Any())
                 {
-                    // Only replaced when the request returns items; an empty result leaves the
-                    // previous list on screen.
-                    M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<Welritec.WE.Apps.Common.Models.SelectedListItemModel>();
                     foreach (var item in pdTeams)
                         M.PdTeamsList.Add(new Welritec.WE.Apps.Common.Models.SelectedListItemModel(item.IntValue ?? default(int), item.Text));
                 }
