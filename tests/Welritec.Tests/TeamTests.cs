@@ -256,6 +256,20 @@ namespace Welritec.Tests
         }
 
         [Fact]
+        public void A_polling_day_post_appointed_meanwhile_shows_only_its_appointee()
+        {
+            OpenSummary();
+            Do($"tap {Element("پولنگ ڈے ٹیمیں")}");
+            Do($"tap {Row("Polling Day Team PD-101")}");
+            var food = Store.Positions.Single(p => p.Id == 12);
+            (food.MemberId, food.AppointedOn) = (3, System.DateTime.Now);
+
+            var pdTeam = AwayAndBack();
+            Assert.Contains("(PdTeam", pdTeam);
+            Assert.Contains("Food Incharge\n[4] label: Sana Khan\n[5] label: Transport Incharge", pdTeam);
+        }
+
+        [Fact]
         public void A_manager_appoints_an_applicant_to_a_vacancy_and_the_counts_change()
         {
             OpenSummary();

@@ -31,6 +31,12 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 		/// </summary>
 		protected override async void OnAppearing() {
 			base.OnAppearing();
+			// Every post's layouts are hidden until the loaded data decides which one applies, so
+			// a layout shown on an earlier appearance does not stay next to the new one.
+			NoPositionCampInchargeLayout.IsVisible = VacantCampInchargeLayout.IsVisible = AppointedCampInchargeLayout.IsVisible = false;
+			NoPositionFoodInchargeLayout.IsVisible = VacantFoodInchargeLayout.IsVisible = AppointedFoodInchargeLayout.IsVisible = false;
+			NoPositionTransportInchargeLayout.IsVisible = VacantTransportInchargeLayout.IsVisible = AppointedTransportInchargeLayout.IsVisible = false;
+			NoPositionPoliticalInchargeLayout.IsVisible = VacantPoliticalInchargeLayout.IsVisible = AppointedPoliticalInchargeLayout.IsVisible = false;
 			IsBusy = true;
 
 			try {
@@ -71,8 +77,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 					else
 					{
 						// Exactly one of the three layouts for a post is made visible on each
-						// pass. Nothing hides the other two, so they keep whatever visibility the
-						// XAML gives them.
+						// pass; the other two were hidden at the start of OnAppearing.
 						AppointedCampInchargeLayout.IsVisible = true;
 
 						M.CampIncharge = new PositionModel()
@@ -220,7 +225,8 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 			} catch (Exception ex) {
 				// Any failure, including a null PositionsDto, stops the remaining posts from being
-				// filled. Posts already processed keep their layouts and models.
+				// filled. Posts already processed keep their layouts and models; the rest stay
+				// hidden.
 				await DisplayAlert("Error", ex.Message, "Ok");
 			}
             finally
