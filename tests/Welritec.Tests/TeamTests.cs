@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Welritec.Stubs.Phone;
+using Welritec.WE.Apps.PK.Views.Teams;
 using Xamarin.Forms;
 using Xunit;
 
@@ -40,6 +41,24 @@ namespace Welritec.Tests
         }
 
         static string LastDialog => Phone.DialogsShown.Last();
+
+        /// <summary>Goes to Vote Search and back to My Teams through the flyout, so the team page on top appears again.</summary>
+        static string AwayAndBack()
+        {
+            Phone.Command("flyout");   // lists this app's flyout items
+            Do("flyout 1");
+            return Do("flyout 4");
+        }
+
+        static IEnumerable<SelectableItemsView> Lists(Element e) =>
+            ((IElementController)e).LogicalChildren.SelectMany(c => c is SelectableItemsView l ? new[] { l } : Lists(c));
+
+        /// <summary>Clears the selection of the lists on the screen, as a list dropping its selection does.</summary>
+        static string ClearSelection()
+        {
+            Phone.Run(() => { foreach (var list in Lists(Shell.Current.CurrentPage)) list.SelectedItem = null; });
+            return Do("show");
+        }
 
         /// <summary>Signs in as the team manager and opens the summary of team 1 from My Teams.</summary>
         void OpenSummary()
@@ -112,6 +131,36 @@ namespace Welritec.Tests
             Assert.Contains("PS Team Mozang and Sanda میں کام کرنے کے لئے آپ کی درخواست قبول نہیں ہوئی", LastDialog);
             Assert.Contains("(TeamsView", after);
             Assert.DoesNotContain(Store.Applications, a => a.PersonId == 2);
+
+            // The selection cleared afterwards applies to nothing and leaves the page idle.
+            int crashes = Phone.Crashes.Count;
+            var cleared = ClearSelection();
+            Assert.Contains("(TeamsView", cleared);
+            Assert.DoesNotContain("busy...", cleared);
+            Assert.Equal(crashes, Phone.Crashes.Count);
+        }
+
+        [Fact]
+        public void A_failed_search_of_events_or_teams_shows_its_error()
+        {
+            int crashes = Phone.Crashes.Count;
+            SignIn(Member);
+            Launch();
+            Do("go //ActiveEvents");
+            Do($"tap {Row("General Election 2024")}");
+            Server.StopAsync().GetAwaiter().GetResult();   // the network is gone
+
+            Phone.Answers.Enqueue("Ok");
+            Do($"type {Element("Enter Team Name")} civil");
+            Assert.Contains("Connection refused", LastDialog);
+            Phone.Answers.Enqueue("Ok");   // the events' reload on going back fails too
+            Do("back");
+            int dialogs = Phone.DialogsShown.Count;
+            Phone.Answers.Enqueue("Ok");
+            Assert.Contains("(ActiveEvents", Do($"type {Element("Enter Election Name")} By"));
+            Assert.Equal(dialogs + 1, Phone.DialogsShown.Count);
+            Assert.Contains("Connection refused", LastDialog);
+            Assert.Equal(crashes, Phone.Crashes.Count);
         }
 
         [Fact]
@@ -141,6 +190,83 @@ namespace Welritec.Tests
             Assert.Contains("Food Incharge\n[4] label: Vacant", pdTeam);
             Assert.Contains("Transport Incharge\n[6] label: Vacant", pdTeam);
             Assert.Contains("Political Incharge\n[8] label: Vacant", pdTeam);
+        }
+
+        [Fact]
+        public void A_station_whose_first_position_is_its_coordinator_is_listed()
+        {
+            Store.Positions.Single(p => p.Id == 7).TemplateId = 1050;   // Sanda: PS Coordinator first,
+            Store.Positions.Single(p => p.Id == 8).TemplateId = 1060;   // then a PS Team Member
+            OpenSummary();
+            Assert.Contains("Govt. Girls High School Sanda", Screen);
+        }
+
+        [Fact]
+        public void A_cleared_selection_on_the_summary_and_positions_opens_nothing()
+        {
+            int crashes = Phone.Crashes.Count;
+            OpenSummary();
+            Do($"tap {Row("Govt. Boys High School Mozang")}");
+            Do($"tap {Row("Bilal Ahmed")}");
+            Do("back");
+            Do($"tap {Element("خالی اسامیاں")}");
+            Do($"tap {Row("PS Team Member")}");
+            Do("back");
+            Assert.Contains("(TeamPositions", ClearSelection());
+
+            Do("back");
+            Assert.Contains("(TeamsSummary", ClearSelection());
+            Do($"tap {Element("پولنگ ڈے ٹیمیں")}");
+            Do($"tap {Row("Polling Day Team PD-101")}");
+            Do("back");
+            Assert.Contains("(TeamsSummary", ClearSelection());
+            Assert.Equal(crashes, Phone.Crashes.Count);
+        }
+
+        [Fact]
+        public void Lists_reloaded_with_nothing_in_them_show_nothing()
+        {
+            OpenSummary();
+            Do($"tap {Row("Govt. Boys High School Mozang")}");
+            Store.Positions.RemoveAll(p => p.BlockId != null);   // the stations' posts and polling-day teams went
+            Store.Teams.RemoveAll(t => t.ParentTeamId == 1);
+
+            var members = AwayAndBack();   // the positions reload
+            Assert.Contains("(TeamPositions", members);
+            Assert.DoesNotContain("Bilal Ahmed", members);
+            Assert.DoesNotContain("PS Team Member", Do($"tap {Element("خالی اسامیاں")}"));
+            Do("back");
+            Assert.DoesNotContain("PD-101", Do($"tap {Element("پولنگ ڈے ٹیمیں")}"));
+        }
+
+        [Fact]
+        public void My_teams_reloaded_with_no_teams_shows_none()
+        {
+            SignIn(Member);
+            Launch();
+            Assert.Contains("Polling Day Team PD-101", Do("go //Teams"));
+            foreach (var post in Store.Positions.Where(p => p.MemberId == 2))
+                post.MemberId = null;   // he left both teams
+
+            AwayAndBack();
+            // Read on the page: in no team, the app's team check may have moved on to ActiveEvents.
+            var myTeams = Phone.Run(() => Shell.Current.Items.SelectMany(i => i.Items).SelectMany(s => s.Items)
+                .Select(c => ((IShellContentController)c).Page).OfType<MyTeams>().Single().M.MyTeams.Count);
+            Assert.Equal(0, myTeams);
+        }
+
+        [Fact]
+        public void A_polling_day_post_appointed_meanwhile_shows_only_its_appointee()
+        {
+            OpenSummary();
+            Do($"tap {Element("پولنگ ڈے ٹیمیں")}");
+            Do($"tap {Row("Polling Day Team PD-101")}");
+            var food = Store.Positions.Single(p => p.Id == 12);
+            (food.MemberId, food.AppointedOn) = (3, System.DateTime.Now);
+
+            var pdTeam = AwayAndBack();
+            Assert.Contains("(PdTeam", pdTeam);
+            Assert.Contains("Food Incharge\n[4] label: Sana Khan\n[5] label: Transport Incharge", pdTeam);
         }
 
         [Fact]

@@ -41,22 +41,30 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 		{
 			base.OnAppearing();
 
-			var list = await ApiService.GetPdTeamsUnderPs(PsTeamId);
-			// A null or empty result leaves any existing list in place.
-			if (list != null && list.Any())
+			try
 			{
+				var list = await ApiService.GetPdTeamsUnderPs(PsTeamId);
 				// A new collection is assigned on each load, so items from an earlier appearance
-				// are not kept.
+				// are not kept, also when a null or empty result comes back.
 				M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<SelectedListItemModel>();
-				foreach (SelectedListItemDto item in list)
-					M.PdTeamsList.Add(new SelectedListItemModel(item.IntValue.GetValueOrDefault(), item.Text));
+				if (list != null && list.Any())
+				{
+					foreach (SelectedListItemDto item in list)
+						M.PdTeamsList.Add(new SelectedListItemModel(item.IntValue.GetValueOrDefault(), item.Text));
+				}
+			}
+			catch (Exception ex)
+			{
+				await DisplayAlert("Error", ex.Message, "Ok");
 			}
 		}
 
 		private async void PdTeamsCollectionView_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			// When the selection is cleared, iId is null and 0 is passed on.
 			int? iId = (e.CurrentSelection.FirstOrDefault() as SelectedListItemModel)?.IntValue;
+			// A cleared selection does nothing.
+			if (iId == null)
+				return;
 
 			await Navigation.PushAsync(new PdTeam(iId.GetValueOrDefault()));
 		}

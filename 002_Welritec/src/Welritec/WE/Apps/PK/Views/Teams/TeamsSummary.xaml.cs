@@ -87,17 +87,15 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
                 #region Polling Stations
 
-                // Template 1045 is dropped before grouping, so such a row never stands for its
-                // code; each remaining code keeps only its first row.
+                // Templates 1045 and 1050 are dropped before grouping, so such a row never stands
+                // for its code; each remaining code keeps only its first row.
                 var stationsData = PositionsDto
-                    .Where(x => x.PositionTemplateId != 1045)
+                    .Where(x => x.PositionTemplateId != 1045 && x.PositionTemplateId != 1050)
                     .GroupBy(x => x.PollinStationCode)
                     .Select(x => x.First());
 
                 if (stationsData != null && stationsData != null && stationsData.Count() > 0)
                 {
-                    // Template 1050 is filtered after grouping, so a code whose first row is 1050
-                    // vanishes even if other rows for it exist.
                     foreach (var po in stationsData.Where(x =>
                         x.PositionTemplateId != 1050))
                     {
@@ -127,11 +125,10 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                 #endregion
 
                 var pdTeams = await ApiService.GetPdTeamsUnderPs(TeamId);
+                // Replaced on each load, so an empty result clears the previous list.
+                M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<Welritec.WE.Apps.Common.Models.SelectedListItemModel>();
                 if (pdTeams != null && pdTeams.Any())
                 {
-                    // Only replaced when the request returns items; an empty result leaves the
-                    // previous list on screen.
-                    M.PdTeamsList = new System.Collections.ObjectModel.ObservableCollection<Welritec.WE.Apps.Common.Models.SelectedListItemModel>();
                     foreach (var item in pdTeams)
                         M.PdTeamsList.Add(new Welritec.WE.Apps.Common.Models.SelectedListItemModel(item.IntValue ?? default(int), item.Text));
                 }
@@ -162,6 +159,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
         {
             var teamId = (e.CurrentSelection.FirstOrDefault() as TeamViewModel)?.Id;
             string pscode = (e.CurrentSelection.FirstOrDefault() as TeamViewModel)?.PollinStationCode;
+            // A cleared selection does nothing.
+            if (e.CurrentSelection.FirstOrDefault() == null)
+                return;
 
             // Passes the page's own TeamId, not the selected item's Id, together with the chosen
             // code.
@@ -171,7 +171,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
         async void PdTeamsCollectionView_SelectionChanged(System.Object sender, Xamarin.Forms.SelectionChangedEventArgs e)
         {
             var teamId = (e.CurrentSelection.FirstOrDefault() as Welritec.WE.Apps.Common.Models.SelectedListItemModel)?.IntValue;
-            // A missing selection or null IntValue opens PdTeam with team 0.
+            // A cleared selection does nothing.
+            if (teamId == null)
+                return;
             await Navigation.PushAsync(new PdTeam(teamId ?? default(int)));
         }
 
