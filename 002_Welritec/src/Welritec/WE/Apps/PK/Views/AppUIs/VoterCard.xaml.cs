@@ -108,7 +108,8 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
             }
             catch (Exception e)
             {
-                DisplayAlert("Errror", e.ToString(), "OK").Wait();
+                // Not waited for: its answer comes on the UI thread this constructor holds.
+                DisplayAlert("Errror", e.ToString(), "OK");
             }
         }
 

@@ -105,8 +105,8 @@ namespace Welritec.WE.Apps.PK.Views.Voters
             }
             catch (Exception ex)
             {
-                // Wait() blocks the constructor until the alert is dismissed.
-                DisplayAlert("Errror", ex.ToString(), "OK").Wait();
+                // Not waited for: its answer comes on the UI thread this constructor holds.
+                DisplayAlert("Errror", ex.ToString(), "OK");
             }
         }
 
@@ -412,7 +412,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
 
                 // Waits fifteen minutes between attempts, whether the last one succeeded or
                 // failed.
-                System.Threading.Thread.Sleep(TimeSpan.FromMinutes(15));
+                await Task.Delay(TimeSpan.FromMinutes(15));
             }
         }
     }
