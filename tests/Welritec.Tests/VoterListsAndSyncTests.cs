@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using Welritec.Stubs.Phone;
 using Welritec.WE.Apps;
@@ -75,6 +76,46 @@ namespace Welritec.Tests
             Assert.Contains("label: 3520212345693", screen);   // a member
             Assert.Contains("label: 3520223456792", screen);   // previous party 50
             Assert.DoesNotContain("label: 3520212345671", screen);
+        }
+
+        /// <summary>
+        /// The two pages recount the blocks' download only while shown: a share changed while
+        /// both are away stays, and each counts it again when it is back.
+        /// </summary>
+        [Fact]
+        public void Offline_data_and_potential_votes_stop_counting_when_left_and_count_again_when_back()
+        {
+            StartSignedIn();
+            Phone.Command("go //offlinedata");
+            BlocksComplete();
+            Phone.Command("go //blockCodes");
+            Phone.Command("go //VoteSearch");
+            Thread.Sleep(2500);
+
+            SetShare(1, 7);
+            Thread.Sleep(2500);
+            Assert.Equal(7, Block(1).DownloadPercentage_);
+
+            Phone.Command("go //blockCodes");
+            ScreenUntil(s => s.Contains("245010101 - 100%"));
+            SetShare(1, 7);
+            Phone.Command("go //offlinedata");
+            Until(() => Block(1).DownloadPercentage_ == 100);
+        }
+
+        /// <summary>With the server down the pages stay up, and the blocks are left to load on a later visit.</summary>
+        [Fact]
+        public void Offline_data_and_potential_votes_opened_with_the_server_down_do_not_crash()
+        {
+            StartSignedIn();
+            Server.StopAsync().GetAwaiter().GetResult();
+            int crashes = Phone.Crashes.Count;
+
+            Phone.Command("go //offlinedata");
+            Assert.DoesNotContain("busy...", Phone.Command("go //blockCodes"));
+
+            Assert.Equal(crashes, Phone.Crashes.Count);
+            Assert.False(Settings.PotentialBlocksLoaded);
         }
 
         [Fact]
@@ -222,6 +263,15 @@ namespace Welritec.Tests
         {
             using (var db = new AppDbContext())
                 return db.Voters.Single(v => v.NationalId == cnic);
+        }
+
+        static void SetShare(int id, double percentage)
+        {
+            using (var db = new AppDbContext())
+            {
+                db.Locations.Single(l => l.Id == id).DownloadPercentage_ = percentage;
+                db.SaveChanges();
+            }
         }
 
         static Location Block(int id)

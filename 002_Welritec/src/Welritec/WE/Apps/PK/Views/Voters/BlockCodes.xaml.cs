@@ -18,9 +18,13 @@ namespace Welritec.WE.Apps.PK.Views.Voters
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BlockCodes : BlockCodesViewModel
     {
+        Task _timer;
+        readonly Func<Task> _pass;
+        volatile bool _keepRunning = true;
+
         /// <summary>
-        /// Opens the page and, when voter search is allowed, starts a background loop that never
-        /// exits and recomputes each block's stored share every two seconds.
+        /// Opens the page and, when voter search is allowed, starts a background loop that
+        /// recomputes each block's stored share every two seconds while the page is shown.
         /// </summary>
         public BlockCodes()
         {
@@ -29,9 +33,9 @@ namespace Welritec.WE.Apps.PK.Views.Voters
 
             if (Settings.CanSearchVoter)
             {
-                Task.Run(async () =>
+                _timer = Task.Run(_pass = async () =>
                 {
-                    while (true)
+                    while (_keepRunning)
                     {
                         try
                         {
@@ -79,6 +83,11 @@ namespace Welritec.WE.Apps.PK.Views.Voters
 
         protected override async void OnAppearing()
         {
+            // The loop stopped when the page went starts again as it reappears.
+            _keepRunning = true;
+            if (_timer?.IsCompleted == true)
+                _timer = Task.Run(_pass);
+
             if (Settings.CanSearchVoter)
             {
                 IsBusy = true;
@@ -100,27 +109,39 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                 {
                     M.BlockCodesList = new ObservableCollection<SelectedListItemModel>();
 
-                    var list = await ApiService.GetMyTeamsBlockCodes();
-
-                    if (list.Any())
+                    try
                     {
-                        M.BlockCodesList =
-                            new ObservableCollection<SelectedListItemModel>(list.Select(x =>
-                                new SelectedListItemModel(x.IntValue.GetValueOrDefault(), x.Text)));
+                        var list = await ApiService.GetMyTeamsBlockCodes();
+
+                        if (list.Any())
+                        {
+                            M.BlockCodesList =
+                                new ObservableCollection<SelectedListItemModel>(list.Select(x =>
+                                    new SelectedListItemModel(x.IntValue.GetValueOrDefault(), x.Text)));
+                        }
+
+                        list.ForEach(x =>
+                            SyncService.QueueADownload(x.IntValue.GetValueOrDefault(), x.Text));
+
+                        // Set only after every block is queued, so a failure above leaves the fetch to
+                        // be retried on the next appearance.
+                        Settings.PotentialBlocksLoaded = true;
                     }
-
-                    list.ForEach(x =>
-                        SyncService.QueueADownload(x.IntValue.GetValueOrDefault(), x.Text));
-
-                    // Set only after every block is queued, so a failure above leaves the fetch to
-                    // be retried on the next appearance.
-                    Settings.PotentialBlocksLoaded = true;
+                    catch (Exception)
+                    {
+                    }
                 }
             }
 
             base.OnAppearing();
 
             IsBusy = false;
+        }
+
+        protected override void OnDisappearing()
+        {
+            _keepRunning = false;
+            base.OnDisappearing();
         }
 
         private async void BlockCodesCollectionView_SelectionChanged(object sender, SelectionChangedEventArgs e)

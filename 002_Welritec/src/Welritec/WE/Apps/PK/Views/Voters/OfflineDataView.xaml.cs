@@ -19,15 +19,16 @@ using Welritec.WE.Apps.Common.Helpers.REST;
 namespace Welritec.WE.Apps.PK.Views.Voters {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OfflineDataView : BaseViewModel {
-        readonly Task _timer;
+        Task _timer;
+        readonly Func<Task> _pass;
         ObservableCollection<GeolocationListViewModel> _blocks;
-        bool _keepRunning = true;
+        volatile bool _keepRunning = true;
 
         public OfflineDataView() {
             InitializeComponent();
             Blocks = new ObservableCollection<GeolocationListViewModel>();
             SyncCommand = new Command(() => SyncService.ReSyncAllBlocks());
-            _timer = Task.Run(async () => {
+            _timer = Task.Run(_pass = async () => {
                 while (_keepRunning) {
                     try {
                         using var db = new AppDbContext();
@@ -65,13 +66,20 @@ namespace Welritec.WE.Apps.PK.Views.Voters {
         }
 
         protected override async void OnAppearing() {
+            // The loop stopped when the page went starts again as it reappears.
+            _keepRunning = true;
+            if (_timer.IsCompleted)
+                _timer = Task.Run(_pass);
             // The flag is set only after every block is queued, so a failed request leaves it
             // unset and retries on the next appearance.
             if (!Helpers.Settings.PotentialBlocksLoaded) {
-                var blocks = await RestHelper.GetFromJsonAsync<List<SelectedListItemDto>>($"myvoters/getmyteamsblockcodes", true);
-                // A missing IntValue is queued as 0.
-                blocks.ForEach(x => SyncService.QueueADownload(x.IntValue.GetValueOrDefault(), x.Text));
-                Helpers.Settings.PotentialBlocksLoaded = true;
+                try {
+                    var blocks = await RestHelper.GetFromJsonAsync<List<SelectedListItemDto>>($"myvoters/getmyteamsblockcodes", true);
+                    // A missing IntValue is queued as 0.
+                    blocks.ForEach(x => SyncService.QueueADownload(x.IntValue.GetValueOrDefault(), x.Text));
+                    Helpers.Settings.PotentialBlocksLoaded = true;
+                } catch (Exception) {
+                }
             }
             base.OnAppearing();
         }
@@ -85,6 +93,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters {
         public ICommand SyncCommand { get; private set; }
 
         public void Terminate() {
+            _keepRunning = false;
         }
     }
 }
