@@ -103,6 +103,27 @@ namespace Welritec.Tests
             Until(() => Block(1).DownloadPercentage_ == 100);
         }
 
+        /// <summary>A block that arrives while the UI thread is busy for a few seconds is listed once.</summary>
+        [Fact]
+        public void Offline_data_lists_a_block_that_arrives_while_the_ui_is_busy_once()
+        {
+            StartSignedIn();
+            Phone.Command("go //offlinedata");
+            BlocksComplete();
+
+            Phone.Run(() =>
+            {
+                using (var db = new AppDbContext())
+                {
+                    db.Locations.Add(new Location { Id = 99, Code = "245019999" });
+                    db.SaveChanges();
+                }
+                Thread.Sleep(5000);
+            });
+
+            Assert.Single(Regex.Matches(ScreenUntil(s => s.Contains("label: 245019999")), "label: 245019999"));
+        }
+
         /// <summary>With the server down the pages stay up, and the blocks are left to load on a later visit.</summary>
         [Fact]
         public void Offline_data_and_potential_votes_opened_with_the_server_down_do_not_crash()

@@ -45,7 +45,8 @@ namespace Welritec.WE.Apps.PK.Views.Voters {
                                 block.DownloadPercentage_ = Math.Round(downloadPercentage * 100, 2);
                                 db.SaveChanges();
                             }
-                            var bindableBlock = Blocks.FirstOrDefault(x => x.Id == block.Id);
+                            // Blocks is read on the main thread too, after the adds posted before.
+                            var bindableBlock = await Device.InvokeOnMainThreadAsync(() => Blocks.FirstOrDefault(x => x.Id == block.Id));
                             var dirtyVotes = db.Voters.Count(x => x.BCode_Id == block.Id && x.IsDirty);
                             if (bindableBlock == null) {
                                 // Blocks is bound to the ListView, so it is changed only on the
