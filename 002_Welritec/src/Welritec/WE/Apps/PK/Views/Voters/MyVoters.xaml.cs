@@ -64,9 +64,9 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                 if (voters == null || voters.Count == 0)
                 {
                     voters = await SearchVoter(cnic);
-                    // voters.Count is read before the null check, so a null server result throws
-                    // here and is reported by the general catch.
-                    if (voters.Count == 0 || voters == null)
+                    // A null server result is checked before Count, so it gets the not-in-system
+                    // message too.
+                    if (voters == null || voters.Count == 0)
                     {
                         await DisplayAlert("", ".یہ ووٹر سسٹم میں موجود نہیں ہے", "Ok");
                         IsBusy = false;
