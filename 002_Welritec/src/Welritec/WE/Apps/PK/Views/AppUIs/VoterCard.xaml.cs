@@ -79,22 +79,21 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
 
                 Voters = voters;
 
-                // Each command stores the party id on the item first and passes that same value on
-                // to be saved.
+                // Each command passes its party id on to be saved; the item takes it once stored.
                 PartyAffiliationProCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 50; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 50); });
                 PartyAffiliationPMLNCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 52; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 52); });
                 PartyAffiliationPPPCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 51; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 51); });
                 PartyAffiliationJICommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 53; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 53); });
                 PartyAffiliationJUIFCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 55; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 55); });
                 PartyAffiliationANPCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 54; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 54); });
                 PartyAffiliationOtherCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 56; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 56); });
 
 
                 UpdatePhoneCommand = new Command<VoterListItemModel>(async x => { await OnUpdatePhone(x); });
@@ -168,7 +167,8 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
         private async Task OnUpdatePhone(VoterListItemModel info)
         {
             // Prefilled with the current number, limited to 11 characters on a numeric keypad. On
-            // cancel nothing is saved and no toast is shown.
+            // cancel nothing is saved and no toast is shown; "OK" shows only once the number is
+            // saved.
             var result =
                 await Dialogs.PromptAsync(new Acr.UserDialogs.PromptConfig().SetMessage("ووٹر کے موبائل نمبر کا اندراج کریں").SetText(info.Phone).SetMaxLength(11).SetInputMode(Acr.UserDialogs.InputType.Number));
 
@@ -195,6 +195,8 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
                             // The in-memory item mirrors the stored value only after a successful
                             // save.
                             info.Phone = result.Value;
+
+                            Dialogs.Toast(new Acr.UserDialogs.ToastConfig("OK").SetDuration(TimeSpan.FromSeconds(3)).SetPosition(Acr.UserDialogs.ToastPosition.Top));
                         }
                     }
                 }
@@ -204,8 +206,6 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
                 }
 
                 IsBusy = false;
-
-                Dialogs.Toast(new Acr.UserDialogs.ToastConfig("OK").SetDuration(TimeSpan.FromSeconds(3)).SetPosition(Acr.UserDialogs.ToastPosition.Top));
             }
         }
 
