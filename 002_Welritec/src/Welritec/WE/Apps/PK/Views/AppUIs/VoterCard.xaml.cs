@@ -148,7 +148,7 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
 
                     // SaveChangesAsync returns the number of rows written, so 0 means the change
                     // was not persisted.
-                    if (await context.SaveChangesAsync() == 0) { Dialogs.Toast(new Acr.UserDialogs.ToastConfig("Cannot update voter").SetDuration(TimeSpan.FromSeconds(4)).SetPosition(Acr.UserDialogs.ToastPosition.Top)); return; }
+                    if (await context.SaveChangesAsync() == 0) { Dialogs.Toast(new Acr.UserDialogs.ToastConfig("Cannot update voter").SetDuration(TimeSpan.FromSeconds(4)).SetPosition(Acr.UserDialogs.ToastPosition.Top)); IsBusy = false; return; }
                     else
                     {
                         // The bound item is updated only after the write succeeds.
@@ -189,7 +189,7 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
                         record.Phone = result.Value;
                         record.TS = DateTimeOffset.Now.ToUnixTimeMilliseconds();
 
-                        if (await context.SaveChangesAsync() == 0) { Dialogs.Toast(new Acr.UserDialogs.ToastConfig("Cannot update voter").SetDuration(TimeSpan.FromSeconds(4)).SetPosition(Acr.UserDialogs.ToastPosition.Top)); return; }
+                        if (await context.SaveChangesAsync() == 0) { Dialogs.Toast(new Acr.UserDialogs.ToastConfig("Cannot update voter").SetDuration(TimeSpan.FromSeconds(4)).SetPosition(Acr.UserDialogs.ToastPosition.Top)); IsBusy = false; return; }
                         else
                         {
                             // The in-memory item mirrors the stored value only after a successful

@@ -187,6 +187,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                                     .SetDuration(TimeSpan.FromSeconds(4))
                                     .SetPosition(ToastPosition.Top));
 
+                                IsBusy = false;
                                 return;
                             }
 
@@ -227,8 +228,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
             {
                 await DisplayAlert("Error", ex.Message, "Ok");
             }
-            // This line is not in a finally block. A return from inside the try skips it, so
-            // IsBusy stays true after the "Cannot update voter" path.
+            // The "Cannot update voter" path clears IsBusy itself before it returns.
             IsBusy = false;
         }
 
@@ -279,6 +279,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                                     .SetDuration(TimeSpan.FromSeconds(4))
                                     .SetPosition(ToastPosition.Top));
 
+                                IsBusy = false;
                                 return;
                             }
 
@@ -321,8 +322,8 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                     await DisplayAlert("Error", ex.Message, "Ok");
                 }
 
-                // This line runs even after an error alert. It is skipped when the zero-count
-                // path returns early, which also leaves IsBusy set.
+                // This line runs even after an error alert; the zero-count path clears IsBusy
+                // before it returns early.
                 IsBusy = false;
             }
         }
