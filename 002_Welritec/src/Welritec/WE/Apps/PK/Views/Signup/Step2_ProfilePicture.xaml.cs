@@ -62,6 +62,9 @@ namespace Welritec.WE.Apps.PK.Views.Signup
 					pickResult = (await MediaPicker.PickPhotoAsync());
 				else
 					pickResult = (await MediaPicker.CapturePhotoAsync());
+				// A cancelled pick returns no file and leaves the picture as it was.
+				if (pickResult == null)
+					return;
 				using (var stream = await pickResult.OpenReadAsync())
 				{
 
@@ -76,8 +79,9 @@ namespace Welritec.WE.Apps.PK.Views.Signup
 			}
 			catch (Exception ex)
 			{
-				// Picker and resize errors are only logged here and never shown to the user.
+				// Picker and resize errors are logged and shown to the user.
 				Console.WriteLine(((Button)sender).Text + " THREW: " + ex.Message);
+				await DisplayAlert("Error", ex.Message, "Ok");
 			}
 		}
 
