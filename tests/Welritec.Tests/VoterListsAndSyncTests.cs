@@ -126,10 +126,10 @@ namespace Welritec.Tests
 
         /// <summary>With the server down the pages stay up, and the blocks are left to load on a later visit.</summary>
         [Fact]
-        public void Offline_data_and_potential_votes_opened_with_the_server_down_do_not_crash()
+        public async Task Offline_data_and_potential_votes_opened_with_the_server_down_do_not_crash()
         {
             StartSignedIn();
-            Server.StopAsync().GetAwaiter().GetResult();
+            await Server.StopAsync();
             int crashes = Phone.Crashes.Count;
 
             Phone.Command("go //offlinedata");
