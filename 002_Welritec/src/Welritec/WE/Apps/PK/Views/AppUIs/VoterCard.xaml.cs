@@ -79,22 +79,21 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
 
                 Voters = voters;
 
-                // Each command stores the party id on the item first and passes that same value on
-                // to be saved.
+                // Each command passes its party id on to be saved; the item takes it once stored.
                 PartyAffiliationProCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 50; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 50); });
                 PartyAffiliationPMLNCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 52; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 52); });
                 PartyAffiliationPPPCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 51; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 51); });
                 PartyAffiliationJICommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 53; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 53); });
                 PartyAffiliationJUIFCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 55; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 55); });
                 PartyAffiliationANPCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 54; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 54); });
                 PartyAffiliationOtherCommand = new Command<VoterListItemModel>(async x =>
-                { x.PartyId = 56; await UpdatePartyAffiliation(x, x.PartyId); });
+                { await UpdatePartyAffiliation(x, 56); });
 
 
                 UpdatePhoneCommand = new Command<VoterListItemModel>(async x => { await OnUpdatePhone(x); });
@@ -108,7 +107,8 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
             }
             catch (Exception e)
             {
-                DisplayAlert("Errror", e.ToString(), "OK").Wait();
+                // Not waited for: its answer comes on the UI thread this constructor holds.
+                DisplayAlert("Errror", e.ToString(), "OK");
             }
         }
 
@@ -148,7 +148,7 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
 
                     // SaveChangesAsync returns the number of rows written, so 0 means the change
                     // was not persisted.
-                    if (await context.SaveChangesAsync() == 0) { Dialogs.Toast(new Acr.UserDialogs.ToastConfig("Cannot update voter").SetDuration(TimeSpan.FromSeconds(4)).SetPosition(Acr.UserDialogs.ToastPosition.Top)); return; }
+                    if (await context.SaveChangesAsync() == 0) { Dialogs.Toast(new Acr.UserDialogs.ToastConfig("Cannot update voter").SetDuration(TimeSpan.FromSeconds(4)).SetPosition(Acr.UserDialogs.ToastPosition.Top)); IsBusy = false; return; }
                     else
                     {
                         // The bound item is updated only after the write succeeds.
@@ -167,7 +167,8 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
         private async Task OnUpdatePhone(VoterListItemModel info)
         {
             // Prefilled with the current number, limited to 11 characters on a numeric keypad. On
-            // cancel nothing is saved and no toast is shown.
+            // cancel nothing is saved and no toast is shown; "OK" shows only once the number is
+            // saved.
             var result =
                 await Dialogs.PromptAsync(new Acr.UserDialogs.PromptConfig().SetMessage("ووٹر کے موبائل نمبر کا اندراج کریں").SetText(info.Phone).SetMaxLength(11).SetInputMode(Acr.UserDialogs.InputType.Number));
 
@@ -188,12 +189,14 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
                         record.Phone = result.Value;
                         record.TS = DateTimeOffset.Now.ToUnixTimeMilliseconds();
 
-                        if (await context.SaveChangesAsync() == 0) { Dialogs.Toast(new Acr.UserDialogs.ToastConfig("Cannot update voter").SetDuration(TimeSpan.FromSeconds(4)).SetPosition(Acr.UserDialogs.ToastPosition.Top)); return; }
+                        if (await context.SaveChangesAsync() == 0) { Dialogs.Toast(new Acr.UserDialogs.ToastConfig("Cannot update voter").SetDuration(TimeSpan.FromSeconds(4)).SetPosition(Acr.UserDialogs.ToastPosition.Top)); IsBusy = false; return; }
                         else
                         {
                             // The in-memory item mirrors the stored value only after a successful
                             // save.
                             info.Phone = result.Value;
+
+                            Dialogs.Toast(new Acr.UserDialogs.ToastConfig("OK").SetDuration(TimeSpan.FromSeconds(3)).SetPosition(Acr.UserDialogs.ToastPosition.Top));
                         }
                     }
                 }
@@ -203,8 +206,6 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
                 }
 
                 IsBusy = false;
-
-                Dialogs.Toast(new Acr.UserDialogs.ToastConfig("OK").SetDuration(TimeSpan.FromSeconds(3)).SetPosition(Acr.UserDialogs.ToastPosition.Top));
             }
         }
 
