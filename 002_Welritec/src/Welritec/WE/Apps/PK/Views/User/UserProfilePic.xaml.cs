@@ -44,6 +44,9 @@ namespace Welritec.WE.Apps.PK.Views.User
                 {
                     photo = await MediaPicker.CapturePhotoAsync();
                 }
+                // A cancelled pick returns no file and leaves the picture as it was.
+                if (photo == null)
+                    return;
                 using (var stream = await photo.OpenReadAsync())
                 {
                     // The image is shrunk to fit 500 wide by 1000 high, keeping its proportions; a
@@ -56,8 +59,9 @@ namespace Welritec.WE.Apps.PK.Views.User
             }
             catch (Exception ex)
             {
-                // Any failure here is only logged, and the previous picture stays in place.
+                // Any failure here is logged and shown, and the previous picture stays in place.
                 Console.WriteLine((sender as Button).Text + " THREW: " + ex.Message);
+                await DisplayAlert("Error", ex.Message, "Ok");
             }
 
         }

@@ -61,6 +61,9 @@ namespace Welritec.WE.Apps.PK.Views.User
 
                     fileResult = await MediaPicker.CapturePhotoAsync();
                 }
+                // A cancelled pick returns no file and leaves the picture as it was.
+                if (fileResult == null)
+                    return;
 
                 using (Stream stream = await fileResult.OpenReadAsync())
                 {
@@ -76,6 +79,7 @@ namespace Welritec.WE.Apps.PK.Views.User
             catch (Exception ex)
             {
                 System.Console.WriteLine((sender as Button).Text + " THREW: " + ex.Message);
+                await DisplayAlert("Error", ex.Message, "Ok");
             }
         }
     }
