@@ -85,7 +85,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
                 if (WithoutCoodinator != null)
                     if (WithoutCoodinator != null && WithoutCoodinator.Count() > 0)
-                        foreach (var res in WithoutCoodinator.Where(x => x.PositionTemplateId != 1050))
+                        foreach (var res in WithoutCoodinator)
                         {
                             M.PollingStations.Add(new Apps.Common.ViewModels.PollingStations.TeamViewModel
                             {

@@ -96,8 +96,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
                 if (stationsData != null && stationsData != null && stationsData.Count() > 0)
                 {
-                    foreach (var po in stationsData.Where(x =>
-                        x.PositionTemplateId != 1050))
+                    foreach (var po in stationsData)
                     {
                         M.PollingStations.Add(new TeamViewModel
                         {
