@@ -97,7 +97,7 @@ namespace Welritec.WE.Apps.Helpers.REST
             {
                 // The profile request goes out with the device token; only an OK status with a
                 // body leads to local updates.
-                var profile = await RestHelper.Get<UserProfileDto, T>(Constants.Account.GETPROFILE, new T(Settings.DeviceToken), true);
+                var profile = await RestHelper.Get<UserProfileDto, DeviceTokenQuery>(Constants.Account.GETPROFILE, new DeviceTokenQuery(Settings.DeviceToken), true);
                 if (profile.Status == ApiStatus.OK && profile.R != null)
                 {
                     using (var context = new AppDbContext())

@@ -54,8 +54,8 @@ namespace  Welritec.WE.Apps.Common.Views.Account
 
                 // The profile is fetched again so settings reflect the new riding and station. If
                 // the call fails, the saved IDs remain but the profile data is not updated.
-                ApiResult<UserProfileDto> result = await RestHelper.Get<UserProfileDto, T>(Constants.Account.GETPROFILE, 
-                    new T(Settings.DeviceToken), true);
+                ApiResult<UserProfileDto> result = await RestHelper.Get<UserProfileDto, DeviceTokenQuery>(Constants.Account.GETPROFILE, 
+                    new DeviceTokenQuery(Settings.DeviceToken), true);
 
                 if (result.Status == Welritec.WE.Common.DTOs.Status.OK && result.R != null)
                 {

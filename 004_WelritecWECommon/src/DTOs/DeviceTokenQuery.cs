@@ -3,9 +3,9 @@ namespace Welritec.WE.Common.DTOs
     /// <summary>
     /// Query holder for the device token; its properties go out as query parameters.
     /// </summary>
-    public class T
+    public class DeviceTokenQuery
     {
-        public T(long deviceToken)
+        public DeviceTokenQuery(long deviceToken)
         {
             DeviceToken = deviceToken;
         }
