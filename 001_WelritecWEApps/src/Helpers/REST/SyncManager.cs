@@ -23,8 +23,8 @@ namespace Welritec.WE.Apps.Helpers.REST
 
         private CancellationTokenSource _tokenSource;
 
-        private Task _t1;
-        private Task _t2;
+        private Task _initDatabaseTask;
+        private Task _loadProfileTask;
 
         /// <summary>
         /// Lazily creates the shared instance; Stop clears it so the next access builds a fresh one
@@ -34,8 +34,7 @@ namespace Welritec.WE.Apps.Helpers.REST
         {
             get
             {
-                var mgr = _default ?? (_default = new SyncManager());
-                return mgr;
+                return _default ?? (_default = new SyncManager());
             }
         }
 
@@ -85,7 +84,7 @@ namespace Welritec.WE.Apps.Helpers.REST
         /// </summary>
         public void Start()
         {
-            _t1 = Task.Run(() =>
+            _initDatabaseTask = Task.Run(() =>
             {
                 using (var context = new AppDbContext())
                 {
@@ -93,7 +92,7 @@ namespace Welritec.WE.Apps.Helpers.REST
                 }
             }, _tokenSource.Token);
 
-            _t2 = Task.Run(async () =>
+            _loadProfileTask = Task.Run(async () =>
             {
                 // The profile request goes out with the device token; only an OK status with a
                 // body leads to local updates.
@@ -128,8 +127,8 @@ namespace Welritec.WE.Apps.Helpers.REST
         {
             _tokenSource.Cancel();
 
-            Log.Debug($"_t1 status {_t1?.Status}");
-            Log.Debug($"_t2 status {_t2?.Status}");
+            Log.Debug($"init database task status {_initDatabaseTask?.Status}");
+            Log.Debug($"load profile task status {_loadProfileTask?.Status}");
 
             _default = null;
         }
