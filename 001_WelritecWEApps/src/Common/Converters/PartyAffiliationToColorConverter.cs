@@ -13,9 +13,9 @@ namespace Welritec.WE.Apps.Common.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var pa1 = SafeConvert.ToInt32(value);
-            var pa2 = SafeConvert.ToInt32(parameter);
-            return pa1 == pa2 ? Color.Green : Color.Gainsboro;
+            var affiliation = SafeConvert.ToInt32(value);
+            var option = SafeConvert.ToInt32(parameter);
+            return affiliation == option ? Color.Green : Color.Gainsboro;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
