@@ -26,7 +26,7 @@ namespace Welritec.WE.Apps.Common.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return ((value as string == Male) ? 1 : 2);
+            return ((value as string == Male) ? (int)Gender.Male : (int)Gender.Female);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Welritec.WE.Apps.Helpers.REST
         /// </summary>
         public bool IsSuccess()
         {
-            return (int)Status == 200;
+            return Status == ApiStatus.OK;
         }
 
         /// <summary>
