@@ -51,7 +51,7 @@ namespace Welritec.WE.Apps.Common.Extension
             {
 
                 voters = await _AppDbContext.Voters
-                    .Where(v => v.UpdatedBy == markedBy && v.Party_Id == 50)
+                    .Where(v => v.UpdatedBy == markedBy && v.Party_Id == (int)PoliticalParty.PTI)
                     .Select(v => v.ToViewModel())
                     .ToListAsync();
             }

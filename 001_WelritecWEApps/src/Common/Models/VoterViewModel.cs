@@ -87,7 +87,7 @@ namespace Welritec.WE.Apps.Common.Models
                 // A voter counts as "Potential" when any one of three signals holds: a read
                 // timestamp above zero, a previous party id equal to 50, or a membership type
                 // above None. Otherwise the text is empty, not null.
-                return (ReadTimeStamp > 0 || PreviousPartyId == 50 || MemberShipType > MemberShipType.None) ? "Potential" : "";
+                return (ReadTimeStamp > 0 || PreviousPartyId == (int)PoliticalParty.PTI || MemberShipType > MemberShipType.None) ? "Potential" : "";
             }
         }
     }

@@ -63,7 +63,7 @@ namespace Welritec.WE.Apps.Common.ViewModels.PK
             UpdatedAt = b.TS > 0 ? "at " + DateTimeOffset.FromUnixTimeMilliseconds(b.TS).ToString("dd-MM-yy hh:mm tt") : null;
             // Any one of these three marks the voter as potential. Otherwise the value is an empty
             // string, not null.
-            PotentialString = b.ReadTimeStamp > 0 || b.PreviousPartyId == 50 || (int)b.MemberShipType > 0 ? "Potential" : "";
+            PotentialString = b.ReadTimeStamp > 0 || b.PreviousPartyId == (int)PoliticalParty.PTI || b.MemberShipType > MemberShipType.None ? "Potential" : "";
         }
 
         #endregion
