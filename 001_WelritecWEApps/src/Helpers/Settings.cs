@@ -45,8 +45,7 @@ namespace Welritec.WE.Apps.Helpers
             try
             {
                 // Result blocks until SecureStorage answers, and an unset key comes back null.
-                var res = SecureStorage.GetAsync(string.Format(SettingKey, memberName));
-                return res.Result;
+                return SecureStorage.GetAsync(string.Format(SettingKey, memberName)).Result;
             }
             catch (Exception e)
             {
@@ -95,8 +94,7 @@ namespace Welritec.WE.Apps.Helpers
         {
             try
             {
-                var res = SecureStorage.GetAsync(string.Format(SettingKey, memberName));
-                return Convert.ToInt32(res.Result);
+                return Convert.ToInt32(SecureStorage.GetAsync(string.Format(SettingKey, memberName)).Result);
             }
             catch (Exception e)
             {

@@ -246,7 +246,7 @@ namespace Welritec.WE.Apps.Common.EF
         /// </summary>
         public VoterDTO ToDTO()
         {
-            var dto = new VoterDTO()
+            return new VoterDTO()
             {
                 Id = Id,
                 PkVoteId = this.PkVoteId,
@@ -284,7 +284,6 @@ namespace Welritec.WE.Apps.Common.EF
 
                 UpdatedBy = this.UpdatedBy
             };
-            return dto;
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace Welritec.WE.Apps.Common.Extension
             {
                 Log.Exception(ex);
             }
-            return await Task.FromResult(false);
+            return false;
         }
 
         private static SemaphoreSlim _consolidateLocalDBSemaphore;
@@ -199,8 +199,7 @@ namespace Welritec.WE.Apps.Common.Extension
                 _user.Designation = userProfile.Designation;
                 _user.Address = userProfile.Address;
                 _user.IsActive = true;
-                var i = await dbContext.SaveChangesAsync();
-                result = i > 0;
+                result = await dbContext.SaveChangesAsync() > 0;
             }
             catch (Exception ex)
             {
