@@ -27,7 +27,6 @@ namespace Welritec.WE.Apps.Common.EF
             // The path comes from the platform IFileHelper through DependencyService, so that
             // service must be registered before a context is constructed.
             DbPath = DependencyService.Get<IFileHelper>().GetLocalFilePath("WinElection_pk_v10.db");
-            DbPath = DependencyService.Get<IFileHelper>().GetLocalFilePath("WinElection_pk_v10.db");
         }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)

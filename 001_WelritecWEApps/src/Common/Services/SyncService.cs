@@ -429,7 +429,7 @@ namespace Welritec.WE.Apps.Common.Services
                                 {
                                     Page page = Application.Current.MainPage;
 
-                                    var isUserMemberOfTeam = await Common.Helpers.REST.RestHelper.GetFromJsonAsync<bool>($"{Constants.Account.ISUSERMEMBEROFTEAM}");
+                                    var isUserMemberOfTeam = await Common.Helpers.REST.RestHelper.GetFromJsonAsync<bool>(Constants.Account.ISUSERMEMBEROFTEAM);
                                     // A user in no team is sent to ActiveEvents, and the
                                     // navigation stack is popped.
                                     if (!isUserMemberOfTeam)
