@@ -21,9 +21,9 @@ namespace Welritec.WE.Apps.Helpers
         /// </summary>
         public static Guid TokenToGuid(long token)
         {
-            var x = new byte[16];
-            BitConverter.GetBytes(token).CopyTo(x, 0);
-            var res = new Guid(x);
+            var guidBytes = new byte[16];
+            BitConverter.GetBytes(token).CopyTo(guidBytes, 0);
+            var res = new Guid(guidBytes);
             Log.Trace(res);
             return res;
         }

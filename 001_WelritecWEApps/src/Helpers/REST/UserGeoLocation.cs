@@ -38,10 +38,10 @@ namespace Welritec.WE.Apps.Helpers.REST
 
                     // The body is read before the status check so error responses can return it as
                     // the description.
-                    var _jsonString = await response.Content.ReadAsStringAsync();
+                    var json = await response.Content.ReadAsStringAsync();
                     if (response.IsSuccessStatusCode)
                     {
-                        result.R = JsonConvert.DeserializeObject<List<GeolocationDTO>>(_jsonString);
+                        result.R = JsonConvert.DeserializeObject<List<GeolocationDTO>>(json);
 
 						// For 204 the body is empty and deserializes to null, so R is null with
 						// status NoContent.
@@ -50,7 +50,7 @@ namespace Welritec.WE.Apps.Helpers.REST
                     else if (response.StatusCode == HttpStatusCode.BadRequest)
                     {
                         result.Status = ApiStatus.InvalidLocation;
-                        result.Description = _jsonString;
+                        result.Description = json;
                     }
 
                     // Non-success codes other than 400 leave the status at InternalError.
@@ -88,16 +88,16 @@ namespace Welritec.WE.Apps.Helpers.REST
             {
                 var response = await client.GetAsync(Constants.GetUserInfoWithLocation);
 
-                var _jsonString = await response.Content.ReadAsStringAsync();
+                var json = await response.Content.ReadAsStringAsync();
                 if (response.IsSuccessStatusCode)
                 {
-                    result.R = JsonConvert.DeserializeObject<UserProfileDto>(_jsonString);
+                    result.R = JsonConvert.DeserializeObject<UserProfileDto>(json);
                     result.Status = ApiStatus.OK;
                 }
                 else
                 {
                     result.Status = ApiStatus.InvalidLocation;
-                    result.Description = _jsonString;
+                    result.Description = json;
                 }
 
                 Log.Trace(result.Status, "GetUserLocation");

@@ -137,7 +137,7 @@ namespace Welritec.WE.Apps.Helpers.REST
         /// Looks up voters by national ID, sending 0 for both coordinates when no location is
         /// known.
         /// </summary>
-        public static async Task<ApiResult<List<VoterViewModel>>> GetVotersAsync(string _cnic, Location location)
+        public static async Task<ApiResult<List<VoterViewModel>>> GetVotersAsync(string cnic, Location location)
         {
             HttpClient client = Api.GetAPIsClientWithAuth();
 
@@ -147,7 +147,7 @@ namespace Welritec.WE.Apps.Helpers.REST
 
             try
             {
-                var uri = $"{Constants.Voters.VOTERS_SEARCH}{$"?token={DeviceToken.TokenToGuid()}"}&cnic={_cnic}&lat={location?.Latitude ?? 0}&long={location?.Longitude ?? 0}";
+                var uri = $"{Constants.Voters.VOTERS_SEARCH}{$"?token={DeviceToken.TokenToGuid()}"}&cnic={cnic}&lat={location?.Latitude ?? 0}&long={location?.Longitude ?? 0}";
 
                 var resp = await client.GetAsync(uri);
 

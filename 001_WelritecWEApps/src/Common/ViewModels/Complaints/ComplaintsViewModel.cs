@@ -38,8 +38,8 @@ namespace Welritec.WE.Apps.Common.ViewModels.Complaints
         /// attached. Calling it again adds duplicates.
         /// </summary>
         public async Task GetOrganizations() {
-            var lstRltnTypes = await RestHelper.GetFromJsonAsync<List<SelectedListItemDto>>("complaints/getteams", onlyOnline: true);
-            lstRltnTypes.ForEach(x =>
+            var organizations = await RestHelper.GetFromJsonAsync<List<SelectedListItemDto>>("complaints/getteams", onlyOnline: true);
+            organizations.ForEach(x =>
             {
                 ListOfOrganizations.Add(x);
 
