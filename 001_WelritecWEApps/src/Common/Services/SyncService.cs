@@ -157,14 +157,14 @@ namespace Welritec.WE.Apps.Common.Services
                                 // still missing names.
                                 var nextItem = mygharanas.FirstOrDefault();
 
-                                var targetCNICs = context.Voters.Where(x => gharanaNos.Contains(x.GNo) && x.BCode_Id == nextItem.BCode_Id)
+                                var targetVoterIds = context.Voters.Where(x => gharanaNos.Contains(x.GNo) && x.BCode_Id == nextItem.BCode_Id)
                                     .Select(x => x.Id)
                                     .ToArray();
 
                                 // Ids are joined into repeated query parameters, so ids 11 and 12
                                 // give "cnics=11&cnics=12".
-                                var commaSeperated = string.Join("&cnics=", targetCNICs.Select(x => x.ToString()));
-                                var url = $"{Constants.Voters.VOTERS_GET_IMAGES}?electoralBlockId={nextItem.BCode_Id}&cnics={commaSeperated}";
+                                var voterIdsQuery = string.Join("&cnics=", targetVoterIds.Select(x => x.ToString()));
+                                var url = $"{Constants.Voters.VOTERS_GET_IMAGES}?electoralBlockId={nextItem.BCode_Id}&cnics={voterIdsQuery}";
                                 var filled = 0;
 
                                 using (var httpClient = Welritec.WE.Apps.Helpers.REST.Api.CreateHttpClient(true))
@@ -176,7 +176,7 @@ namespace Welritec.WE.Apps.Common.Services
                                         var voters = Newtonsoft.Json.JsonConvert.DeserializeObject<VoterDTO[]>(await response.Content.ReadAsStringAsync());
 
                                         // write db of 15 gharana names
-                                        var targetVoters = context.Voters.Where(x => targetCNICs.Contains(x.Id)).ToList();
+                                        var targetVoters = context.Voters.Where(x => targetVoterIds.Contains(x.Id)).ToList();
                                         foreach (var voter in targetVoters)
                                         {
                                             // update datastore
@@ -469,8 +469,8 @@ namespace Welritec.WE.Apps.Common.Services
                 // check if record is already there
                 if (!context.Locations.Any(x => x.Id == blockCodeId))
                 {
-                    var newDown = new Welritec.WE.Apps.Common.EF.Location { Id = blockCodeId, DownStatus = JobStatus.Waiting, UserName = "", Code = code };
-                    context.Locations.Add(newDown);
+                    var newLocation = new Welritec.WE.Apps.Common.EF.Location { Id = blockCodeId, DownStatus = JobStatus.Waiting, UserName = "", Code = code };
+                    context.Locations.Add(newLocation);
                     context.SaveChanges();
                 }
             }
@@ -490,22 +490,22 @@ namespace Welritec.WE.Apps.Common.Services
                     {
                         // voters must be non-empty when the Location is new, because First()
                         // throws on an empty list.
-                        var newDown = new Welritec.WE.Apps.Common.EF.Location { Id = blockCodeId.Value, DownStatus = JobStatus.Waiting, UserName = "", Code = voters.First().BlockCode };
-                        context.Locations.Add(newDown);
+                        var newLocation = new Welritec.WE.Apps.Common.EF.Location { Id = blockCodeId.Value, DownStatus = JobStatus.Waiting, UserName = "", Code = voters.First().BlockCode };
+                        context.Locations.Add(newLocation);
                         await context.SaveChangesAsync();
                     }
 
                     foreach (var v in voters)
                     {
-                        var moddelValue = await context.Voters.FirstOrDefaultAsync(x => x.Id == v.Id);
-                        if (moddelValue == null)
+                        var voter = await context.Voters.FirstOrDefaultAsync(x => x.Id == v.Id);
+                        if (voter == null)
                         {
                             context.Voters.Add(Voter.CreateFromDTO(v));
                         }
                         else
                         {
                             // A full copy, unlike the text-only copy used in the block-sync loop.
-                            moddelValue.CopyFromDTO(v);
+                            voter.CopyFromDTO(v);
                         }
                     }
 
