@@ -112,8 +112,8 @@ namespace Welritec.WE.Apps.Common.Extension
                         dbContext.Voters.Remove(item);
                     }
                     // Voter deletions are saved first, and the number of rows removed is logged.
-                    var i = await dbContext.SaveChangesAsync();
-                    Log.Debug($"Removed {i} voters as cleanup job during new user signin");
+                    var savedCount = await dbContext.SaveChangesAsync();
+                    Log.Debug($"Removed {savedCount} voters as cleanup job during new user signin");
                     var locations = await dbContext.Locations.Where(x => x.UserName != userName || x.Id != pollingStationId).ToListAsync();
                     foreach (var item in locations)
                     {
@@ -133,8 +133,8 @@ namespace Welritec.WE.Apps.Common.Extension
                             UserName = userName,
                         };
                         dbContext.Locations.Add(pollingStation);
-                        i = await dbContext.SaveChangesAsync();
-                        Log.Debug($"Added {i} pollingStation to local db with Unkown status, id={pollingStationId}");
+                        savedCount = await dbContext.SaveChangesAsync();
+                        Log.Debug($"Added {savedCount} pollingStation to local db with Unkown status, id={pollingStationId}");
                     }
 
                     // The station is registered whether its row already existed or was just added.
