@@ -322,10 +322,10 @@ namespace Welritec.WE.Apps.Common.Services
                                 // Each dirty voter is posted on its own and cleared and saved
                                 // right after its post succeeds. An interrupted pass therefore
                                 // resends only voters not yet confirmed.
-                                var dirtyValues = await context.Voters.Where(v => v.IsDirty && v.BCode_Id == blockCode.Id).ToListAsync();
-                                foreach (var val in dirtyValues)
+                                var dirtyVoters = await context.Voters.Where(v => v.IsDirty && v.BCode_Id == blockCode.Id).ToListAsync();
+                                foreach (var dirtyVoter in dirtyVoters)
                                 {
-                                    if (val == null)
+                                    if (dirtyVoter == null)
                                     {
                                         continue;
                                     }
@@ -334,23 +334,23 @@ namespace Welritec.WE.Apps.Common.Services
                                     {
                                         var voterData = new VoterSyncDTO
                                         {
-                                            Id = val.Id,
-                                            PkVoteId = val.PkVoteId,
-                                            Phone = val.Phone,
-                                            PartyId = val.Party_Id,
-                                            UB = val.UpdatedBy,
-                                            TS = val.TS
+                                            Id = dirtyVoter.Id,
+                                            PkVoteId = dirtyVoter.PkVoteId,
+                                            Phone = dirtyVoter.Phone,
+                                            PartyId = dirtyVoter.Party_Id,
+                                            UB = dirtyVoter.UpdatedBy,
+                                            TS = dirtyVoter.TS
                                         };
 
                                         await Common.Helpers.REST.RestHelper.Post<Common.Models.Voters.VoterInfo>(Constants.Voters.VoterSyncUpSingleUri, voterData);
                                         // UpSyncTime only moves forward. TS values 5, 9, 7 leave
                                         // it at 9.
-                                        if (blockCode.UpSyncTime < val.TS)
+                                        if (blockCode.UpSyncTime < dirtyVoter.TS)
                                         {
-                                            blockCode.UpSyncTime = val.TS;
+                                            blockCode.UpSyncTime = dirtyVoter.TS;
                                         }
 
-                                        val.IsDirty = false;
+                                        dirtyVoter.IsDirty = false;
                                         await context.SaveChangesAsync();
                                     }
                                     catch
