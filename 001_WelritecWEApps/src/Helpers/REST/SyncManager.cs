@@ -23,8 +23,8 @@ namespace Welritec.WE.Apps.Helpers.REST
 
         private CancellationTokenSource _tokenSource;
 
-        private Task _initDatabaseTask;
-        private Task _loadProfileTask;
+        private Task _t1;
+        private Task _t2;
 
         /// <summary>
         /// Lazily creates the shared instance; Stop clears it so the next access builds a fresh one
@@ -84,7 +84,7 @@ namespace Welritec.WE.Apps.Helpers.REST
         /// </summary>
         public void Start()
         {
-            _initDatabaseTask = Task.Run(() =>
+            _t1 = Task.Run(() =>
             {
                 using (var context = new AppDbContext())
                 {
@@ -92,7 +92,7 @@ namespace Welritec.WE.Apps.Helpers.REST
                 }
             }, _tokenSource.Token);
 
-            _loadProfileTask = Task.Run(async () =>
+            _t2 = Task.Run(async () =>
             {
                 // The profile request goes out with the device token; only an OK status with a
                 // body leads to local updates.
@@ -127,8 +127,8 @@ namespace Welritec.WE.Apps.Helpers.REST
         {
             _tokenSource.Cancel();
 
-            Log.Debug($"init database task status {_initDatabaseTask?.Status}");
-            Log.Debug($"load profile task status {_loadProfileTask?.Status}");
+            Log.Debug($"_t1 status {_t1?.Status}");
+            Log.Debug($"_t2 status {_t2?.Status}");
 
             _default = null;
         }
