@@ -34,8 +34,7 @@ namespace Welritec.WE.Apps.Helpers.REST
         {
             get
             {
-                var mgr = _default ?? (_default = new SyncManager());
-                return mgr;
+                return _default ?? (_default = new SyncManager());
             }
         }
 
