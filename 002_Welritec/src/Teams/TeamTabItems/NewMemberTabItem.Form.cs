@@ -324,7 +324,7 @@ namespace Teams.TeamTabItems
             if (photo == null) return;
 
             using var stream = await photo.OpenReadAsync();
-            var resizeImage = await CrossImageResizer.Current.ResizePhotoAsync(stream); ;
+            var resizeImage = await CrossImageResizer.Current.ResizePhotoAsync(stream);
 
             // If resizing gives no bytes, the previous picture and Clear button state stay as they
             // were.
