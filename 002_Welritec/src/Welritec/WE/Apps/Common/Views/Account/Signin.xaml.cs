@@ -38,8 +38,8 @@ namespace Welritec.WE.Apps.Common.Views.Account
                         {
                             // Reset so the blocks are loaded again for this session.
                             Settings.PotentialBlocksLoaded = false;
-                            bool isMemeberOfTeam = await ApiService.IsUserMemberOfTeam();
-                            if (isMemeberOfTeam)
+                            bool isMemberOfTeam = await ApiService.IsUserMemberOfTeam();
+                            if (isMemberOfTeam)
                             {
                                 // For team members the shell route becomes the destination, and
                                 // the sign-in pages pushed on this stack are then popped.
