@@ -52,9 +52,9 @@ namespace Welritec.WE.Apps.PK
             {
                 if (!String.IsNullOrWhiteSpace(Settings.AuthenticationToken))
                 {
-                    var r = await Apps.Common.Helpers.REST.RestHelper.GetFromJsonAsync<ProfileStatusDto>($"{Constants.Account.GETPROFILESTATUS}", true);
-                    Settings.IsProfileCreated = r.IsProfileCreated;
-                    Settings.HasProfilePic = r.HasProfilePic;
+                    var profileStatus = await Apps.Common.Helpers.REST.RestHelper.GetFromJsonAsync<ProfileStatusDto>($"{Constants.Account.GETPROFILESTATUS}", true);
+                    Settings.IsProfileCreated = profileStatus.IsProfileCreated;
+                    Settings.HasProfilePic = profileStatus.HasProfilePic;
                 }
             }
             catch (Exception ex)

@@ -28,9 +28,9 @@ namespace Welritec.WE.Apps.PK.Views.Signup
 			{
 				try
 				{
-					var x = await ApiService.GetProfileStatus();
-					Settings.IsProfileCreated = x.IsProfileCreated;
-					Settings.HasProfilePic = x.HasProfilePic;
+					var profileStatus = await ApiService.GetProfileStatus();
+					Settings.IsProfileCreated = profileStatus.IsProfileCreated;
+					Settings.HasProfilePic = profileStatus.HasProfilePic;
 					var isTeamMember = await ApiService.IsUserMemberOfTeam();
 					if (isTeamMember)
 					{
