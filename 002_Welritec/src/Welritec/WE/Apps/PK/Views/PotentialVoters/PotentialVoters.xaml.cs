@@ -41,10 +41,10 @@ namespace Welritec.WE.Apps.PK.Views.PotentialVoters
             {
                 // An empty string is passed when the endpoint constant is null. Zero or several
                 // event ids leave PVoters unchanged, so the list stays empty.
-                var PVoterEventsId = await RestHelper.GetFromJsonAsync<IEnumerable<int>>(Constants.Voters.GETEventIds ?? "", true);
-                if (PVoterEventsId.Count() == 1)
+                var eventIds = await RestHelper.GetFromJsonAsync<IEnumerable<int>>(Constants.Voters.GETEventIds ?? "", true);
+                if (eventIds.Count() == 1)
                 {
-                    List<PotentialVotersDTO> list = await RestHelper.GetFromJsonAsync<List<PotentialVotersDTO>>(string.Format("{0}?eventId={1}", Constants.Voters.GETPOTENTIALVOTERS, PVoterEventsId.FirstOrDefault()), true);
+                    List<PotentialVotersDTO> list = await RestHelper.GetFromJsonAsync<List<PotentialVotersDTO>>(string.Format("{0}?eventId={1}", Constants.Voters.GETPOTENTIALVOTERS, eventIds.FirstOrDefault()), true);
 
                     // Replacing the whole collection raises one property change instead of one per
                     // added item.
