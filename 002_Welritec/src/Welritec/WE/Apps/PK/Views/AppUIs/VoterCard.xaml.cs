@@ -4,6 +4,7 @@ using Welritec.WE.Apps.Common.Converters;
 using Welritec.WE.Apps.Common;
 using Welritec.WE.Apps.Common.ViewModels.PK;
 using Welritec.WE.Apps.Helpers;
+using Welritec.WE.Common.Enums;
 using Microsoft.EntityFrameworkCore;
 using Syncfusion.SfChart.XForms;
 using System;
@@ -81,19 +82,19 @@ namespace Welritec.WE.Apps.PK.Views.AppUIs
 
                 // Each command passes its party id on to be saved; the item takes it once stored.
                 PartyAffiliationProCommand = new Command<VoterListItemModel>(async x =>
-                { await UpdatePartyAffiliation(x, 50); });
+                { await UpdatePartyAffiliation(x, (int)PoliticalParty.PTI); });
                 PartyAffiliationPMLNCommand = new Command<VoterListItemModel>(async x =>
-                { await UpdatePartyAffiliation(x, 52); });
+                { await UpdatePartyAffiliation(x, (int)PoliticalParty.PMLN); });
                 PartyAffiliationPPPCommand = new Command<VoterListItemModel>(async x =>
-                { await UpdatePartyAffiliation(x, 51); });
+                { await UpdatePartyAffiliation(x, (int)PoliticalParty.PPP); });
                 PartyAffiliationJICommand = new Command<VoterListItemModel>(async x =>
-                { await UpdatePartyAffiliation(x, 53); });
+                { await UpdatePartyAffiliation(x, (int)PoliticalParty.JI); });
                 PartyAffiliationJUIFCommand = new Command<VoterListItemModel>(async x =>
-                { await UpdatePartyAffiliation(x, 55); });
+                { await UpdatePartyAffiliation(x, (int)PoliticalParty.JUIF); });
                 PartyAffiliationANPCommand = new Command<VoterListItemModel>(async x =>
-                { await UpdatePartyAffiliation(x, 54); });
+                { await UpdatePartyAffiliation(x, (int)PoliticalParty.ANP); });
                 PartyAffiliationOtherCommand = new Command<VoterListItemModel>(async x =>
-                { await UpdatePartyAffiliation(x, 56); });
+                { await UpdatePartyAffiliation(x, (int)PoliticalParty.Other); });
 
 
                 UpdatePhoneCommand = new Command<VoterListItemModel>(async x => { await OnUpdatePhone(x); });
