@@ -9,6 +9,7 @@ using Welritec.WE.Common.DTOs.Teams;
 using Welritec.WE.Common.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using WebConstants = Welritec.WE.Web.Common.Constants;
 
 namespace Welritec.WE.Apps.PK.Views.Teams
 {
@@ -51,7 +52,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 				// FirstOrDefault takes only the first match, so if a template appears twice, the
 				// later entries are ignored. A null result means the team has no such post.
-				var _campIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == 1010);
+				var _campIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == WebConstants.PdCampIncharge);
 
 				if (_campIncharge == null)
 				{
@@ -96,7 +97,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 					}
 				}
 				// Same three-way handling as the camp post: no post, vacant, or appointed.
-				var _FoodIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == 1100);
+				var _FoodIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == WebConstants.PdFoodIncharge);
 
 				if (_FoodIncharge == null)
 				{
@@ -139,7 +140,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 
 				// Same three-way handling as the camp post, for the transport in-charge.
-				var _TransportIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == 1020);
+				var _TransportIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == WebConstants.PdTransportIncharge);
 
 				if (_TransportIncharge == null)
 				{
@@ -182,7 +183,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 
 				// Same three-way handling as the camp post, for the political in-charge.
-				var _PoliticalIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == 1090);
+				var _PoliticalIncharge = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == WebConstants.PdPoliticalIncharge);
 
 				if (_PoliticalIncharge == null)
 				{

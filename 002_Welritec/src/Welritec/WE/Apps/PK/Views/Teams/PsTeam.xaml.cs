@@ -7,6 +7,7 @@ using Welritec.WE.Apps.Common.Models.Teams;
 using Welritec.WE.Common.DTOs.Teams;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using WebConstants = Welritec.WE.Web.Common.Constants;
 
 namespace Welritec.WE.Apps.PK.Views.Teams
 {
@@ -42,9 +43,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                 // appearance are not listed twice.
                 M.PollingStations = new ObservableCollection<Apps.Common.ViewModels.PollingStations.TeamViewModel>();
                 PositionsDto = await ApiService.GetTeamPositions(TeamId);
-                // The position with template 1045 fills the coordinator card. It is also excluded
+                // The campaign coordinator's post fills the coordinator card. It is also excluded
                 // from the station list below.
-                var result = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == 1045);
+                var result = PositionsDto.FirstOrDefault(x => x.PositionTemplateId == WebConstants.__psCampainCoordinator);
 
                 if (result != null)
                 if (result.MemberId == null)
@@ -79,9 +80,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 
                 // Grouping by station code and keeping the first row lists each station once,
-                // whatever number of positions it has. Template 1050 is dropped before grouping,
+                // whatever number of positions it has. PSCoordinatorId rows are dropped first,
                 // so such a row never stands for its station.
-                var WithoutCoodinator = PositionsDto.Where(x => x.PositionTemplateId != 1045 && x.PositionTemplateId != 1050).GroupBy(x => x.PollinStationCode).Select(x => x.First());
+                var WithoutCoodinator = PositionsDto.Where(x => x.PositionTemplateId != WebConstants.__psCampainCoordinator && x.PositionTemplateId != WebConstants.PSCoordinatorId).GroupBy(x => x.PollinStationCode).Select(x => x.First());
 
                 if (WithoutCoodinator != null)
                     if (WithoutCoodinator != null && WithoutCoodinator.Count() > 0)

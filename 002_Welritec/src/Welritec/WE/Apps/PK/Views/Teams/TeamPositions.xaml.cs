@@ -6,6 +6,7 @@ using Welritec.WE.Apps.Common.ViewModels.PollingStations;
 using Welritec.WE.Common.DTOs.Teams;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using WebConstants = Welritec.WE.Web.Common.Constants;
 
 namespace Welritec.WE.Apps.PK.Views.Teams
 {
@@ -41,11 +42,11 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                 // replaced by empty ones.
                 if (!string.IsNullOrWhiteSpace(PollingStationCode))
                 {
-                    // Drops rows with template 1045 and rows from other stations, then keeps the
+                    // Drops campaign-coordinator rows and rows from other stations, then keeps the
                     // first row per PositionId so each position appears once. The display name
                     // takes the code up to its first "u": name "X" with code "12u3" becomes "X
                     // 12", and a code without "u" is appended whole.
-                    teamMembers = teamPositions.Where(x => x.PositionTemplateId != 1045 && x.PollinStationCode == PollingStationCode)
+                    teamMembers = teamPositions.Where(x => x.PositionTemplateId != WebConstants.__psCampainCoordinator && x.PollinStationCode == PollingStationCode)
                         .GroupBy(x => x.PositionId).Select(x => x.First())
                         .Select(x => new TeamViewModel
                         {

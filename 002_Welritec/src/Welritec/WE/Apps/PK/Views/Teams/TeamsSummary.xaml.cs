@@ -8,6 +8,7 @@ using Welritec.WE.Common.Features.Team.DTOs;
 using Welritec.WE.Common.DTOs.Teams;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using WebConstants = Welritec.WE.Web.Common.Constants;
 
 namespace Welritec.WE.Apps.PK.Views.Teams
 {
@@ -87,10 +88,10 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
                 #region Polling Stations
 
-                // Templates 1045 and 1050 are dropped before grouping, so such a row never stands
+                // Both coordinator templates are dropped before grouping, so such a row never stands
                 // for its code; each remaining code keeps only its first row.
                 var stationsData = PositionsDto
-                    .Where(x => x.PositionTemplateId != 1045 && x.PositionTemplateId != 1050)
+                    .Where(x => x.PositionTemplateId != WebConstants.__psCampainCoordinator && x.PositionTemplateId != WebConstants.PSCoordinatorId)
                     .GroupBy(x => x.PollinStationCode)
                     .Select(x => x.First());
 
