@@ -82,11 +82,11 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                 // Grouping by station code and keeping the first row lists each station once,
                 // whatever number of positions it has. PSCoordinatorId rows are dropped first,
                 // so such a row never stands for its station.
-                var WithoutCoodinator = PositionsDto.Where(x => x.PositionTemplateId != WebConstants.__psCampainCoordinator && x.PositionTemplateId != WebConstants.PSCoordinatorId).GroupBy(x => x.PollinStationCode).Select(x => x.First());
+                var stationRows = PositionsDto.Where(x => x.PositionTemplateId != WebConstants.__psCampainCoordinator && x.PositionTemplateId != WebConstants.PSCoordinatorId).GroupBy(x => x.PollinStationCode).Select(x => x.First());
 
-                if (WithoutCoodinator != null)
-                    if (WithoutCoodinator != null && WithoutCoodinator.Count() > 0)
-                        foreach (var res in WithoutCoodinator)
+                if (stationRows != null)
+                    if (stationRows != null && stationRows.Count() > 0)
+                        foreach (var res in stationRows)
                         {
                             M.PollingStations.Add(new Apps.Common.ViewModels.PollingStations.TeamViewModel
                             {
