@@ -32,7 +32,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                 SetProperty(ref _voters, value);
             }
         }
-        private System.Windows.Input.ICommand _PostDataCommand;
+        private System.Windows.Input.ICommand _gotoDetailCommand;
 
         /// <summary>
         /// The command is created once and cached, so every row's tap binding shares one instance.
@@ -41,7 +41,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
         {
             get
             {
-                return _PostDataCommand ?? (_PostDataCommand = new Command<VoterListItemModel>(GotoDetailPage));
+                return _gotoDetailCommand ?? (_gotoDetailCommand = new Command<VoterListItemModel>(GotoDetailPage));
             }
         }
 
