@@ -77,11 +77,11 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                     await SyncService.QueueADownload(voters.First().BlockCodeId, voters);
                 }
 
-                var votersL = new ObservableCollection<VoterListItemModel>(voters.Select(x =>
+                var voterItems = new ObservableCollection<VoterListItemModel>(voters.Select(x =>
              {
                  return new VoterListItemModel(x);
              }));
-                await Navigation.PushAsync(new VoterCardView(votersL, cnic));
+                await Navigation.PushAsync(new VoterCardView(voterItems, cnic));
                 IsBusy = false;
             }
             catch (NotFoundException)
