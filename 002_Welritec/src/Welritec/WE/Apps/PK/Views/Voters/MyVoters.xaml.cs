@@ -4,6 +4,7 @@ using Welritec.WE.Apps.Common.Helpers.REST;
 using Welritec.WE.Apps.Common.Services;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Common.ViewModels.PK;
+using Welritec.WE.Common.Enums;
 using Welritec.WE.Common.Exceptions;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -160,9 +161,9 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                     if (BlockCodeId > 0)
                     {
                         // With a block given, lists voters in that block who were read, hold a
-                        // membership, or have previous party 50. This is the same 50 the XAML
+                        // membership, or have previous party 50 (PTI). This is the same 50 the XAML
                         // passes to its "Marked" converter.
-                        var voters = await context.Voters.Where(x => x.BCode_Id == BlockCodeId && (x.ReadTimeStamp > 0 || x.MemberShipType > 0 || x.PrviousPartyId == 50)).OrderBy(x => x.BCode_Id).ThenBy(x=>x.Gender).ThenBy(x=>x.SNo).Select(x => x.ToDTO()).ToListAsync();
+                        var voters = await context.Voters.Where(x => x.BCode_Id == BlockCodeId && (x.ReadTimeStamp > 0 || x.MemberShipType > 0 || x.PrviousPartyId == (int)PoliticalParty.PTI)).OrderBy(x => x.BCode_Id).ThenBy(x=>x.Gender).ThenBy(x=>x.SNo).Select(x => x.ToDTO()).ToListAsync();
 
                         Voters = new ObservableCollection<VoterListItemModel>(voters.Select(x =>
                         {
