@@ -39,9 +39,9 @@ namespace Welritec.WE.Apps.PK.Views.Voters {
                             // 33.33.
                             if (block.DownloadPercentage_ < 100) {
                                 var totalVotes = db.Voters.Count(x => x.BCode_Id == block.Id);
-                                var isDownloaded = db.Voters.Count(x => x.NameBytes != null && x.NameBytes.Length >= 1 && x.BCode_Id == block.Id);
+                                var downloadedVotes = db.Voters.Count(x => x.NameBytes != null && x.NameBytes.Length >= 1 && x.BCode_Id == block.Id);
                                 // A block with no voters shows 0 instead of dividing by zero.
-                                var downloadPercentage = totalVotes == 0 ? 0 : (double) isDownloaded / totalVotes;
+                                var downloadPercentage = totalVotes == 0 ? 0 : (double) downloadedVotes / totalVotes;
                                 block.DownloadPercentage_ = Math.Round(downloadPercentage * 100, 2);
                                 db.SaveChanges();
                             }
