@@ -61,12 +61,12 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
 		private async void PdTeamsCollectionView_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			int? iId = (e.CurrentSelection.FirstOrDefault() as SelectedListItemModel)?.IntValue;
+			int? teamId = (e.CurrentSelection.FirstOrDefault() as SelectedListItemModel)?.IntValue;
 			// A cleared selection does nothing.
-			if (iId == null)
+			if (teamId == null)
 				return;
 
-			await Navigation.PushAsync(new PdTeam(iId.GetValueOrDefault()));
+			await Navigation.PushAsync(new PdTeam(teamId.GetValueOrDefault()));
 		}
 
 
