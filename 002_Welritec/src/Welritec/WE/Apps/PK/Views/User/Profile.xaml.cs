@@ -58,7 +58,7 @@ namespace Welritec.WE.Apps.PK.Views.User
 
         async void EditProfile_Clicked(object sender, EventArgs e)
         {
-            UserProfileModel M = new UserProfileModel()
+            UserProfileModel profile = new UserProfileModel()
             {
                 PersonId = this.M.PersonId,
                 CNIC = this.M.CNIC,
@@ -70,9 +70,9 @@ namespace Welritec.WE.Apps.PK.Views.User
             // Both the photo and the Edit Profile button use this handler; the sender picks the
             // page.
             if(sender == ProfilePic)
-                await Navigation.PushAsync(new UserProfilePic(M));
+                await Navigation.PushAsync(new UserProfilePic(profile));
             else
-                await Navigation.PushAsync(new UserProfile(M));
+                await Navigation.PushAsync(new UserProfile(profile));
         }  
     }
 }
