@@ -30,7 +30,7 @@ namespace Welritec.WE.Apps.PK.Views.User
             {
                 throw new Exception("Please select display picture");
             }
-            UserDto User = new UserDto
+            UserDto user = new UserDto
             {
                 Name = dataModel.Name,
                 CNIC = dataModel.CNIC,
@@ -39,7 +39,7 @@ namespace Welritec.WE.Apps.PK.Views.User
                 PictureByteArray = dataModel.ProfilePicByteArray
             };
 
-            int userID = await RestHelper.Post<int>(Constants.Account.ADDNEWUSER, User);
+            int userID = await RestHelper.Post<int>(Constants.Account.ADDNEWUSER, user);
             // Only a positive id counts as success; otherwise the page stays open.
             if (userID > 0)
                 await Navigation.PopAsync();
