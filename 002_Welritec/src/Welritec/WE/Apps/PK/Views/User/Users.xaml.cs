@@ -67,9 +67,8 @@ namespace Welritec.WE.Apps.PK.Views.User
 
                 using (Stream stream = await fileResult.OpenReadAsync())
                 {
-                    var resizedImg = await CrossImageResizer.Current.ResizeImageWithAspectRatioAsync(stream, 500, 1000);
+                    byte[] fileBytes = await CrossImageResizer.Current.ResizeImageWithAspectRatioAsync(stream, 500, 1000);
 
-                    byte[] fileBytes = resizedImg;
                     // A fresh stream per call lets the image reload from the same bytes.
                     profilePic.Source = ImageSource.FromStream(() => { return new MemoryStream(fileBytes); });
                     M.ProfilePicByteArray = fileBytes;
