@@ -98,9 +98,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
         private async Task<ObservableCollection<SelectedListItemDto>> GetTeamsUnderEvent(int eventId, string searchKey = null)
         {        
-            var data = new ObservableCollection<SelectedListItemDto>(await ApiService.GetTeams(eventId, searchKey));         
-            
-            return data;
+            return new ObservableCollection<SelectedListItemDto>(await ApiService.GetTeams(eventId, searchKey));
         }
 
         private async void TeamsListView_SelectionChanged(object sender, SelectionChangedEventArgs e)
