@@ -157,7 +157,6 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
         async void PollingStationsList_SelectionChanged(System.Object sender, Xamarin.Forms.SelectionChangedEventArgs e)
         {
-            var teamId = (e.CurrentSelection.FirstOrDefault() as TeamViewModel)?.Id;
             string pscode = (e.CurrentSelection.FirstOrDefault() as TeamViewModel)?.PollinStationCode;
             // A cleared selection does nothing.
             if (e.CurrentSelection.FirstOrDefault() == null)
@@ -165,7 +164,7 @@ namespace Welritec.WE.Apps.PK.Views.Teams
 
             // Passes the page's own TeamId, not the selected item's Id, together with the chosen
             // code.
-            await Navigation.PushAsync(new TeamPositions(pscode ?? null, TeamId));
+            await Navigation.PushAsync(new TeamPositions(pscode, TeamId));
         }
 
         async void PdTeamsCollectionView_SelectionChanged(System.Object sender, Xamarin.Forms.SelectionChangedEventArgs e)
