@@ -114,9 +114,9 @@ namespace Welritec.WE.Apps.PK.Views.Teams
                 };
                 // Applicants are appointed through the team endpoint. Anyone else found by search
                 // is appointed through the position-template endpoint.
-                var response = await ApiService.IsPersonAppliedForTeam(selectedPersonId.GetValueOrDefault(), TeamId);
+                var hasApplied = await ApiService.IsPersonAppliedForTeam(selectedPersonId.GetValueOrDefault(), TeamId);
                 int appointed;
-                if (response)
+                if (hasApplied)
                 {
                     appointed = await ApiService.AppointAppliedMemberToPosition(appointDto);
                 }
