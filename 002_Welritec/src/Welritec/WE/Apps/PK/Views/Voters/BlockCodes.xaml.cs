@@ -146,8 +146,8 @@ namespace Welritec.WE.Apps.PK.Views.Voters
 
         private async void BlockCodesCollectionView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var dto = e.CurrentSelection.FirstOrDefault() as SelectedListItemModel;
-            var intValue = dto?.IntValue;
+            var selectedBlock = e.CurrentSelection.FirstOrDefault() as SelectedListItemModel;
+            var intValue = selectedBlock?.IntValue;
 
             // A null or zero id never navigates, because null > 0 is false.
             if (intValue > 0)
