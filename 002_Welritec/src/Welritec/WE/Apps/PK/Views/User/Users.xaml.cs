@@ -30,7 +30,7 @@ namespace Welritec.WE.Apps.PK.Views.User
             {
                 throw new Exception("Please select display picture");
             }
-            UserDto User = new UserDto
+            UserDto user = new UserDto
             {
                 Name = dataModel.Name,
                 CNIC = dataModel.CNIC,
@@ -39,7 +39,7 @@ namespace Welritec.WE.Apps.PK.Views.User
                 PictureByteArray = dataModel.ProfilePicByteArray
             };
 
-            int userID = await RestHelper.Post<int>(Constants.Account.ADDNEWUSER, User);
+            int userID = await RestHelper.Post<int>(Constants.Account.ADDNEWUSER, user);
             // Only a positive id counts as success; otherwise the page stays open.
             if (userID > 0)
                 await Navigation.PopAsync();
@@ -67,9 +67,8 @@ namespace Welritec.WE.Apps.PK.Views.User
 
                 using (Stream stream = await fileResult.OpenReadAsync())
                 {
-                    var resizedImg = await CrossImageResizer.Current.ResizeImageWithAspectRatioAsync(stream, 500, 1000);
+                    byte[] fileBytes = await CrossImageResizer.Current.ResizeImageWithAspectRatioAsync(stream, 500, 1000);
 
-                    byte[] fileBytes = resizedImg;
                     // A fresh stream per call lets the image reload from the same bytes.
                     profilePic.Source = ImageSource.FromStream(() => { return new MemoryStream(fileBytes); });
                     M.ProfilePicByteArray = fileBytes;

@@ -4,6 +4,7 @@ using Welritec.WE.Apps.Common.Helpers.REST;
 using Welritec.WE.Apps.Common.Services;
 using Welritec.WE.Apps.Common.ViewModels;
 using Welritec.WE.Apps.Common.ViewModels.PK;
+using Welritec.WE.Common.Enums;
 using Welritec.WE.Common.Exceptions;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -32,7 +33,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                 SetProperty(ref _voters, value);
             }
         }
-        private System.Windows.Input.ICommand _PostDataCommand;
+        private System.Windows.Input.ICommand _gotoDetailCommand;
 
         /// <summary>
         /// The command is created once and cached, so every row's tap binding shares one instance.
@@ -41,7 +42,7 @@ namespace Welritec.WE.Apps.PK.Views.Voters
         {
             get
             {
-                return _PostDataCommand ?? (_PostDataCommand = new Command<VoterListItemModel>(GotoDetailPage));
+                return _gotoDetailCommand ?? (_gotoDetailCommand = new Command<VoterListItemModel>(GotoDetailPage));
             }
         }
 
@@ -77,11 +78,11 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                     await SyncService.QueueADownload(voters.First().BlockCodeId, voters);
                 }
 
-                var votersL = new ObservableCollection<VoterListItemModel>(voters.Select(x =>
+                var voterItems = new ObservableCollection<VoterListItemModel>(voters.Select(x =>
              {
                  return new VoterListItemModel(x);
              }));
-                await Navigation.PushAsync(new VoterCardView(votersL, cnic));
+                await Navigation.PushAsync(new VoterCardView(voterItems, cnic));
                 IsBusy = false;
             }
             catch (NotFoundException)
@@ -160,9 +161,9 @@ namespace Welritec.WE.Apps.PK.Views.Voters
                     if (BlockCodeId > 0)
                     {
                         // With a block given, lists voters in that block who were read, hold a
-                        // membership, or have previous party 50. This is the same 50 the XAML
+                        // membership, or have previous party 50 (PTI). This is the same 50 the XAML
                         // passes to its "Marked" converter.
-                        var voters = await context.Voters.Where(x => x.BCode_Id == BlockCodeId && (x.ReadTimeStamp > 0 || x.MemberShipType > 0 || x.PrviousPartyId == 50)).OrderBy(x => x.BCode_Id).ThenBy(x=>x.Gender).ThenBy(x=>x.SNo).Select(x => x.ToDTO()).ToListAsync();
+                        var voters = await context.Voters.Where(x => x.BCode_Id == BlockCodeId && (x.ReadTimeStamp > 0 || x.MemberShipType > 0 || x.PrviousPartyId == (int)PoliticalParty.PTI)).OrderBy(x => x.BCode_Id).ThenBy(x=>x.Gender).ThenBy(x=>x.SNo).Select(x => x.ToDTO()).ToListAsync();
 
                         Voters = new ObservableCollection<VoterListItemModel>(voters.Select(x =>
                         {
