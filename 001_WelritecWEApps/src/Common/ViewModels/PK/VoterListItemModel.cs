@@ -32,38 +32,38 @@ namespace Welritec.WE.Apps.Common.ViewModels.PK
         /// Name, FatherName and Address stay as raw bytes from the DTO and are not turned into
         /// strings here.
         /// </summary>
-        public VoterListItemModel(VoterDTO b)
+        public VoterListItemModel(VoterDTO voter)
         {
-            Id = b.Id;
-            NationalId = b.NationalId;
-            Gender = b.Gender;
-            Phone = b.Phone;
-            PollingStationName = b.PS;
-            PollingStationCode = b.PSCode;
-            BlockCode = b.BlockCode;
-            BlockCodeId = b.BlockCodeId;
-            Area = b.Area;
-            UC = b.UC;
-            NA = b.NA;
-            PartyId = b.PartyId;
-            SNo = b.SNo;
-            GNo = b.GNo;
-            Name = b.NameBytes; 
-            FatherName = b.FNameBytes;
-            Address = b.AddressBytes;
-            Age = b.Age;
+            Id = voter.Id;
+            NationalId = voter.NationalId;
+            Gender = voter.Gender;
+            Phone = voter.Phone;
+            PollingStationName = voter.PS;
+            PollingStationCode = voter.PSCode;
+            BlockCode = voter.BlockCode;
+            BlockCodeId = voter.BlockCodeId;
+            Area = voter.Area;
+            UC = voter.UC;
+            NA = voter.NA;
+            PartyId = voter.PartyId;
+            SNo = voter.SNo;
+            GNo = voter.GNo;
+            Name = voter.NameBytes; 
+            FatherName = voter.FNameBytes;
+            Address = voter.AddressBytes;
+            Age = voter.Age;
             // Every row built from a DTO starts green. SyncColor and SyncIcon notify the view, so
             // they can be changed later per row.
             SyncColor = Color.Green;
             // Stays null when the DTO has no editor, so the label can be left empty instead of
             // showing "By ".
-            UpdatedBy = b.UpdatedBy != null?"By " + b.UpdatedBy:null;
+            UpdatedBy = voter.UpdatedBy != null?"By " + voter.UpdatedBy:null;
             // TS is Unix time in milliseconds and 0 or less means no update. The format is 12-hour
             // with AM/PM, in the offset's own zone (UTC for FromUnixTimeMilliseconds).
-            UpdatedAt = b.TS > 0 ? "at " + DateTimeOffset.FromUnixTimeMilliseconds(b.TS).ToString("dd-MM-yy hh:mm tt") : null;
+            UpdatedAt = voter.TS > 0 ? "at " + DateTimeOffset.FromUnixTimeMilliseconds(voter.TS).ToString("dd-MM-yy hh:mm tt") : null;
             // Any one of these three marks the voter as potential. Otherwise the value is an empty
             // string, not null.
-            PotentialString = b.ReadTimeStamp > 0 || b.PreviousPartyId == (int)PoliticalParty.PTI || b.MemberShipType > MemberShipType.None ? "Potential" : "";
+            PotentialString = voter.ReadTimeStamp > 0 || voter.PreviousPartyId == (int)PoliticalParty.PTI || voter.MemberShipType > MemberShipType.None ? "Potential" : "";
         }
 
         #endregion
